@@ -1,0 +1,102 @@
+using MelmeTia.ExceptionHandle;
+using MelmeTia.RTComponentWizard.StepsModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Threading;
+using System;
+namespace MelmeTia.RTComponentWizard.Steps
+{
+    /// <summary>
+    /// Step04RoutingGeometry.xaml 的交互逻辑
+    /// </summary>
+    public partial class Step04RoutingGeometry : UserControl
+    {
+        /// <summary>
+        /// Rebuilt on every layout pass. After a layout, GridTable holds either this label or the
+        /// laid-out tables, never both.
+        /// </summary>
+        private Label m_NoPointNeedLabel;
+        public Step04RoutingGeometry()
+        {
+            InitializeComponent();
+            // Captured so OnRequestLayOutGrid can post layout work back to this thread, so the
+            // control must be created on the UI thread. If no context is current, Post throws and
+            // the catch drops the request.
+            m_uiSyncContext = SynchronizationContext.Current;
+        }
+        private object m_LockObj = new object();
+
+        #region Step04Functions
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            // A DataContext of any other type throws here. A null DataContext only skips the
+            // layout.
+            Step04RoutingGeometryModel tmpViewModel = (Step04RoutingGeometryModel)this.DataContext;
+            if (tmpViewModel != null)
+            {
+                LayOutGridTable(tmpViewModel);
+                tmpViewModel.OwnUserControl = this;
+            }
+
+            // Runs even without a view model, so the cursor is restored either way.
+            MelmeTia.Utility.SWApiUtility.SetNormalCursor();
+
+        }
+        private SynchronizationContext m_uiSyncContext = null;
+
+        private void RequestLayOutGrid(object sender)
+        {
+            Step04RoutingGeometryModel tmpViewModel = (Step04RoutingGeometryModel)sender;
+            if (tmpViewModel != null)
+            {
+                LayOutGridTable(tmpViewModel);
+
+            }
+        }
+        private void OnRequestLayOutGrid(object sender, EventArgs e)
+        {
+            try
+            {
+                SendOrPostCallback theDelegate = new SendOrPostCallback((object state) =>
+                {
+                    RequestLayOutGrid(state);
+                });
+                // Post queues the layout and returns at once. The sender must be the view model,
+                // because RequestLayOutGrid casts it.
+                m_uiSyncContext.Post(theDelegate, sender);
+            }
+            catch (Exception)
+            {
+            }
+
+        }
+        public int LayOutGridTable(Step04RoutingGeometryModel funcPointModel)
+        {
+            lock (m_LockObj)
+            {
+                // Cleared first so that repeated layouts replace the content instead of stacking
+                // it.
+                GridTable.Children.Clear();
+                c_WizardLayOutGrid lc_WizardLayOutGrid = new c_WizardLayOutGrid();
+                System.Collections.Generic.List<c_GridDataTable> tmpAllDataTables = funcPointModel.ComponentWizard.GetAllGridDataTable();
+                if (tmpAllDataTables.Count == 0)
+                {
+                    m_NoPointNeedLabel = new Label();
+                    m_NoPointNeedLabel.Content = MelmeTia.Resources.RTCSResource.LoadResource("RTCW_Geometry_NoNeed");
+                    m_NoPointNeedLabel.Foreground = Brushes.Black;
+                    m_NoPointNeedLabel.Width = 400;
+                    m_NoPointNeedLabel.Height = 150;
+                    m_NoPointNeedLabel.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+                    GridTable.Children.Add(m_NoPointNeedLabel);
+                }
+                else
+                {
+                    lc_WizardLayOutGrid.LayOutGridTables(tmpAllDataTables, GridTable);
+                }
+                return 0;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,135 @@
+using MelmeTia.AdminTool;
+
+namespace MelmeTia.RouteSpec
+{
+    /// <summary>
+    /// Each method builds a new library manager and points it at the path from PipingDBUtility, so
+    /// a changed database path takes effect on the next call.
+    /// </summary>
+    internal class RoutePropertiesUtility
+    {
+        /// <summary>
+        /// Fills arrSpecNames and returns that same array, so callers may use either the out value
+        /// or the result.
+        /// </summary>
+        public static string[] GetStringCompTypeUserName(out string[] arrSpecNames)
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+            library.GetAllRouteElbowTemplates(0, out arrSpecNames);
+            return arrSpecNames;
+        }
+
+        public static bool GetRouteSpecData(string specName, out string pipePath, out string schedule, out string couplingPath, out string couplingClass, 
+            out string useWeldGap, out string standardLength, out bool useCoupling, out bool useSizeRange, out string sizeMin, out string sizeMax,
+            out string scheduleString, out bool useSchedule, out string pipeSwDocID, out string couplingSwDocID)
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+            // The outs are passed on by ref, which needs them assigned first; any value the
+            // library leaves untouched reaches the caller as empty or false.
+            pipePath = string.Empty;
+            schedule = string.Empty;
+            couplingPath = string.Empty;
+            couplingClass = string.Empty;
+            useWeldGap = string.Empty;
+            standardLength = string.Empty;
+            useCoupling = false;
+            useSizeRange = false;
+            sizeMin = string.Empty;
+            sizeMax = string.Empty;
+            scheduleString = string.Empty;
+            useSchedule = false;
+            pipeSwDocID = string.Empty;
+            couplingSwDocID = string.Empty;
+
+            int retVal = library.GetRouteSpecPipeData(specName, ref pipePath, ref schedule, ref couplingPath, ref couplingClass, ref useWeldGap, ref standardLength,
+                ref useCoupling, ref useSizeRange, ref sizeMin, ref sizeMax,
+                ref scheduleString, ref useSchedule, ref pipeSwDocID, ref couplingSwDocID);
+
+            // Only -1 counts as failure; every other return code gives true.
+            if (retVal == -1)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        public static bool GetRouteSpecElbowData(string specName, out string[] elbowPath, out string[] schedule, out string[] bendAngle, 
+                                    out int[] useElbowOption, out int[] formBendOption, out string[] elbowDocID)
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+
+            // Arrays start null, so a caller sees null for any array the library call does not
+            // fill.
+            elbowPath = null;
+            schedule = null;
+            bendAngle = null;
+            useElbowOption = null;
+            formBendOption = null;
+            elbowDocID = null;
+
+            library.GetRouteSpecElbowData(specName, ref elbowPath, ref schedule, ref bendAngle, ref useElbowOption, ref formBendOption, ref elbowDocID);
+            return true;
+        }
+
+        public static bool AddNewRouteProperty(string specName, string pipePath, string pipeSchedule, string couplingName, string couplingClass, string weldGap, string stdLength, bool useSizeRange, string sizeMin, string sizeMax, bool useCoupling,
+                                                int useElbowOption, string defaultElbow, string bendAngle, int formBendOption, string elbowSchedule, string scheduleString, bool useSchedule, string pipeSwdcId, string couplingSwdcId, string elbowSwdcId)
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+
+            library.AddNewRouteProperty(specName, pipePath, pipeSchedule, couplingName, couplingClass, weldGap, stdLength, useSizeRange, sizeMin, sizeMax, useCoupling,
+                                        useElbowOption, defaultElbow, bendAngle, formBendOption, elbowSchedule, scheduleString, useSchedule, pipeSwdcId, couplingSwdcId, elbowSwdcId);
+            return true;
+        }
+
+        public static bool AddNewCustomElbow(string specName, string customElbow, string schedule, string customBendAngle, int useCustomElbowOption, int formBendOption)
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+
+            library.AddNewCustomElbow(specName, customElbow, schedule, customBendAngle, useCustomElbowOption, formBendOption);
+            return true;
+        }
+
+        public static bool DeleteRouteProerty(string specName)
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+            library.DeleteRouteProperty(specName);
+            return true;
+        }
+
+        /// <summary>
+        /// Pair with EndCommitToDB; the two calls share only the database path, not a manager
+        /// instance. Both return 0 on every path.
+        /// </summary>
+        public static int StartCommitToDB()
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+            library.StartCommit();
+            return 0;
+        }
+
+        public static int EndCommitToDB()
+        {
+            SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
+            string strDBPath = PipingDBUtility.GetDataBasePathName();
+            library.SetDataBaseSource(strDBPath);
+            library.EndCommit();
+            return 0;
+        }
+    }
+
+}
