@@ -1220,6 +1220,7 @@ namespace SQLiteManager
         */
         public int DataRollBack()
         {
+            SQLiteHelper.DataRollBack();
             return 0;
         }
 

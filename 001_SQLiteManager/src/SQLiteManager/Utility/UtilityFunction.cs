@@ -612,55 +612,55 @@ namespace SQLiteManager.Utility
             string strConfigTableName = "";
             switch (compType)
             {
-                case (int)Component.e_ComponentType.e_Pipe:
+                case (int)e_DataBaseCompTypes.e_DBPipe:
                     strConfigTableName = "Configurations_Pipe";
                     break;
-                case (int)Component.e_ComponentType.e_Tube:
+                case (int)e_DataBaseCompTypes.e_DBTube:
                     strConfigTableName = "Configurations_Tube";
                     break;
-                case (int)Component.e_ComponentType.e_Elbow:
+                case (int)e_DataBaseCompTypes.e_DBElbow:
                     strConfigTableName = "Configurations_Elbow";
                     break;
-                case (int)Component.e_ComponentType.e_Tee:
+                case (int)e_DataBaseCompTypes.e_DBTee:
                     strConfigTableName = "Configurations_Tee";
                     break;
-                case (int)Component.e_ComponentType.e_Reducer:
+                case (int)e_DataBaseCompTypes.e_DBReducer:
                     strConfigTableName = "Configurations_Reducer";
                     break;
-                case (int)Component.e_ComponentType.e_Flange:
+                case (int)e_DataBaseCompTypes.e_DBFlange:
                     strConfigTableName = "Configurations_Flange";
                     break;
-                case (int)Component.e_ComponentType.e_CrossN:
+                case (int)e_DataBaseCompTypes.e_DBCross:
                     strConfigTableName = "Configurations_Cross";
                     break;
-                case (int)Component.e_ComponentType.e_CrossS:
+                case (int)e_DataBaseCompTypes.e_DBReducingCross:
                     strConfigTableName = "Configurations_Cross";
                     break;
-                case (int)Component.e_ComponentType.e_Support:
+                case (int)e_DataBaseCompTypes.e_DBSupport:
                     strConfigTableName = "Configurations_Support";
                     break;
-                case (int)Component.e_ComponentType.e_Hanger:
+                case (int)e_DataBaseCompTypes.e_DBHanger:
                     strConfigTableName = "Configurations_Hanger";
                     break;
-                case (int)Component.e_ComponentType.e_Olet:
+                case (int)e_DataBaseCompTypes.e_DBOlet:
                     strConfigTableName = "Configurations_Olet";
                     break;
-                case (int)Component.e_ComponentType.e_Fitting:
+                case (int)e_DataBaseCompTypes.e_DBOtherFittings:
                     strConfigTableName = "Configurations_Fitting";
                     break;
-                case (int)Component.e_ComponentType.e_Valve:
+                case (int)e_DataBaseCompTypes.e_DBValves:
                     strConfigTableName = "Configurations_Valves";
                     break;
-                case (int)Component.e_ComponentType.e_Equipment:
+                case (int)e_DataBaseCompTypes.e_DBEquipment:
                     strConfigTableName = "Configurations_Equipment";
                     break;
-                case (int)Component.e_ComponentType.e_Gasket:
+                case (int)e_DataBaseCompTypes.e_DBGasket:
                     strConfigTableName = "Configurations_Gasket";
                     break;
-                case (int)Component.e_ComponentType.e_Adapter:
+                case (int)e_DataBaseCompTypes.e_DBAdapter:
                     strConfigTableName = "Configurations_Adapter";
                     break;
-                case (int)Component.e_ComponentType.e_Nipple:
+                case (int)e_DataBaseCompTypes.e_DBNipple:
                     strConfigTableName = "Configurations_Nipple";
                     break;
                 default:
