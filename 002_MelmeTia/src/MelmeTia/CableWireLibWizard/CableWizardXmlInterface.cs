@@ -106,11 +106,11 @@ namespace MelmeTia.CableWireLibWizard
 
             // When no cable table exists yet, every table is created at once. The wire and ribbon
             // loaders create only their own table.
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)CableWizardData.LibraryType.CABLELIB);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.Cable);
             if (cableTable == null)
             {
                 CableWizardData.CreateAllTable();
-                cableTable = CableWizardData.GetLibTableByType((int)CableWizardData.LibraryType.CABLELIB);
+                cableTable = CableWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.Cable);
             }
             else
             {
@@ -185,7 +185,7 @@ namespace MelmeTia.CableWireLibWizard
                 return false;
             }
 
-            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)CableWizardData.LibraryType.WIRELIB);
+            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.Wire);
             if (wireTable == null)
             {
                 wireTable = new WireLibTable();
@@ -222,7 +222,7 @@ namespace MelmeTia.CableWireLibWizard
                 return false;
             }
 
-            LibraryTableBase ribbonableTable = CableWizardData.GetLibTableByType((int)CableWizardData.LibraryType.RIBBONCABLE);
+            LibraryTableBase ribbonableTable = CableWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.RibbonCable);
             if (ribbonableTable == null)
             {
                 ribbonableTable = new RibbonCableTable();
@@ -445,13 +445,13 @@ namespace MelmeTia.CableWireLibWizard
                 {
                     switch (arrAllLibTable[ii].GetTableType())
                     {
-                        case (int)CableWizardData.LibraryType.CABLELIB:
+                        case (int)MelmeTia.Utility.LibraryItemType.Cable:
                             SaveCableTableToXmlData(arrAllLibTable[ii], pRootNode);
                             break;
-                        case (int)CableWizardData.LibraryType.WIRELIB:
+                        case (int)MelmeTia.Utility.LibraryItemType.Wire:
                             SaveWireTableToXmlData(arrAllLibTable[ii], pRootNode);
                             break;
-                        case (int)CableWizardData.LibraryType.RIBBONCABLE:
+                        case (int)MelmeTia.Utility.LibraryItemType.RibbonCable:
                             SaveRibbonCableTableToXmlData(arrAllLibTable[ii], pRootNode);
                             break;
                         default:

@@ -10,6 +10,7 @@ using System.Data;
 using System.Data.SQLite;
 using MelmeTia.Resources;
 using Application = Microsoft.Office.Interop.Excel.Application;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using DataTable = System.Data.DataTable;
 
 namespace MelmeTia.CableWireLibWizard

@@ -16,7 +16,6 @@ using System.Threading;
 using MelmeTia.Properties;
 using MelmeTia.Utility;
 using MelmeTia.RoutingOption;
-using MelmeTia.CableWireLibWizard.WizardData;
 using MelmeTia.CableWireLibWizard.StepsModel;
 using MelmeTia.Resources;
 using MelmeTia.CableWireLibWizard;
@@ -159,7 +158,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 // search box.
                 if (m_CableGridTable == null || m_bIsTableDataModified)
                 {
-                    LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     m_CableGridTable = libraryTable.CableLibWizardTable;
                     m_CableGridTable.RowDeleted += m_CableGridTable_RowDeleted;
                 }
@@ -177,7 +176,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 // Until a cable row is chosen, the core grid binds the first cable's cores.
                 if (m_CoreGridTable == null || m_bIsTableDataModified)
                 {
-                    LibraryTableBase pCableLibTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    LibraryTableBase pCableLibTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     LibraryTableBase pCoreLibTable = pCableLibTable.GetOneChildByRowIndex(0);
                     m_CoreGridTable = pCoreLibTable.CableLibWizardTable;
                 }
@@ -210,7 +209,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             {
                 if (m_WireGridTable == null || m_bIsTableDataModified)
                 {
-                    LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                    LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                     m_WireGridTable = libraryTable.CableLibWizardTable;
                     m_WireGridTable.RowDeleted += m_WireGridTable_RowDeleted;
                 }
@@ -228,7 +227,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             {
                 if (m_RibcableGridTable == null || m_bIsTableDataModified)
                 {
-                    LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                    LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
                     m_RibcableGridTable = libraryTable.CableLibWizardTable;
                     m_RibcableGridTable.RowDeleted += m_RibcableGridTable_RowDeleted;
                 }
@@ -307,13 +306,13 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 // before the grids are built.
                 EnableButton();
 
-                if (m_tablStepModel.wizardData.selectType == (int)CableWireLibraryType.e_SWCableWireXML)
+                if (m_tablStepModel.wizardData.selectType == (int)SelectType.OPEN_XML)
                 {
                     FilePath.IsEnabled = true;
                     BrowseCableFile.IsEnabled = true;
                 }
-                else if ((m_tablStepModel.wizardData.selectType == (int)CableWireLibraryType.e_SwCableWireText) ||
-                         m_tablStepModel.wizardData.selectType == (int)CableWireLibraryType.e_AsmCableWireText)
+                else if ((m_tablStepModel.wizardData.selectType == (int)SelectType.CREATE_NEW) ||
+                         m_tablStepModel.wizardData.selectType == (int)SelectType.IMPORT_XSL)
                 {
                     FilePath.IsEnabled = false;
                     BrowseCableFile.IsEnabled = false;
@@ -716,20 +715,20 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         dataGrid = CableGrid;
                         iRowIndex = GetCurSelectedRowIndex(dataGrid);
 
-                        tableBase = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary).
+                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable).
                                                                 GetOneChildByRowIndex(iRowIndex);
                         break;
 
                     case (int)MelmeTia.Utility.e_CaleLibWizardComboList.swWire:
                         dataGrid = WireGrid;
                         iRowIndex = GetCurSelectedRowIndex(dataGrid);
-                        tableBase = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                         break;
 
                     case (int)MelmeTia.Utility.e_CaleLibWizardComboList.swRibbon:
                         dataGrid = RibcableGrid;
                         iRowIndex = GetCurSelectedRowIndex(dataGrid);
-                        tableBase = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
                         break;
                 }
 
@@ -763,7 +762,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             String strColumnName = CableGrid.CurrentCell.Column.Header.ToString();
             GetCurSelectedRowIndex(CableGrid);
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             System.Drawing.Color color;
             // Only a double click in the SW colour column opens the colour dialog. The colour is
             // stored as hex text plus the colour's name.
@@ -805,7 +804,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             String strColumnName = CoreGrid.CurrentCell.Column.Header.ToString();
             int iCurCableRowIndex = GetCurSelectedRowIndex(CableGrid);
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             if (cableTable != null && ccllinfoRowDisplayindex != -1)
             {
                 // Core colours are written into the core table of the selected cable.
@@ -838,7 +837,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 return;
 
             String strColumnName = WireGrid.CurrentCell.Column.Header.ToString();
-            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
             System.Drawing.Color color;
             if (wireTable != null && ccllinfoRowDisplayindex != -1 && wireTable.GetSWColorColumnName().Equals(strColumnName)
                 && SWApiUtility.ShowColorDialog(out color) == (int)e_ErrorCode.Success)
@@ -874,7 +873,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 return;
 
             String strColumnName = RibcableGrid.CurrentCell.Column.Header.ToString();
-            LibraryTableBase ribcableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+            LibraryTableBase ribcableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
             System.Drawing.Color color;
             if (ribcableTable != null && ccllinfoRowDisplayindex != -1 && ribcableTable.GetSWColorColumnName().Equals(strColumnName)
                 && SWApiUtility.ShowColorDialog(out color) == (int)e_ErrorCode.Success)
@@ -897,8 +896,8 @@ namespace MelmeTia.CableWireLibWizard.Steps
             int type = m_tablStepModel.wizardData.selectType;
             switch (type)
             {
-                case (int)CableWireLibraryType.e_SwCableWireText:
-                case (int)CableWireLibraryType.e_SWCableWireXML:
+                case (int)SelectType.CREATE_NEW:
+                case (int)SelectType.OPEN_XML:
                     {
                         String strCablePath = m_tablStepModel.wizardData.CableWireFilePath;
                         // A missing file falls through to Save As.
@@ -929,7 +928,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
                 // Assembly text libraries save to the recorded path without an existence check and
                 // without updating the routing options.
-                case (int)CableWireLibraryType.e_AsmCableWireText:
+                case (int)SelectType.IMPORT_XSL:
                     {
 
                         int findIndex = m_tablStepModel.wizardData.CableWireFilePath.LastIndexOf('.');
@@ -967,23 +966,23 @@ namespace MelmeTia.CableWireLibWizard.Steps
             switch (iTableType)
             {
                 case LibraryItemType.Cable:
-                    libTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    libTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     break;
                 case LibraryItemType.Core:
                     {
                         // A core row belongs to the cable selected in the cable grid, so that
                         // cable's core table is renumbered and its core count column reset.
                         int iCurCableLibRow = GetCurSelectedRowIndex(CableGrid);
-                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         libTable = cableTable.GetOneChildByRowIndex(iCurCableLibRow);
                         cableTable.ResetChildNumberColumnValue(iCurCableLibRow);
                         break;
                     }
                 case LibraryItemType.Wire:
-                    libTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                    libTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                     break;
                 case LibraryItemType.RibbonCable:
-                    libTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                    libTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
                     break;
             }
             if (libTable == null)
@@ -1095,7 +1094,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             if (TableList.SelectedIndex == Convert.ToInt32(e_CaleLibWizardComboList.swCable))
             {
-                LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
 
                 List<LibraryTableBase> coreTables = new List<LibraryTableBase>();
                 cableTable.GetChildTables(ref coreTables);
@@ -1116,7 +1115,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             else if (TableList.SelectedIndex == Convert.ToInt32(e_CaleLibWizardComboList.swWire))
             {
                 // Ribbon tables have no mass conversion.
-                LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                 
                 if (selectCombo.SelectedIndex != 0)
                 {
@@ -1200,7 +1199,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         DataTable cableDataTable = m_CableGridTable;
                         coreLibTable = new CoreLibTable();
 
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Cable");
 
@@ -1236,7 +1235,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     {
                         DataTable coreDataTable = m_CoreGridTable;
                         int iCurCableRowIndex = GetCurSelectedRowIndex(CableGrid);
-                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         if (cableTable != null)
                         {
                             // Adds one to the cable's core count for the core about to be
@@ -1259,7 +1258,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 case LibraryItemType.Wire:
                     {
                         DataTable wireDataTable = m_WireGridTable;
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Wire");
 
@@ -1277,7 +1276,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 case LibraryItemType.RibbonCable:
                     {
                         DataTable ribDataTable = m_RibcableGridTable;
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Ribbon");
 
@@ -1421,7 +1420,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         DataTable cableDataTable = m_CableGridTable;
                         coreLibTable = new CoreLibTable();
 
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         if (dataTable != null)
                         {
                             // A new cable's core table gets the column names of the first cable's
@@ -1465,7 +1464,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         DataTable coreDataTable = m_CoreGridTable;
                         int iCurCableRowIndex = GetCurSelectedRowIndex(CableGrid);
 
-                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         if (cableTable != null)
                         {
                             // Keeps the cable's core count in step with the core being added.
@@ -1493,7 +1492,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     {
                         iNewRowIndex = m_WireGridTable.Rows.Count;
                         DataTable wireDataTable = m_WireGridTable;
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Wire");
 
@@ -1515,7 +1514,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     {
                         iNewRowIndex = m_RibcableGridTable.Rows.Count;
                         DataTable ribDataTable = m_RibcableGridTable;
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Ribbon");
                         if (iNewRowIndex > 0)
@@ -1766,7 +1765,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             //Set to Tool tip
             this.UnitText.ToolTip = RTCSResource.CMM_ChangeUnit_Tooltip_1;
 
-            LibraryTableBase cableDataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+            LibraryTableBase cableDataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             if (cableDataTable != null)
             {
 
@@ -1784,14 +1783,14 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 InitOneTableDataGridColumn(coreTable);
             }
 
-            LibraryTableBase wireDataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+            LibraryTableBase wireDataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
             if (wireDataTable != null)
             {
                 wireDataTable.m_parentCtl = this;
                 InitOneTableDataGridColumn(wireDataTable);
             }
 
-            LibraryTableBase ribDataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+            LibraryTableBase ribDataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
             if (ribDataTable != null)
             {
                 InitOneTableDataGridColumn(ribDataTable);
@@ -1810,16 +1809,16 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             switch (iTableType)
             {
-                case (int)e_LibTableType.e_CableTypeLibrary:
+                case (int)LibraryItemType.Cable:
                     curDataGrid = CableGrid;
                     break;
-                case (int)e_LibTableType.e_CoreTypeLibrary:
+                case (int)LibraryItemType.Core:
                     curDataGrid = CoreGrid;
                     break;
-                case (int)e_LibTableType.e_WireTypeLibrary:
+                case (int)LibraryItemType.Wire:
                     curDataGrid = WireGrid;
                     break;
-                case (int)e_LibTableType.e_RibbonTypeLibrary:
+                case (int)LibraryItemType.RibbonCable:
                     curDataGrid = RibcableGrid;
                     break;
             }
@@ -1964,7 +1963,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                        // cable table.
                        if (dataGrid == CableGrid && strCoHeader == RTCSResource.LoadResource("CLIB_Column_Mass"))
                        {
-                           LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                           LibraryTableBase libraryTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                            if (libraryTable.m_parentCtl == null)
                            {
                                libraryTable.m_parentCtl = this;
@@ -1973,7 +1972,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                        }
                        if (dataGrid == CoreGrid && strCoHeader == RTCSResource.LoadResource("CLIB_Column_Mass"))
                        {
-                           LibraryTableBase coreTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CoreTypeLibrary);
+                           LibraryTableBase coreTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Core);
 
                            if (coreTable.m_parentCtl == null)
                            {
@@ -1983,7 +1982,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                        }
                        if (dataGrid == WireGrid && strCoHeader == RTCSResource.LoadResource("CLIB_Column_Mass"))
                        {
-                           LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                           LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                            if (wireTable.m_parentCtl == null)
                            {
                                wireTable.m_parentCtl = this;
@@ -2026,7 +2025,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
         /// </summary>
         private bool ReLoadCoreDataGridFromDataTable(int iCableGridRowIndex)
         {
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             if (cableTable != null)
             {
                 LibraryTableBase coreTable = cableTable.GetOneChildByRowIndex(iCableGridRowIndex);
@@ -2080,7 +2079,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
         /// </summary>
         private int LoadDataFromTable(int iCableTableCurRowIndex)
         {
-            LibraryTableBase cableDataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+            LibraryTableBase cableDataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             if (cableDataTable != null)
             {
                 LibraryTableBase coreDataTable = cableDataTable.GetOneChildByRowIndex(iCableTableCurRowIndex);
@@ -2178,17 +2177,17 @@ namespace MelmeTia.CableWireLibWizard.Steps
             int type = m_tablStepModel.wizardData.selectType;
             switch (type)
             {
-                case (int)CableWireLibraryType.e_SwCableWireText:
+                case (int)SelectType.CREATE_NEW:
                     FilePath.Text = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePath.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePathBorder.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     break;
-                case (int)CableWireLibraryType.e_AsmCableWireText:
+                case (int)SelectType.IMPORT_XSL:
                     FilePath.Text = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePath.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePathBorder.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     break;
-                case (int)CableWireLibraryType.e_SWCableWireXML:
+                case (int)SelectType.OPEN_XML:
                     {
                         string strCablePath = "";
                         // The XML library path comes from the routing options, not from the wizard
@@ -2260,7 +2259,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             switch (strGridName)
             {
                 case "CableGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     // The column index comes from the library table's column names and is used for
                     // the grid too, so grid columns must be in table order.
                     iCoColumnIndex = curTable.GetColumnIndexByColumnName(strHeader);
@@ -2279,7 +2278,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "CoreGrid":
-                    LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     curTable = cableTable.GetOneChildByRowIndex(0);
                     iCoColumnIndex = curTable.GetColumnIndexByColumnName(strHeader);
                     if (iCoColumnIndex != -1)
@@ -2308,7 +2307,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "WireGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                     iCoColumnIndex = curTable.GetColumnIndexByColumnName(strHeader);
                     if (iCoColumnIndex != -1)
                     {
@@ -2322,7 +2321,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "RibcableGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
                     iCoColumnIndex = curTable.GetColumnIndexByColumnName(strHeader);
                     if (iCoColumnIndex != -1)
                     {
@@ -2362,7 +2361,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             switch (strGridName)
             {
                 case "CableGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     List<string> columnNames = curTable.GetAllColumnName();
                     int i = 0;
                     for (; i < columnNames.Count; ++i)
@@ -2383,7 +2382,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "CoreGrid":
-                    LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     curTable = cableTable.GetOneChildByRowIndex(0);
                     List<string> allColumnNames = curTable.GetAllColumnName();
                     int i1 = 0;
@@ -2409,7 +2408,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "WireGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                     List<string> names = curTable.GetAllColumnName();
                     int i2 = 0;
                     for (; i2 < names.Count; ++i2)
@@ -2429,7 +2428,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "RibcableGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
                     List<string> names1 = curTable.GetAllColumnName();
 	                int i3 = 0;
 	                for (; i3 < names1.Count; ++i3)
@@ -2475,7 +2474,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             switch (strGridName)
             {
                 case "CableGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     // The clicked column's display index is the insert position for both the
                     // library table and the grid's Columns collection. Insert Right uses the next
                     // index.
@@ -2499,7 +2498,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "CoreGrid":
-                    LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                    LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                     curTable = cableTable.GetOneChildByRowIndex(0);
                     int iCurCoreVisibleDisplayIndex = GetGridColumnDisplayIndex(strHeader, ref dg);
                     if (iCurCoreVisibleDisplayIndex == -1)
@@ -2528,7 +2527,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "WireGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                     int iCurWireVisibleDisplayIndex = GetGridColumnDisplayIndex(strHeader, ref dg);
                     if (iCurWireVisibleDisplayIndex == -1)
                         break;
@@ -2546,7 +2545,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
 
                 case "RibcableGrid":
-                    curTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                    curTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
                     int iCurRibVisibleDisplayIndex = GetGridColumnDisplayIndex(strHeader, ref dg);
                     if (iCurRibVisibleDisplayIndex != -1)
                     {
@@ -2800,11 +2799,11 @@ namespace MelmeTia.CableWireLibWizard.Steps
             for (int iTableIndex = 0; iTableIndex < allTables.Count; ++iTableIndex)
             {
                 //save the data into the output file
-                if (allTables[iTableIndex].GetTableType() == (int)e_LibTableType.e_CableTypeLibrary)
+                if (allTables[iTableIndex].GetTableType() == (int)LibraryItemType.Cable)
                     bResult = excelObj.SaveCableCoreToExcelData(allTables[iTableIndex], excelPath);
-                if (allTables[iTableIndex].GetTableType() == (int)e_LibTableType.e_WireTypeLibrary)
+                if (allTables[iTableIndex].GetTableType() == (int)LibraryItemType.Wire)
                     bResult = excelObj.SaveWireToExcelData(allTables[iTableIndex], excelPath);
-                if (allTables[iTableIndex].GetTableType() == (int)e_LibTableType.e_RibbonTypeLibrary)
+                if (allTables[iTableIndex].GetTableType() == (int)LibraryItemType.RibbonCable)
                     bResult = excelObj.SaveRibbonCableToExcelData(allTables[iTableIndex], excelPath);
             }
 
@@ -2897,13 +2896,13 @@ namespace MelmeTia.CableWireLibWizard.Steps
                                         if (key != 0)
                                         {
                                             if (dg.Name.Equals("CableGrid"))
-                                                CableWizardData.DeleteRowFromTable((int)e_LibTableType.e_CableTypeLibrary, ref m_bIsTableDataModified, key);
+                                                CableWizardData.DeleteRowFromTable((int)LibraryItemType.Cable, ref m_bIsTableDataModified, key);
                                             else
                                                 if (dg.Name.Equals("WireGrid"))
-                                                CableWizardData.DeleteRowFromTable((int)e_LibTableType.e_WireTypeLibrary, ref m_bIsTableDataModified, key);
+                                                CableWizardData.DeleteRowFromTable((int)LibraryItemType.Wire, ref m_bIsTableDataModified, key);
                                             else
                                                     if (dg.Name.Equals("RibcableGrid"))
-                                                CableWizardData.DeleteRowFromTable((int)e_LibTableType.e_RibbonTypeLibrary, ref m_bIsTableDataModified, key);
+                                                CableWizardData.DeleteRowFromTable((int)LibraryItemType.RibbonCable, ref m_bIsTableDataModified, key);
 
                                             //Show Last Data to Grid. See LastChange Method for details.
                                             if (m_bIsTableDataModified)
@@ -3549,7 +3548,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         DataTable cableDataTable = m_CableGridTable;
                         coreLibTable = new CoreLibTable();
 
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         if (dataTable != null)
                         {
                             //to copy the Column Name for the intermediate blank row
@@ -3624,7 +3623,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                             }
                         }
                         //setting the child row count of core to 1 
-                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                        LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         if (cableTable != null)
                         {
                             // Adds one to the target cable's core count for the pasted core, as
@@ -3665,7 +3664,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     {
                         rowCount = m_WireGridTable.Rows.Count;
                         DataTable wireDataTable = m_WireGridTable;
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Wire");       //getting default name from the resx file
 
@@ -3695,7 +3694,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     {
                         rowCount = m_RibcableGridTable.Rows.Count;
                         DataTable ribDataTable = m_RibcableGridTable;
-                        dataTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary);
+                        dataTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);
 
                         strName = RTCSResource.LoadResource("CWLW_DefaultRowName_Ribbon");       //getting default name from the resx file
 
@@ -3932,7 +3931,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             // gridTableFilled is set.
             if (!gridTableFilled)
             {
-                LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                 validateMassColumn(cableTable.CableLibWizardTable, CableGrid);
                 if (nIndex > -1)
                 {
@@ -3941,7 +3940,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         validateMassColumn(coreTable.CableLibWizardTable, CoreGrid);
                 }
 
-                LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary);
+                LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
                 validateMassColumn(wireTable.CableLibWizardTable, WireGrid);
             }
 
@@ -3950,7 +3949,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             if (nIndex > -1 && previousSelectedCableRow != nIndex)
             {
                 //if there is a core table , the grid will be bound to core table we should check cell below
-                LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary);
+                LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                 LibraryTableBase coreTable = cableTable.GetOneChildByRowIndex(nIndex);
                 if (coreTable != null)
                     validateMassColumn(coreTable.CableLibWizardTable, CoreGrid);
@@ -4196,19 +4195,19 @@ namespace MelmeTia.CableWireLibWizard.Steps
             DataTable dtTemp = null;
             if (CableGrid.IsVisible)
             {
-                dtTemp = CableWizardData.GetLibTableByType((int)e_LibTableType.e_CableTypeLibrary).CableLibWizardTable;
+                dtTemp = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable).CableLibWizardTable;
                 dtTemp.RowDeleted += m_CableGridTable_RowDeleted;
             }
             else
                 if (WireGrid.IsVisible)
                 {
-                    dtTemp = CableWizardData.GetLibTableByType((int)e_LibTableType.e_WireTypeLibrary).CableLibWizardTable;
+                    dtTemp = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire).CableLibWizardTable;
                     dtTemp.RowDeleted += m_WireGridTable_RowDeleted;
                 }
                 else
                     if (RibcableGrid.IsVisible)
                     {
-                        dtTemp = CableWizardData.GetLibTableByType((int)e_LibTableType.e_RibbonTypeLibrary).CableLibWizardTable;
+                        dtTemp = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable).CableLibWizardTable;
                         dtTemp.RowDeleted += m_RibcableGridTable_RowDeleted;
                     }
 
@@ -4244,17 +4243,17 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     {
                         // The column is identified by its display index, which matches the library
                         // column order only while columns keep their original positions.
-                        CableWizardData.UpdateModifiedRowData((int)e_LibTableType.e_CableTypeLibrary, ref m_bIsTableDataModified, RowIndex, cell.Column.DisplayIndex, CellValAfterEdit);
+                        CableWizardData.UpdateModifiedRowData((int)LibraryItemType.Cable, ref m_bIsTableDataModified, RowIndex, cell.Column.DisplayIndex, CellValAfterEdit);
                     }
                     else
                         if (WireGrid.IsVisible)
                         {
-                            CableWizardData.UpdateModifiedRowData((int)e_LibTableType.e_WireTypeLibrary, ref m_bIsTableDataModified, RowIndex, cell.Column.DisplayIndex, CellValAfterEdit);
+                            CableWizardData.UpdateModifiedRowData((int)LibraryItemType.Wire, ref m_bIsTableDataModified, RowIndex, cell.Column.DisplayIndex, CellValAfterEdit);
                         }
                         else
                             if (RibcableGrid.IsVisible)
                             {
-                                CableWizardData.UpdateModifiedRowData((int)e_LibTableType.e_RibbonTypeLibrary, ref m_bIsTableDataModified, RowIndex, cell.Column.DisplayIndex, CellValAfterEdit);
+                                CableWizardData.UpdateModifiedRowData((int)LibraryItemType.RibbonCable, ref m_bIsTableDataModified, RowIndex, cell.Column.DisplayIndex, CellValAfterEdit);
                             }
 
                     // Show modified data

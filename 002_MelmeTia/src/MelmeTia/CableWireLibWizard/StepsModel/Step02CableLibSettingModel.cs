@@ -355,7 +355,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
 
             List<string> reqExcelColumnName = stepSettingUI.GetCableRequiredExcelColumn();
             List<string> arrDataGridColumnName = stepSettingUI.GetCableDataGridColumnNames();            
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_CableLibTable);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             if (cableTable != null && reqExcelColumnName.Count > 0)
             {
                 cableTable.SortColumnNamesFromXls(reqExcelColumnName, arrDataGridColumnName);
@@ -367,7 +367,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             }
             List<string> reqWireExcelColumnName = stepSettingUI.GetWireRequiredExcelColumn();
             List<string> arrWireDataGridColumnName = stepSettingUI.GetWireDataGridColumnNames();            
-            LibraryTableBase wireTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_WireLibTable);
+            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
             if (wireTable != null && reqWireExcelColumnName.Count > 0)
             {
                 wireTable.SortColumnNamesFromXls(reqWireExcelColumnName, arrWireDataGridColumnName);
@@ -397,7 +397,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
         private bool LoadWireDataFromOldXls(DataTable dtCableWire, ref int iCurRowIndex)
         {
             List<string> reqWireExcelColumnName = stepSettingUI.GetWireRequiredExcelColumn();
-            LibraryTableBase wireTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_WireLibTable);
+            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);
             object[] dtRowData = dtCableWire.Rows[iCurRowIndex].ItemArray;
             List<object> reqDataValue = new List<object>();
 
@@ -430,7 +430,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
         /// </summary>
         private bool LoadCableCoreDataFromOldXls(DataTable dtCableWire, ref int iCurRowIndex)
         {
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_CableLibTable);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             List<string> reqExcelColumnName = stepSettingUI.GetCableRequiredExcelColumn();
             object[] dtRowData = dtCableWire.Rows[iCurRowIndex].ItemArray;
             List<object> reqDataValue = new List<object>();
@@ -530,7 +530,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
 
             List<string> reqExcelColumnName = stepSettingUI.GetCableRequiredExcelColumn();
             List<string> arrDataGridColumnName = stepSettingUI.GetCableDataGridColumnNames();            
-            LibraryTableBase cableTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_CableLibTable);
+            LibraryTableBase cableTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
             if (cableTable != null && reqExcelColumnName.Count > 0)
             {
                 cableTable.SortColumnNamesFromXls(reqExcelColumnName, arrDataGridColumnName);
@@ -613,7 +613,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             
             List<string> reqWireExcelColumnName = stepSettingUI.GetWireRequiredExcelColumn();
             List<string> arrWireDataGridColumnName = stepSettingUI.GetWireDataGridColumnNames();            
-            LibraryTableBase wireTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_WireLibTable);            
+            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.Wire);            
             if (wireTable != null && reqWireExcelColumnName.Count > 0)
             {
                 wireTable.SortColumnNamesFromXls(reqWireExcelColumnName, arrWireDataGridColumnName);
@@ -648,7 +648,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             
             List<string> reqWireExcelColumnName = stepSettingUI.GetRibbonRequiredExcelColumn();
             List<string> arrWireDataGridColumnName = stepSettingUI.GetRibbonDataGridColumnNames();            
-            LibraryTableBase wireTable = CableWizardData.GetLibTableByType(e_CableLibTableType.e_RibbonCableLibTable);            
+            LibraryTableBase wireTable = CableWizardData.GetLibTableByType((int)LibraryItemType.RibbonCable);            
             if (wireTable != null && reqWireExcelColumnName.Count > 0)
             {
                 wireTable.SortColumnNamesFromXls(reqWireExcelColumnName, arrWireDataGridColumnName);
