@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.IO;
+using SQLiteManager;
+using Xunit;
+
+// The database path is a static of the SQLite library that every instance shares: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MelmeTia.Tests
+{
+    public class SQLiteManagerTests
+    {
+        private static c_PipingLibSQLiteMgr NewDataBase()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "MelmeTiaTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var mgr = new c_PipingLibSQLiteMgr();
+            Assert.Equal(0, mgr.SetDataBaseSource(Path.Combine(dir, "piping.db")));
+            return mgr;
+        }
+
+        [Fact]
+        public void RowsInsertedUpdatedAndDeletedReadBack()
+        {
+            var mgr = NewDataBase();
+            mgr.CreateTable("Components", new[] { "ComponentName", "ComponentPath" });
+            Assert.True(mgr.IsTableExistInDataBase("Components"));
+
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "ComponentPath" }, new[] { "elbow", "C:\\lib\\elbow.sldprt" });
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "ComponentPath" }, new[] { "o'let", "C:\\lib\\olet.sldprt" });
+            mgr.UpdateOneRowData("Components", new[] { "ComponentName" }, new[] { "elbow" }, new[] { "ComponentPath" }, new[] { "D:\\elbow.sldprt" });
+
+            DataTable table = mgr.GetTableData("Components", new[] { "ComponentName" }, new[] { "elbow" });
+            Assert.Equal("D:\\elbow.sldprt", table.Rows[0]["ComponentPath"]);
+            Assert.Single(mgr.GetTableData("Components", new[] { "ComponentName" }, new[] { "o'let" }).Rows);
+
+            mgr.DeleteRowsData("Components", new[] { "ComponentName" }, new[] { "elbow" });
+            Assert.Single(mgr.GetTableData("Components").Rows);
+        }
+
+        [Fact]
+        public void BatchIsWrittenOnEndCommitAndDiscardedOnRollBack()
+        {
+            var mgr = NewDataBase();
+            mgr.CreateTable("Components", new[] { "ComponentName" });
+
+            mgr.StartCommit();
+            mgr.InsertOneRowData("Components", new[] { "ComponentName" }, new[] { "tee" });
+            mgr.EndCommit();
+            Assert.Single(mgr.GetTableData("Components").Rows);
+
+            mgr.StartCommit();
+            mgr.InsertOneRowData("Components", new[] { "ComponentName" }, new[] { "cross" });
+            mgr.DataRollBack();
+            // After the rollback the next call runs on its own connection again, outside any batch.
+            mgr.InsertOneRowData("Components", new[] { "ComponentName" }, new[] { "reducer" });
+
+            DataTable table = mgr.GetTableData("Components");
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Empty(table.Select("ComponentName = 'cross'"));
+        }
+    }
+}
