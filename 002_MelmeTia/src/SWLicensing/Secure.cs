@@ -1,5 +1,7 @@
 using System.Security.Principal;
 using System.Security.Cryptography.X509Certificates;
+using System;
+using System.Runtime.InteropServices;
 
 
 namespace SWLicensing
@@ -74,4 +76,41 @@ namespace SWLicensing
     /// Memory must be freed by the matching Marshal routine, FreeHGlobal or FreeCoTaskMem.
     /// </summary>
     enum AllocMethod { HGlobal, CoTaskMem };
+
+    /// <summary>
+    /// The trust data WinVerifyTrust reads, in its native field order; the file info is copied into
+    /// unmanaged memory that pInfoStruct points at.
+    /// </summary>
+    internal struct WINTRUST_DATA
+    {
+        public uint                 cbStruct;
+        public IntPtr               pPolicyCallbackData;
+        public IntPtr               pSIPClientData;
+        public UiChoice             dwUIChoice;
+        public RevocationCheckFlags fdwRevocationChecks;
+        public UnionChoice          dwUnionChoice;
+        public IntPtr               pInfoStruct;
+        public StateAction          dwStateAction;
+        public IntPtr               hWVTStateData;
+        public IntPtr               pwszURLReference;
+        public TrustProviderFlags   dwProvFlags;
+        public UIContext            dwUIContext;
+
+        public WINTRUST_DATA(WINTRUST_FILE_INFO fileInfo)
+        {
+            this.cbStruct            = (uint)Marshal.SizeOf(typeof(WINTRUST_DATA));
+            this.pPolicyCallbackData = IntPtr.Zero;
+            this.pSIPClientData      = IntPtr.Zero;
+            this.dwUIChoice          = UiChoice.NoUI;
+            this.fdwRevocationChecks = RevocationCheckFlags.None;
+            this.dwUnionChoice       = UnionChoice.File;
+            this.pInfoStruct         = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WINTRUST_FILE_INFO)));
+            Marshal.StructureToPtr(fileInfo, this.pInfoStruct, false);
+            this.dwStateAction       = StateAction.Ignore;
+            this.hWVTStateData       = IntPtr.Zero;
+            this.pwszURLReference    = IntPtr.Zero;
+            this.dwProvFlags         = TrustProviderFlags.Safer;
+            this.dwUIContext         = UIContext.Execute;
+        }
+    }
 }
