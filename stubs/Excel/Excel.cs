@@ -273,7 +273,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 double dValue;
                 string strValue = value as string;
-                if (strValue != null && double.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out dValue)
+                if (strValue != null && double.TryParse(strValue, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue)
                     && double.IsFinite(dValue))
                 {
                     value = dValue;
