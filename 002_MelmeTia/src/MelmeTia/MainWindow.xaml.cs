@@ -75,6 +75,7 @@ namespace MelmeTia
         public MainWindow()
         {
             InitializeComponent();
+            mainWinRLM = this;
             SWApiUtility.bEnableConnectedDesignLib = true;
 
             // Captured on the constructing thread and used later to post UI work from child-page

@@ -7,12 +7,14 @@ using System;
 using System.Data;
 using MelmeTia.AdminTool;
 
-namespace MelmeTia
+namespace MelmeTia.AdminTool
 {
 	public class RTTypeEditorDataGrid : RTDataGrid
 	{
 		static RTTypeEditorDataGrid()
 		{
+			CommandBinding copyCmdBinding = new CommandBinding(ApplicationCommands.Copy, CopyCmdExecuted, CopyCmdCanExecute);
+			CommandManager.RegisterClassCommandBinding(typeof(RTTypeEditorDataGrid), copyCmdBinding);
         }
 
 		// Copy eexcute function

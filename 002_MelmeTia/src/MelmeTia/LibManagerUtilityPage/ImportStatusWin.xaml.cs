@@ -40,6 +40,16 @@ namespace MelmeTia.LibManagerUtilityPage
             return 0;
         }
 
+        /// <summary>
+        /// Shows the messages in a modal window; true only when the window closes with DialogResult true.
+        /// </summary>
+        public static bool ShowMe(List<string> arrMsg)
+        {
+            ImportStatusWin statusWin = new ImportStatusWin();
+            statusWin.InitializeListBox(arrMsg);
+            return statusWin.ShowDialog() == true;
+        }
+
         private void CopyCmdExecuted(object target, ExecutedRoutedEventArgs e)
         {
             // The target is the list box because the binding lives on it. This local hides the

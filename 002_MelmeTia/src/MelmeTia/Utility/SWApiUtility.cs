@@ -138,6 +138,23 @@ namespace MelmeTia.Utility
         private static extern void SendMessage(long hWnd, int Msg, int wParam, int lParam);
 
         /// <summary>
+        /// Marshal.GetActiveObject is gone on .NET: the same two OLE calls. Throws when no object
+        /// runs under the ProgID.
+        /// </summary>
+        [DllImport("ole32.dll")]
+        private static extern int CLSIDFromProgID([MarshalAs(UnmanagedType.LPWStr)] string progId, out Guid clsid);
+        [DllImport("oleaut32.dll", PreserveSig = false)]
+        private static extern void GetActiveObject(ref Guid rclsid, IntPtr reserved, [MarshalAs(UnmanagedType.IUnknown)] out object ppunk);
+        private static object GetActiveObject(string progId)
+        {
+            Guid clsid;
+            Marshal.ThrowExceptionForHR(CLSIDFromProgID(progId, out clsid));
+            object obj;
+            GetActiveObject(ref clsid, IntPtr.Zero, out obj);
+            return obj;
+        }
+
+        /// <summary>
         /// Connects only when exactly one sldworks process runs and its build passes
         /// IsSldWorksBuildValid. An existing m_swApp is reused without checking that it still
         /// works. With no process, or with more than one, m_swApp is cleared and null is returned.
@@ -165,7 +182,7 @@ namespace MelmeTia.Utility
                                 // Throws when no object is registered under that ProgID. The
                                 // failure is swallowed and m_swApp stays null, so the caller sees
                                 // no session.
-                                swAppOEM = Marshal.GetActiveObject(bPreferOEMProgID);
+                                swAppOEM = GetActiveObject(bPreferOEMProgID);
                             }
                             catch { }
 
@@ -604,11 +621,11 @@ namespace MelmeTia.Utility
 
         /// <summary>
         /// Only parts and assemblies are mapped. Drawings, other types, no document and no session
-        /// all give e_NonDefine.
+        /// all give e_swNoDocument.
         /// </summary>
         public static e_CurrentDocumentType GetCurrentDocumentType()
         {
-            e_CurrentDocumentType eCurDocType = e_CurrentDocumentType.e_NonDefine;
+            e_CurrentDocumentType eCurDocType = e_CurrentDocumentType.e_swNoDocument;
             SldWorks pSld = GetSWAppObject();
             if (pSld != null)
             {

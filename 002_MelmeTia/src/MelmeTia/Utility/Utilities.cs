@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
-using MelmeTia.TagSchemeMgr;
 
 
 namespace MelmeTia.Utility
@@ -83,11 +82,11 @@ namespace MelmeTia.Utility
     public enum e_LibraryManagerType
     {
         /// <summary>
-        /// Held at -1 so e_tabComponentWizard takes 0 and every later page counts up from 1.
+        /// Held at -1 so e_tabRTComponent takes 0 and every later page counts up from 1.
         /// </summary>
         e_tabUndefined = -1,
-        e_tabComponentWizard,
-        e_tabCableWizard,
+        e_tabRTComponent,
+        e_tabCableWireLibWizard,
         e_tabComponentLibWizard,
         e_tabTagSkemeMgr,
         e_tabRouteOption,
@@ -113,7 +112,17 @@ namespace MelmeTia.Utility
         e_tabAdminTool_SelectComponents,
         e_tabAdminTool_Import,
         e_tabAdminTool_Export,
-        e_tabRouteSpecWizard
+        e_tabRouteSpec,
+        e_tabLayOutSymbManager,
+        e_tabPipingMgr,
+        // The names the welcome page uses for the same tabs.
+        e_tabCompWizard = e_tabRTComponent,
+        e_tabCableLibWizard = e_tabCableWireLibWizard,
+        e_tabCompLibWizard = e_tabComponentLibWizard,
+        e_tabTagMgr = e_tabTagSkemeMgr,
+        e_tabCovLibWizard = e_tabCoveringLibWizard,
+        e_tabSpecDrivRouting = e_tabSpecDrivenRoutingWizard,
+        e_tabRouteProperty = e_tabRouteSpec
     }
 
     public enum e_GridItemType
@@ -196,12 +205,12 @@ namespace MelmeTia.Utility
     }
 
     /// <summary>
-    /// e_NonDefine is 0, so a field never assigned reads as no document type.
+    /// e_swNoDocument is 0, so a field never assigned reads as no document type.
     /// </summary>
     public enum e_CurrentDocumentType
     {
 
-        e_NonDefine,
+        e_swNoDocument,
         e_swAssembly,
         e_swPart
     }
@@ -219,60 +228,94 @@ namespace MelmeTia.Utility
     }
 
 
-    enum e_PipeFields
+    enum e_pipeField
     {
-        swSize,
-        swSystem,
-        swFluid,
-        swSpecification,
-        swPhaseState,
-        swInsulation,
-        swIdentifier,
-        swArea,
-        swNone,
-        swCustom
+        e_pipeSize,
+        e_pipeSystem,
+        e_pipeFluid,
+        e_pipeSpec,
+        e_pipePhaseState,
+        e_pipeInsulation,
+        e_pipeIdentifier,
+        e_pipeArea,
+        e_pipeNone,
+        e_pipeCustom
 
     }
 
     /// <summary>
-    /// Names match e_PipeFields but values do not: swArea is 0 here and 7 there, so convert between
+    /// Names match e_pipeField but values do not: e_fittingArea is 0 here and e_pipeArea 7 there, so convert between
     /// them by name, never by cast.
     /// </summary>
-    enum e_FittingFields
+    enum e_fittingField
     {
-        swArea,
-        swFittingType,
-        swSystem,
-        swSize,
-        swSpecification,
-        swNone,
-        swCustom
+        e_fittingArea,
+        e_fittingType,
+        e_fittingSystem,
+        e_fittingSize,
+        e_fittingSpec,
+        e_fittingNone,
+        e_fittingCustom
     }
 
     /// <summary>
-    /// Same numbering as e_FittingFields, with swEquipmentType at 1 in the slot of swFittingType.
+    /// Same numbering as e_fittingField, with e_equipmentType at 1 in the slot of e_fittingType.
     /// </summary>
-    enum e_EquipmentFields
+    enum e_equipmentField
     {
-        swArea,
-        swEquipmentType,
-        swSystem,
-        swSize,
-        swSpecification,
-        swNone,
-        swCustom
+        e_equipmentArea,
+        e_equipmentType,
+        e_equipmentSystem,
+        e_equipmentSize,
+        e_equipmentSpec,
+        e_equipmentNone,
+        e_equipmentCustom
     }
 
-    enum e_FieldType
+    enum e_TagType
     {
-        swEquipment,
-        swFitting,
-        swPipe
+        e_tagEquipment,
+        e_tagFitting,
+        e_tagPipe
     }
 
-    enum e_Deliminator
+    enum e_DelimiterType
     {
-        swNumber,
-        swSpecificCharacter
+        e_DelimiterCharNum,
+        e_DelimiterSpecCharacter
+    }
+
+    /// <summary>
+    /// SWApiUtility.ShowColorDialog returns 0 when a colour was picked.
+    /// </summary>
+    public enum e_ErrorCode
+    {
+        Success = 0
+    }
+
+    /// <summary>
+    /// The route types of the component wizard, as the "value" of the route-type XML
+    /// (/RouteTypes/RouteType) gives them; SWApiUtility.GetCPointRouteTypeAndSubRouteType maps the
+    /// host's connection point types onto these so ComponentWizardProxy can compare them with that
+    /// value. 3 is left to rigid conduit (Step06ValidCheckModel.RouteTypeRigidConduit).
+    /// </summary>
+    public enum e_SwRoutingTypes
+    {
+        e_swRoutingTypeRigid = 0,
+        e_swRoutingTypeTube = 1,
+        e_swRoutingTypeElectricalCable = 2,
+        e_swRoutingTypeHose = 4,
+        e_swRoutingTypeUnknown = 5
+    }
+
+    /// <summary>
+    /// Sub route types of connection points, kept with each point (SwConnectionPoint.iRouteSubType).
+    /// </summary>
+    public enum e_SwRouteSubType
+    {
+        e_swRouteSubTypeRigidPipe,
+        e_swRouteSubTypeTubeCoupling,
+        e_swRouteSubTypeHoseCoupling,
+        e_swRouteSubTypeConduit
     }
 }
