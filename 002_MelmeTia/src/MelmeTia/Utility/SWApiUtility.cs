@@ -4095,7 +4095,7 @@ namespace MelmeTia.Utility
                     Frame pFrame = (Frame)swApp.Frame();
                     if (pFrame != null)
                     {
-                        SendMessage(new IntPtr(pFrame.GetHWndx64()), WM_SYSCOMMAND, SC_MINIMIZE, 0);
+                        SendMessage(new IntPtr(pFrame.GetHWndx64()), WM_SYSCOMMAND, SC_MINIMIZE, 0u);
                     }
                 }
                 else
@@ -4114,11 +4114,11 @@ namespace MelmeTia.Utility
                         // its saved size.
                         if (swApp.FrameState != (int)swWindowState_e.swWindowMaximized)
                         {
-                            SendMessage(new IntPtr(pHwnd), WM_SYSCOMMAND, SC_RESTORE, 0);
+                            SendMessage(new IntPtr(pHwnd), WM_SYSCOMMAND, SC_RESTORE, 0u);
                         }
                         else
                         {
-                            SendMessage(new IntPtr(pHwnd), WM_SYSCOMMAND, SC_MAXIMIZE, 0);
+                            SendMessage(new IntPtr(pHwnd), WM_SYSCOMMAND, SC_MAXIMIZE, 0u);
                         }
                     }
                 }
