@@ -98,6 +98,7 @@ namespace SolidWorks.Interop.sldworks
         void EditSketch();
         object FirstFeature();
         object GetConfigurationNames();
+        object GetDesignTable();
         object GetNext();
         string GetPathName();
         string GetTitle();
@@ -336,7 +337,13 @@ namespace SolidWorks.Interop.sldworks
     {
         object Worksheet { get; }
 
+        bool Attach();
+        void Detach();
+        string GetEntryText(int Row, int Column);
+        int GetTotalColumnCount();
+        int GetTotalRowCount();
         bool IsActive();
+        void SetEntryText(int Row, int Column, string Text);
         void UpdateTable(int UpdateType, bool Always);
     }
 
