@@ -1,6 +1,26 @@
 // Plain stand-in for the CAD host's API (namespace SolidWorks.Interop.SWRoutingLib), written from the program's calls; it does no real work.
 namespace SolidWorks.Interop.SWRoutingLib
 {
+    public interface RoutingComponentManager
+    {
+        void CreateEndConnectorIllustration();
+        long GetComponentCrossSectionType();
+        int GetComponentRouteType();
+        int GetComponentRouteTypeFromCustomProperty();
+        int GetComponentType();
+        string GetComponentUserDefinedRouteTypeName();
+        int GetCPointConfiguration();
+        int GetRouteComponentSubType();
+        void SetComponentCrossSectionType(int Type);
+        void SetComponentRouteTypeToCustomProperty(int RouteType);
+        void SetComponentType(int Type);
+        void SetComponentUserDefinedRouteTypeName(string Name);
+        void SetCPointConfiguration(int Config);
+        void SetRouteComponentSubType(int SubType);
+        void SetRouteComponentTypeSetThrRLM(bool Value);
+        void SetRouteTypeAndSubRouteType(int RouteType, int SubRouteType);
+    }
+
     public enum swConnectorSystemTypes_e
     {
         swConnectorSystemNone,

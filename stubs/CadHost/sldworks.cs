@@ -358,23 +358,4 @@ namespace SolidWorks.Interop.sldworks
         void SetRoutingUserPreferenceStringValue(int UserPreferenceValue, string Value);
         void SetRoutingUserPreferenceToggle(int UserPreferenceValue, bool OnFlag);
     }
-
-    public interface RoutingComponentManager
-    {
-        long GetComponentCrossSectionType();
-        int GetComponentRouteType();
-        int GetComponentRouteTypeFromCustomProperty();
-        int GetComponentType();
-        string GetComponentUserDefinedRouteTypeName();
-        int GetCPointConfiguration();
-        int GetRouteComponentSubType();
-        void SetComponentCrossSectionType(int Type);
-        void SetComponentRouteTypeToCustomProperty(int RouteType);
-        void SetComponentType(int Type);
-        void SetComponentUserDefinedRouteTypeName(string Name);
-        void SetCPointConfiguration(int Config);
-        void SetRouteComponentSubType(int SubType);
-        void SetRouteComponentTypeSetThrRLM(bool Value);
-        void SetRouteTypeAndSubRouteType(int RouteType, int SubRouteType);
-    }
 }
