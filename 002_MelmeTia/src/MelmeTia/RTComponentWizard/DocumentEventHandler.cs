@@ -40,6 +40,35 @@ namespace MelmeTia.RTComponentWizard
             m_pDoc = (SolidWorks.Interop.sldworks.PartDoc)m_ModelDoc2;
         }
 
+        public override bool AttachEventHandlers()
+        {
+            m_pDoc.AddItemNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_AddItemNotifyEventHandler(OnAddItemNotifyEventHandler);
+            m_pDoc.DeleteItemNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_DeleteItemNotifyEventHandler(OnDeleteItemNotify);
+            m_pDoc.RenameItemNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_RenameItemNotifyEventHandler(OnRenameItemNotify);
+            m_pDoc.FeatureManagerTreeRebuildNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_FeatureManagerTreeRebuildNotifyEventHandler(FeatureManagerTreeRebuildNotify);
+            m_pDoc.DestroyNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_DestroyNotifyEventHandler(OnDestroy);
+            m_pDoc.NewSelectionNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_NewSelectionNotifyEventHandler(OnNewSelection);
+            m_pDoc.CloseDesignTableNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_CloseDesignTableNotifyEventHandler(OnCloseDesignTableNotify);
+            m_pDoc.UndoPostNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_UndoPostNotifyEventHandler(OnUndoPostNotify);
+            m_pDoc.RedoPostNotify += new SolidWorks.Interop.sldworks.DPartDocEvents_RedoPostNotifyEventHandler(OnRedoPostNotify);
+            return true;
+        }
+
+        public override bool DetachEventHandlers()
+        {
+            m_pDoc.AddItemNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_AddItemNotifyEventHandler(OnAddItemNotifyEventHandler);
+            m_pDoc.DeleteItemNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_DeleteItemNotifyEventHandler(OnDeleteItemNotify);
+            m_pDoc.RenameItemNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_RenameItemNotifyEventHandler(OnRenameItemNotify);
+            m_pDoc.FeatureManagerTreeRebuildNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_FeatureManagerTreeRebuildNotifyEventHandler(FeatureManagerTreeRebuildNotify);
+            m_pDoc.DestroyNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_DestroyNotifyEventHandler(OnDestroy);
+            m_pDoc.NewSelectionNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_NewSelectionNotifyEventHandler(OnNewSelection);
+            m_pDoc.CloseDesignTableNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_CloseDesignTableNotifyEventHandler(OnCloseDesignTableNotify);
+            m_pDoc.UndoPostNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_UndoPostNotifyEventHandler(OnUndoPostNotify);
+            m_pDoc.RedoPostNotify -= new SolidWorks.Interop.sldworks.DPartDocEvents_RedoPostNotifyEventHandler(OnRedoPostNotify);
+            m_sldEvent.DetachModelEventHandler(m_ModelDoc2);
+            return true;
+        }
+
         /// <summary>
         /// Forwarded to the current wizard page, and dropped when there is no wizard model or no
         /// current page.
@@ -140,6 +169,35 @@ namespace MelmeTia.RTComponentWizard
             // The cast throws for a document that is not an assembly. This handler is created only
             // for swDocASSEMBLY.
             m_pDoc = (SolidWorks.Interop.sldworks.AssemblyDoc)m_ModelDoc2;
+        }
+
+        public override bool AttachEventHandlers()
+        {
+            m_pDoc.AddItemNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_AddItemNotifyEventHandler(OnAddItemNotifyEventHandler);
+            m_pDoc.DeleteItemNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_DeleteItemNotifyEventHandler(OnDeleteItemNotify);
+            m_pDoc.RenameItemNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_RenameItemNotifyEventHandler(OnRenameItemNotify);
+            m_pDoc.FeatureManagerTreeRebuildNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_FeatureManagerTreeRebuildNotifyEventHandler(FeatureManagerTreeRebuildNotify);
+            m_pDoc.DestroyNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_DestroyNotifyEventHandler(OnDestroy);
+            m_pDoc.NewSelectionNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_NewSelectionNotifyEventHandler(OnNewSelection);
+            m_pDoc.CloseDesignTableNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_CloseDesignTableNotifyEventHandler(OnCloseDesignTableNotify);
+            m_pDoc.UndoPostNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_UndoPostNotifyEventHandler(OnUndoPostNotify);
+            m_pDoc.RedoPostNotify += new SolidWorks.Interop.sldworks.DAssemblyDocEvents_RedoPostNotifyEventHandler(OnRedoPostNotify);
+            return true;
+        }
+
+        public override bool DetachEventHandlers()
+        {
+            m_pDoc.AddItemNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_AddItemNotifyEventHandler(OnAddItemNotifyEventHandler);
+            m_pDoc.DeleteItemNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_DeleteItemNotifyEventHandler(OnDeleteItemNotify);
+            m_pDoc.RenameItemNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_RenameItemNotifyEventHandler(OnRenameItemNotify);
+            m_pDoc.FeatureManagerTreeRebuildNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_FeatureManagerTreeRebuildNotifyEventHandler(FeatureManagerTreeRebuildNotify);
+            m_pDoc.DestroyNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_DestroyNotifyEventHandler(OnDestroy);
+            m_pDoc.NewSelectionNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_NewSelectionNotifyEventHandler(OnNewSelection);
+            m_pDoc.CloseDesignTableNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_CloseDesignTableNotifyEventHandler(OnCloseDesignTableNotify);
+            m_pDoc.UndoPostNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_UndoPostNotifyEventHandler(OnUndoPostNotify);
+            m_pDoc.RedoPostNotify -= new SolidWorks.Interop.sldworks.DAssemblyDocEvents_RedoPostNotifyEventHandler(OnRedoPostNotify);
+            m_sldEvent.DetachModelEventHandler(m_ModelDoc2);
+            return true;
         }
 
         public int OnAddItemNotifyEventHandler(int EntityType, string itemName)

@@ -616,6 +616,28 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             OnPropertyChanged("CanCreateDesignTable");
         }
 
+        /// <summary>
+        /// Each visit reloads the configurations and the column lists once, as the attributes page does.
+        /// </summary>
+        public void OnCurrentPagePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (IsCurrentPage)
+            {
+                if (m_IsBeenInitFinsh)
+                {
+                    SWApiUtility.SetWaitCursor();
+                    m_IsBeenInitFinsh = false;
+                    InitPage();
+                    UpdateDesignTableUI(m_bCanEditDesignTable);
+                    SWApiUtility.SetNormalCursor();
+                }
+            }
+            else
+            {
+                m_IsBeenInitFinsh = true;
+            }
+        }
+
         void GenenrateIsoSkeys()
         {
 
