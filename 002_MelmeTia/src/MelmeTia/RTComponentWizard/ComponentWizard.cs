@@ -618,6 +618,7 @@ namespace MelmeTia.RTComponentWizard
                 if (value != m_ComponentType)
                 {
                     m_ComponentType = value;
+                    OnPropertyChanged("ComponentType");
                 }
             }
         }

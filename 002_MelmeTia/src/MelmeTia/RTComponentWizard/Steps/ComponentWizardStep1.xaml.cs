@@ -23,6 +23,8 @@ namespace MelmeTia.RTComponentWizard.Steps
             btnSave.Content = SWApiUtility.GetDispContent(RTCSResource.LoadResource("CMM_String_Save")) + " & "
                 + SWApiUtility.GetDispContent(RTCSResource.LoadResource("CMM_String_Finish"));
             btnClose.Content = SWApiUtility.GetDispContent(RTCSResource.LoadResource("CMM_String_Close"));
+            btnPrevious.Content = SWApiUtility.GetDispContent(RTCSResource.CMM_String_MovePrevious);
+            btnNext.Content = SWApiUtility.GetDispContent(RTCSResource.CMM_String_MoveNext);
 
         }
 
