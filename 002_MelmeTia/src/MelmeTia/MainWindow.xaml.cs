@@ -762,10 +762,10 @@ namespace MelmeTia
                     switch (activePg)
                     {
                         case 1:
-                            activePgName = RTCSResource.LoadResource("RTCW_RouteType_DisplayName"); //"ComponentWizardPage1";
+                            activePgName = RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName"); //"ComponentWizardPage1";
                             break;
                         case 2:
-                            activePgName = RTCSResource.LoadResource("RTCW_ComponentType_DisplayName"); //"ComponentWizardPage2";
+                            activePgName = RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName"); //"ComponentWizardPage2";
                             break;
                         case 3:
                             activePgName = RTCSResource.LoadResource("RTCW_FunctionalityPoints_DisplayName"); //"ComponentWizardPage3";
@@ -777,7 +777,7 @@ namespace MelmeTia
                             activePgName = RTCSResource.LoadResource("RTCW_MateReference_DisplayName"); //"ComponentWizardPage5";
                             break;
                         case 6:
-                            activePgName = RTCSResource.LoadResource("RTCW_ValidCheck_DisplayName"); //"ComponentWizardPage6";
+                            activePgName = RTCSResource.LoadResource(SWApiUtility.GetCurrentDocumentType() == e_CurrentDocumentType.e_swAssembly ? "RTCW_ValidCheck_DisplayName_New" : "RTCW_ValidCheck_DisplayName"); //"ComponentWizardPage6";
                             break;
                         case 7:
                             activePgName = RTCSResource.LoadResource("RTCW_DesignTable_DisplayName"); //"ComponentWizardPage7";
@@ -789,7 +789,7 @@ namespace MelmeTia
                             activePgName = RTCSResource.LoadResource("RTCW_SaveOptions_DisplayName"); //"ComponentWizardPage9";
                             break;
                         default:
-                            activePgName = RTCSResource.LoadResource("RTCW_RouteType_DisplayName"); //"ComponentWizardPage1";
+                            activePgName = RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName"); //"ComponentWizardPage1";
                             break;
                     }
                     // ShowTabContentByType above already selected this tab, and selecting it again

@@ -541,7 +541,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 strActive = RTCSResource.LoadResource("RTCW_ValidCheck_DisplayName");
             }
 
-            if (m_CurrentPage.DisplayName.Equals(RTCSResource.LoadResource("RTCW_RouteType_DisplayName")))
+            if (m_CurrentPage.DisplayName.Equals(RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName")))
             {
                 libraryType = e_LibraryManagerType.e_tabRTCompWizardRouteType;
             }
