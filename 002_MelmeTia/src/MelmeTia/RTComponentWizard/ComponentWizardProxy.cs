@@ -127,11 +127,10 @@ namespace MelmeTia.RTComponentWizard
             {
                 if (m_CmptWizardXmlDoc == null)
                 {
-                    XmlDataProvider dataProvider = Application.Current.FindResource("RouteComptTypesXML") as XmlDataProvider;
+                    m_CmptWizardXmlDoc = GetXmlDataProviderDocument("RouteComptTypesXML");
 
-                    if (dataProvider != null)
+                    if (m_CmptWizardXmlDoc != null)
                     {
-                        m_CmptWizardXmlDoc = dataProvider.Document;
                         // The untouched copy is taken only here, on the first successful load, so
                         // InsertComponentSubTypesFromDB can rebuild from it; if the provider was
                         // missing, this copy stays null and no reset ever happens.
@@ -149,6 +148,16 @@ namespace MelmeTia.RTComponentWizard
             }
 
             return m_CmptWizardXmlDoc;
+        }
+
+        /// <summary>
+        /// The document of the application's XmlDataProvider under strKey. Kept apart so that the
+        /// queries on the component document name no WPF type.
+        /// </summary>
+        static XmlDocument GetXmlDataProviderDocument(string strKey)
+        {
+            XmlDataProvider dataProvider = Application.Current.FindResource(strKey) as XmlDataProvider;
+            return dataProvider != null ? dataProvider.Document : null;
         }
 
         /// <summary>
