@@ -25,7 +25,7 @@ namespace MelmeTia.RTComponentWizard
     {
         public enum RouteType
         {
-            eIndependent = 5
+            eIndependent = 6
         }
     }
 
@@ -34,7 +34,7 @@ namespace MelmeTia.RTComponentWizard
     /// </summary>
     public enum e_RouteType
     {
-        e_UserDefined = 6
+        e_UserDefined = 7
     }
 
     /// <summary>

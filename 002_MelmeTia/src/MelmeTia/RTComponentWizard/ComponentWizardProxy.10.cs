@@ -1,24 +1,13 @@
-using ComponentWizardSupportInterface;
 using MelmeTia.RTComponentWizard.StepsModel;
-using MelmeTia.RTComponentWizard.View;
-using MelmeTia.RTContentManagement;
-using MelmeTia.RTUndoRedoFramework;
-using MelmeTia.RTComponentWizard.CommandSet;
-using MelmeTia.RTComponentWizard.ViewModel;
 using MelmeTia.Resources;
-using MelmeTia.ServiceProvider;
 using MelmeTia.Utility;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
 using System.Windows.Media;
-using MelmeTia.RTComponentWizard.Properties;
-using MelmeTia.RTComponentWilzard.StepsModel;
-using MelmeTia.RTComponentWilzard.ViewModel;
 using Microsoft.Office.Interop.Excel;
 using SWGeometry = MelmeTia.Utility.e_WizardGeometryType;
 
-using DataBaseOperation;
 
 namespace MelmeTia.RTComponentWizard
 {

@@ -10,10 +10,7 @@ using SolidWorks.Interop.swcommands;
 
 using MelmeTia.Resources;
 using MelmeTia.Utility;
-using MelmeTia.RTComponentWizard.CreateXml;
-using MelmeTia.RTComponentWizard.KeyDataModel;
 using MelmeTia.RTComponentWizard.StepsModel;
-using MelmeTia.RTComponentWizard.PartLibraryData;
 
 using System.Data.SQLite;
 

@@ -8,9 +8,6 @@ using SolidWorks.Interop.swconst;
 
 using MelmeTia.Utility;
 using MelmeTia.Resources;
-using MelmeTia.Database;
-using MelmeTia.TreeViewHandler;
-using MelmeTia.Logger;
 
 namespace MelmeTia.RTComponentWizard
 {

@@ -1,17 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using MelmeTia.RTComponentWizard.StepsModel;
-using MelmeTia.RTComponentWizard.UserControls.Controls;
-using MelmeTia.RTComponentWizard.UserControls.Model;
 using MelmeTia.Resources;
-using MelmeTia.RTComponentWizard.ViewModels;
-using MelmeTia.RTComponentWizard.Views.ComponentWizard;
-using MelmeTia.RTComponentWizard.Views.ComponentWizard.Attribute_Editor;
-using MelmeTia.RTComponentWizard.Views.ComponentWizard.ConnectionPoint_Editor;
-using MelmeTia.RTComponentWizard.Views.ComponentWizard.Mate_Reference_Editor;
-using MelmeTia.RTComponentWizard.Views.ProgressBar;
-using MelmeTia.RTComponentWizard.Views.WizardManager;
 using MelmeTia.Utility;
-using MelmeTia.Views.ComponentWizard;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
 using SQLiteManager;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelmeTia.Language;
-using MelmeTia.Common;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
 using SolidWorks.Interop.sldworks;
@@ -15,7 +13,6 @@ using System.Windows.Forms;
 using SolidWorks.Interop.SWRoutingLib;
 using Microsoft.Office.Interop.Excel;
 using SQLiteManager;
-using MelmeTia.RichTextBox;
  
 namespace MelmeTia.RTComponentWizard
 {

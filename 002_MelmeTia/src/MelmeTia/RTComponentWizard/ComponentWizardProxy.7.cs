@@ -10,11 +10,8 @@ using Application = System.Windows.Forms.Application;
 using SolidWorks.Interop.swconst;
 using System.Windows;
 using System.Windows.Controls;
-using SqlConnection = System.Data.SqlClient.SqlConnection;
-using SqlCommand = System.Data.SqlClient.SqlCommand;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 using System.Windows.Media;
-using MelmeTia.Converters;
 
 namespace MelmeTia.RTComponentWizard
 {

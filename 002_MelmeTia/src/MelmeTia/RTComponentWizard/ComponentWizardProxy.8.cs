@@ -1,24 +1,16 @@
-using ConstantData;
 using MelmeTia;
 using MelmeTia.Resources;
-using MelmeTia.RTComponentWizard.BasicInfo;
-using MelmeTia.RTComponentWizard.GridSecondaryPoint;
-using MelmeTia.RTComponentWizard.StepsInfo;
 using MelmeTia.RTComponentWizard.StepsModel;
-using MelmeTia.RTPropertyWindow;
-using MelmeTia.TableInfos;
 using MelmeTia.Utility;
-using Solidworks.RM.Layers.Arguments.Interfaces;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
-using Validator;
 
 namespace MelmeTia.RTComponentWizard{ 
 /// <summary>
 /// Static helpers that turn the geometry names required by a component type into wizard table
 /// entries, each with its add, edit and delete commands.
 /// </summary>
-public class ComponentWizardProxy
+public partial class ComponentWizardProxy
 {
     /// <summary>
     /// Builds one table entry for the geometry named by strGeometryName and adds it to the page's

@@ -9,10 +9,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Xml;
 using System.Windows.Media.Effects;
-using CommonUtilities;
-using CommonUtilities.Properties;
-using MelmeTia.Common.StepsModel.ComponentParamStep;
-using static MelmeTia.FeaturePointParamSetting.FeaturePointParamSettingForm;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
 

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Collections.Generic;
 using MelmeTia.Utility;
-using MelmeTia.FileInterface;
 using MelmeTia.Resources;
 
 

@@ -5,7 +5,6 @@ namespace MelmeTia.RTComponentWizard.Steps
     using MelmeTia.RTComponentWizard.StepsModel;
 	using MelmeTia.Resources;
 	using System;
-    using MelmeTia.Controller;
 
     /// <summary>
     /// Interaction logic for Step01RouteType.xaml

@@ -7,7 +7,6 @@ namespace MelmeTia.RTComponentWizard.Steps
     using System.Windows.Controls;
     using System.Windows.Media;
 
-    using MelmeTia.Controller;
     using MelmeTia.RTComponentWizard.StepsModel;
     using MelmeTia.Resources;
     using MelmeTia.Utility;

@@ -1,4 +1,3 @@
-using MelmeTia.ExceptionHandle;
 using MelmeTia.RTComponentWizard.StepsModel;
 using SolidWorks.Interop.sldworks;
 using System;

@@ -1,4 +1,3 @@
-using MelmeTia.ExceptionHandle;
 using MelmeTia.RTComponentWizard.StepsModel;
 using System;
 using System.Collections.Generic;

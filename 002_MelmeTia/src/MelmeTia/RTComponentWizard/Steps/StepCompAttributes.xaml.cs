@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using MelmeTia.Constants;
 using MelmeTia.RTComponentWizard.StepsModel;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
@@ -15,7 +14,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
-using MelmeTia.RTCreateTables;
 using MelmeTia.RTComponentWizard.StepsModel;
 
 namespace MelmeTia.RTComponentWizard.Steps

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
+using SolidWorks.Interop.swcommands;
 using MelmeTia.Utility;
 using System.Windows.Controls;
 using MelmeTia.Resources;

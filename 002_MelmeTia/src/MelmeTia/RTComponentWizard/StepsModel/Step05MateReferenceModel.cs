@@ -1,6 +1,4 @@
-using MelmeTia.Connection;
 using MelmeTia.Resources;
-using MelmeTia.ThreadSafeQueueData;
 using MelmeTia.Utility;
 using System;
 using System.ComponentModel;

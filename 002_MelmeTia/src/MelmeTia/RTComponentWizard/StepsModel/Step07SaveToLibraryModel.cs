@@ -1,7 +1,6 @@
 using MelmeTia.RTComponentWizard.Steps;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
-using MelmeTia.ThreadSafeQueueData;
 using SolidWorks.Interop.SWRoutingLib;
 using System;
 using System.Collections.Generic;
