@@ -1814,7 +1814,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     }
                 }
                 else if (this.m_ComponentWizard.ComponentType == "Conduit"
-                    || this.m_ComponentWizard.ComponentType == "Duct/Trunk"
+                    || this.m_ComponentWizard.ComponentType == "Ducting/Trunking"
                     || this.m_ComponentWizard.ComponentType == "Cable Tray")
                 {
                     if (this.m_ComponentWizard.SubComponentType == "Adapter"
