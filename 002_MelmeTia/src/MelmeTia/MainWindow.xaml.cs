@@ -2,11 +2,9 @@
 
 using MelmeTia.AdminTool;
 using MelmeTia.Resources;
-using MelmeTia.CableWireLibWizard.Utilities;
 using MelmeTia.ComponentLibWizard.Steps;
 using MelmeTia.ComponentLibWizard.StepsModel;
 using MelmeTia.RouteSpec;
-using MelmeTia.RouteSpec.Utility;
 
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
@@ -23,26 +21,19 @@ using System.Windows.Input;
 using System.IO;
 using System.Diagnostics;
 
-using MelmeTia.CableWireLibWizard.Data;
 using MelmeTia.CableWireLibWizard.StepsModel;
 using MelmeTia.CableWireLibWizard.Steps;
-using MelmeTia.ComponentLibWizard.Data;
 
 using MelmeTia.CoveringsLibWizard.Steps;
 using MelmeTia.CoveringsLibWizard.StepsModel;
-using MelmeTia.CoveringsLibWizard.Data;
 
 using MelmeTia.RoutingOption;
-using MelmeTia.RTComponentWizard.Data;
 
 using MelmeTia.RTComponentWizard.Steps;
 using MelmeTia.RTComponentWizard.StepsModel;
 using MelmeTia.Utility;
 using MelmeTia.RTComponentWizard;
 using MelmeTia.LibManagerUtilityPage;
-using MelmeTia.RouteSpec.View;
-using MelmeTia.RouteSpec.Data.Object;
-using MelmeTia.RouteSpec.Data.Interface;
 
 #endregion
 
