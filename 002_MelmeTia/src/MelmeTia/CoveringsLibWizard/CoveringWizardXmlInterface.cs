@@ -231,11 +231,11 @@ namespace MelmeTia.CoveringsLibWizard
 
             // The electrical columns come from the library table definition, not from the file;
             // unknown nodes are added by GetOneRowData.
-            LibraryTableBases elecCoverTable = CoveringsWizardData.GetLibTableByType((int)clibGlobalFunc.LIBRARY_TABLE_TYPE.ELECTRICAL_COVERING_TABLE);
+            LibraryTableBases elecCoverTable = CoveringsWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.ElectricCovering);
             if (elecCoverTable == null)
             {
                 CoveringsWizardData.CreateAllTable();
-                elecCoverTable = CoveringsWizardData.GetLibTableByType((int)clibGlobalFunc.LIBRARY_TABLE_TYPE.ELECTRICAL_COVERING_TABLE);
+                elecCoverTable = CoveringsWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.ElectricCovering);
             }
             else 
                 elecCoverTable.ClearRows();
@@ -308,11 +308,11 @@ namespace MelmeTia.CoveringsLibWizard
             if (bContainMychildNode)
                 retCode = GenerateColumnDatas(materPropList, null, ref m_materTableCoName);
 
-            LibraryTableBases pipingCoverTable = CoveringsWizardData.GetLibTableByType((int)clibGlobalFunc.LIBRARY_TABLE_TYPE.PIPING_COVERING_TABLE);
+            LibraryTableBases pipingCoverTable = CoveringsWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.Covering);
             if (pipingCoverTable == null)
             {
                 CoveringsWizardData.CreateAllTable();
-                pipingCoverTable = CoveringsWizardData.GetLibTableByType((int)clibGlobalFunc.LIBRARY_TABLE_TYPE.PIPING_COVERING_TABLE);
+                pipingCoverTable = CoveringsWizardData.GetLibTableByType((int)MelmeTia.Utility.LibraryItemType.Covering);
             }
             else
             {
@@ -681,12 +681,12 @@ namespace MelmeTia.CoveringsLibWizard
                         continue;
                     switch (iTableType)
                     {
-                        case (int)clibGlobalFunc.LIBRARY_TABLE_TYPE.ELECTRICAL_COVERING_TABLE:
+                        case (int)MelmeTia.Utility.LibraryItemType.ElectricCovering:
                             {
                                 SaveElecCoveringTableToXmlData(arrAllLibTables[i], rootRlmt);
                                 break;
                             }
-                        case (int)clibGlobalFunc.LIBRARY_TABLE_TYPE.PIPING_COVERING_TABLE:
+                        case (int)MelmeTia.Utility.LibraryItemType.Covering:
                             {
                                 SaveCoveringTableToXmlData(arrAllLibTables[i], rootRlmt);
                                 break;

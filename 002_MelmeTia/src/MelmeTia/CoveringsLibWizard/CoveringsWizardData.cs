@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 
-using MelmeTia.CableLibWizard;
-using MelmeTia.LibSWManager;
 using MelmeTia.Utility;
 using MelmeTia.Resources;
-using MelmeTia.CableLibWizard.View;
-using MelmeTia.Utility.LibraryUtility;
 
 namespace MelmeTia.CoveringsLibWizard
 {
@@ -293,7 +289,7 @@ namespace MelmeTia.CoveringsLibWizard
 
                 switch (nType)
                 {
-                    case (int)LibraryItemType.PipeLineCovering:
+                    case (int)LibraryItemType.Covering:
                         libTable = new CoveringLibTable();
                         break;
 
@@ -328,7 +324,7 @@ namespace MelmeTia.CoveringsLibWizard
 
                 switch (nType)
                 {
-                    case (int)LibraryItemType.PipeLineCovering:
+                    case (int)LibraryItemType.Covering:
                         oneNewTable = new CoveringLibTable();
                         break;
 
@@ -455,7 +451,7 @@ namespace MelmeTia.CoveringsLibWizard
         {
             // GetLibTableByType creates the pipe covering table if it is missing; the row index
             // picks one of its children.
-            LibraryTableBases cableLibTable = GetLibTableByType(Convert.ToInt32(LibraryItemType.PipeLineCovering));
+            LibraryTableBases cableLibTable = GetLibTableByType(Convert.ToInt32(LibraryItemType.Covering));
             return cableLibTable.GetOneChildByRowIndex(iCoveRowIndex);
         }
 
@@ -479,7 +475,7 @@ namespace MelmeTia.CoveringsLibWizard
             {
                 switch (nType)
                 {
-                    case (int)LibraryItemType.PipeLineCovering:
+                    case (int)LibraryItemType.Covering:
                         oneLibTable = new CoveringLibTable();
                         break;
                     case (int)LibraryItemType.ElectricCovering:

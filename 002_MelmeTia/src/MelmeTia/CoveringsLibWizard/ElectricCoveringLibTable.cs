@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MelmeTia.CableLibWizard;
-using MelmeTia.LibSWManager;
 using MelmeTia.Resources;
-using MelmeTia.Utility.LibraryUtility;
 using MelmeTia.Utility;
 
 namespace MelmeTia.CoveringsLibWizard

@@ -713,7 +713,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                     // The text box already shows the path while the file is analysed. The path is
                     // stored in wizardData only after AnalyseXlsFile returns.
                     m_stepSettingModel.AnalyseXlsFile(p);
-                    m_stepSettingModel.wizardData.CoveringFilePath = p;
+                    m_stepSettingModel.CableFilePath = p;
                     SWApiUtility.SetNormalCursor();
                 }
             }

@@ -327,7 +327,7 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
                                             var targetPage = WizardPages[i];
                                             this.CurrentPage = this.WizardPages[i];
                                         }
-                                        else if (i == 2 && (m_wizardData.CoveringFilePath != null && m_wizardData.CoveringFilePath != ""))//process
+                                        else if (i == 2 && !string.IsNullOrEmpty(((Step02CoveringSettingModel)m_WizardPages[1]).CableFilePath))//process
                                         {
                                             var targetPage = WizardPages[i];
                                             this.CurrentPage = this.WizardPages[i];

@@ -39,27 +39,27 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
             int ID = 0;
             var options = new List<OptionModel<string>>();
             var submenu1 = new OptionModel<string>(RTCSResource.LoadResource("CMM_WELCOME_CREATE"), 
-                ((int)e_LibraryManagerCreateType.e_tabCreateType).ToString(), ID++);
+                ((int)SelectType.CREATE_NEW).ToString(), ID++);
             submenu1.PropertyChanged += new PropertyChangedEventHandler(OnOptionPropertyChanged);
             options.Add(submenu1);
 
             var submenu = new OptionModel<string>(RTCSResource.LoadResource("CMM_WELCOME_IMPORT"), 
-                ((int)e_LibraryManagerCreateType.e_tabImoportType).ToString(), ID++);
+                ((int)SelectType.IMPORT_XSL).ToString(), ID++);
             submenu.PropertyChanged += new PropertyChangedEventHandler(OnOptionPropertyChanged);
             options.Add(submenu);
 
             var submenu2 = new OptionModel<string>(RTCSResource.LoadResource("CMM_WELCOME_OPEN"),
-                ((int)e_LibraryManagerCreateType.e_tabOpenType).ToString(),ID++);
+                ((int)SelectType.OPEN_XML).ToString(),ID++);
             submenu2.PropertyChanged += new PropertyChangedEventHandler(OnOptionPropertyChanged);
             options.Add(submenu2);
 
             // Handlers are attached before this preset. A selectType matching an option leaves the
             // data unchanged; for any other value the first option is selected.
-            switch ((e_LibraryManagerCreateType)wizardData.selectType)
+            switch ((SelectType)wizardData.selectType)
             {
-                case e_LibraryManagerCreateType.e_tabCreateType: options[0].IsSelected = true; break;
-                case e_LibraryManagerCreateType.e_tabImoportType: options[1].IsSelected = true; break;
-                case e_LibraryManagerCreateType.e_tabOpenType: options[2].IsSelected = true; break;
+                case SelectType.CREATE_NEW: options[0].IsSelected = true; break;
+                case SelectType.IMPORT_XSL: options[1].IsSelected = true; break;
+                case SelectType.OPEN_XML: options[2].IsSelected = true; break;
                 default: options[0].IsSelected = true; break;
 
             }

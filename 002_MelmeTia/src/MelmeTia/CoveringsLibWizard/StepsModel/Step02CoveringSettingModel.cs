@@ -314,7 +314,7 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
              */
             List<string> arrReqExcelColumnName = m_stepSettingUI.GetElecCoveringExcelColumnNames();
             List<string> arrReqDataGridColumnName = m_stepSettingUI.GetElecCoveringDataGridColumnNames();
-            LibraryTableBases elecCoveringLibTable = CoveringsWizardData.GetLibTableByType((int)(e_CoveringLibraryTables.e_ElecCoveringTable));
+            LibraryTableBases elecCoveringLibTable = CoveringsWizardData.GetLibTableByType((int)(LibraryItemType.ElectricCovering));
             // Columns are set up before any row goes in, because each row is passed as a bare list
             // in arrReqExcelColumnName order.
             elecCoveringLibTable.SortColumnNamesFromXls(arrReqExcelColumnName, arrReqDataGridColumnName);
@@ -351,7 +351,7 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
              */
             List<string> arrCoveringExcelColumnName = m_stepSettingUI.GetCoveringExcelColumnNames();
             List<string> arrCoveringDataGridColumnName = m_stepSettingUI.GetCoveringDataGridColumnNames();
-            LibraryTableBases coveringLibTable = CoveringsWizardData.GetLibTableByType((int)e_CoveringLibraryTables.e_CoveringTable);
+            LibraryTableBases coveringLibTable = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.Covering);
             coveringLibTable.SortColumnNamesFromXls(arrCoveringExcelColumnName, arrCoveringDataGridColumnName);
             coveringLibTable.InitDataTableColumns();
             string strCurColumnID = "";
@@ -544,7 +544,7 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
                 int bRet = AnalyseXlsFile(sFilePath);
                 if (bRet == 0)
                 {
-                    wizardData.CoveringFilePath = sFilePath;
+                    CableFilePath = sFilePath;
                     // Raised so the bound path box rereads CableFilePath.
                     OnPropertyChanged("CableFilePath");
                 }
