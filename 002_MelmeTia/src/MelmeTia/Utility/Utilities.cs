@@ -297,15 +297,16 @@ namespace MelmeTia.Utility
     /// The route types of the component wizard, as the "value" of the route-type XML
     /// (/RouteTypes/RouteType) gives them; SWApiUtility.GetCPointRouteTypeAndSubRouteType maps the
     /// host's connection point types onto these so ComponentWizardProxy can compare them with that
-    /// value. 3 is left to rigid conduit (Step06ValidCheckModel.RouteTypeRigidConduit).
+    /// value. 3 is left to rigid conduit (Step06ValidCheckModel.RouteTypeRigidConduit); unknown is
+    /// -1, what GetRouteTypeEnumValueFromXml answers for a route type it does not find.
     /// </summary>
     public enum e_SwRoutingTypes
     {
+        e_swRoutingTypeUnknown = -1,
         e_swRoutingTypeRigid = 0,
         e_swRoutingTypeTube = 1,
         e_swRoutingTypeElectricalCable = 2,
-        e_swRoutingTypeHose = 4,
-        e_swRoutingTypeUnknown = 5
+        e_swRoutingTypeHose = 4
     }
 
     /// <summary>
