@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using SolidWorks.Interop.swconst;
 using SolidWorks.Interop.sldworks;
-using MelmeTia.ConnectorLibrary;
 using MelmeTia.Resources;
 
 namespace MelmeTia.ComponentLibWizard

@@ -9,7 +9,6 @@ using System.Data.SQLite;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
 using System.Windows;
-using MelmeTia.OtherToolForm;
 using System.IO;
 
 namespace MelmeTia.ComponentLibWizard

@@ -9,6 +9,7 @@ using MelmeTia.Resources;
 using MelmeTia.Utility;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using DataTable = System.Data.DataTable;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace MelmeTia.ComponentLibWizard
 {

@@ -64,13 +64,13 @@ namespace MelmeTia.ComponentLibWizard.StepsModel
             // A stored type that matches no option falls back to the first option.
             switch (this.wizardData.selectType)
             {
-                case (int)SelectCompLibType.CREATE:
+                case (int)SelectType.CREATE_NEW:
                     results[0].IsSelected = true;
                     break;
-                case (int)SelectCompLibType.IMPORT:
+                case (int)SelectType.IMPORT_XSL:
                     results[1].IsSelected = true;
                     break;
-                case (int)SelectCompLibType.OPEN:
+                case (int)SelectType.OPEN_XML:
                     results[2].IsSelected = true;
                     break;
                 default:                    

@@ -313,7 +313,7 @@ private     Step02CompLibSetting m_stepSettingUI = null;
                 List<string> arrGetData = GetOneRowData(dtCompData, i, arrReqColumnName);
 
                 // Spreadsheet row i is inserted at table row i.
-                CompWizardData.m_complibtable.InsertOneRowData(i, arrGetData, null);	//ID520
+                CompWizardData.m_complibtable.InsertOneRowData(i, arrGetData, (Dictionary<string, string>)null);	//ID520
             }
 
             return 0;

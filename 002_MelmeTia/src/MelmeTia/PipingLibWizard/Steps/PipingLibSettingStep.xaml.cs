@@ -8,8 +8,6 @@ using System.Windows.Controls;
 
 using MelmeTia.Resources;
 using MelmeTia.Utility;
-using MelmeTia.PipingLibWizard.Resources;
-using MelmeTia.PipingLibWizard.Entities;
 using MelmeTia.PipingLibWizard.StepsModel;
 
 namespace MelmeTia.PipingLibWizard.Steps
