@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Xml;
+using MelmeTia.ComponentLibWizard;
+using MelmeTia.PipingLibWizard;
+using MelmeTia.Resources;
+using MelmeTia.Utility;
+using Xunit;
+
+namespace MelmeTia.Tests
+{
+    /// <summary>
+    /// Component library wizard (steps 2 and 3) and the piping library's XML file. Step 2's model
+    /// (AnalyseExcelFile, SaveComponentData) and CompLibXmlInterface.LoadData name WPF types
+    /// (MessageBox, the step 2 view, DataGrid), so those paths are tested at the layers below them:
+    /// ExcelCompLibInterface and the CompLibTable/PinLibTable calls the model and LoadData make.
+    /// </summary>
+    public class ComponentLibWizardTests : IDisposable
+    {
+        private readonly string m_dir = Directory.CreateTempSubdirectory("complib").FullName;
+
+        public ComponentLibWizardTests()
+        {
+            TestLanguageLibrary.Install();
+            new CompWizardData();
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_dir, true);
+        }
+
+        // The step 2 view's required columns and grid names: the connector table's Excel names
+        // and its grid names after the ID.
+        private static List<string> RequiredColumns()
+        {
+            List<string> names;
+            new CompLibTable().GetAllExcelColumnNames(out names);
+            return names;
+        }
+
+        private static List<string> GridColumns()
+        {
+            List<string> names = new CompLibTable().GetAllColumnName();
+            return names.GetRange(1, names.Count - 1);
+        }
+
+        [Fact]
+        public void PipingLibXml_SavesAndLoadsReducerAndPipeLibrary()
+        {
+            PipingLibWizardData.CreateAllTable();
+            PipingLibTableBase reducer = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+            Assert.Equal(0, reducer.InsertOneRowData(0, new List<string> { "Red-1", "red1.sldprt", "lib", "Reducer", "Concentric", "RC", "Yes", "1" }));
+            PipingLibTableBase config = new PipingLibConfigTable();
+            Assert.Equal(0, config.InsertOneRowData(0, Values(config, "Cfg-A")));
+            PipingLibTableBase cpoint = new PipingLibCPointTable();
+            Assert.Equal(0, cpoint.InsertOneRowData(0, Values(cpoint, "CP1")));
+            config.InsertOneChildTable(0, cpoint);
+            reducer.InsertOneChildTable(0, config);
+
+            PipingLibTableBase pipe = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
+            Assert.Equal(0, pipe.InsertOneRowData(0, Values(pipe, "Pipe-1")));
+            PipingLibTableBase pipeConfig = new PipingLibPipeConfigTable();
+            Assert.Equal(0, pipeConfig.InsertOneRowData(0, Values(pipeConfig, "Sch40")));
+            pipe.InsertOneChildTable(0, pipeConfig);
+
+            string path = Path.Combine(m_dir, "piping.xml");
+            Assert.True(new PipingLibXmlUtility().SaveToXml(path));
+            PipingLibWizardData.ClearLibTablesData();
+            Assert.True(new PipingLibXmlUtility(path).LoadData());
+
+            reducer = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+            Assert.Equal(new object[] { "1", "Red-1", "red1.sldprt", "lib", "Reducer", "Concentric", "RC", "Yes", "1" },
+                reducer.PipingLibDataTable.Rows[0].ItemArray);
+            Assert.Equal("red1.sldprt", reducer.PipingLibDataTable.Rows[0]["SWDocName"]);
+            Assert.Equal("Cfg-A", reducer.GetOneChildByRowIndex(0).PipingLibDataTable.Rows[0][1]);
+            Assert.Equal("CP1", reducer.GetOneChildByRowIndex(0).GetOneChildByRowIndex(0).PipingLibDataTable.Rows[0][1]);
+            pipe = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
+            Assert.Single(pipe.PipingLibDataTable.Rows);
+            Assert.Equal("Pipe-1", pipe.PipingLibDataTable.Rows[0][1]);
+            Assert.Equal("Sch40", pipe.GetOneChildByRowIndex(0).PipingLibDataTable.Rows[0][1]);
+        }
+
+        // One value a column after the ID: the first given, the rest named after their column.
+        private static List<string> Values(PipingLibTableBase table, string first)
+        {
+            List<string> names;
+            table.GetAllXmlColumnNames(out names);
+            return names.Select((name, i) => i == 0 ? first : name + "-v").ToList();
+        }
+    }
+
+    /// <summary>
+    /// Stand-in for the separately loaded language library RTCSResource reads (not part of this
+    /// repository): a type named RTResources whose properties answer their own key.
+    /// </summary>
+    internal static class TestLanguageLibrary
+    {
+        private const string Keys =
+            "CLIB_Column_ID CLIB_Column_CompName CLIB_Column_SWDocName CLIB_Column_Config CLIB_Column_Description " +
+            "CLIB_Column_Pins CLIB_Column_Terminals CLBW_Column_CompOD CLIB_Column_Gauge CLIB_Column_Pins_Seals " +
+            "CLIB_Column_Pins_Plugs CLIB_Column_Pins_Miscs CLIB_Column_TerminationType CLIB_Column_Terminal " +
+            "CLIB_Column_Seal CLIB_Column_Plug CMM_String_Miscellaneous CMM_String_PinNumber CMM_AddRow_NewValue " +
+            "CMM_Column_ID PPLW_Column_CompName PPLW_Column_SWName PPLW_Column_CompLoc PPLW_Column_CompType " +
+            "PPLW_Column_CompSubType PPLW_Column_Skey PPLW_Column_RouteOnDrop PPLW_Column_NoConfig " +
+            "PPLW_Column_ConfigName PPLW_Column_PartNum PPLW_Column_Material PPLW_Column_Manufacturer " +
+            "PPLW_Column_Description PPLW_Column_Comment PPLW_Column_CompClass PPLW_Column_CompSchedule " +
+            "PPLW_Column_NoCP PPLW_Column_NominalDia PPLW_Column_OuterDia PPLW_Column_InnerDia " +
+            "PPLW_Column_ScheduleValue PPLW_Column_CPointName PPLW_Column_CPointType PPLW_Column_Diameter " +
+            "PPLW_Column_StubLen PPLW_Column_SpecFieldName PPLW_Column_SpecValue PPLW_Column_PortId";
+
+        private static readonly Lazy<bool> s_installed = new Lazy<bool>(() =>
+        {
+            AssemblyBuilder library = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("RTCSResourcesLib"), AssemblyBuilderAccess.Run);
+            TypeBuilder type = library.DefineDynamicModule("RTCSResourcesLib").DefineType("RTResources", TypeAttributes.Public);
+            foreach (string key in Keys.Split(' '))
+            {
+                MethodBuilder getter = type.DefineMethod("get_" + key,
+                    MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.SpecialName, typeof(string), Type.EmptyTypes);
+                ILGenerator il = getter.GetILGenerator();
+                il.Emit(OpCodes.Ldstr, key);
+                il.Emit(OpCodes.Ret);
+                type.DefineProperty(key, PropertyAttributes.None, typeof(string), null).SetGetMethod(getter);
+            }
+            type.CreateType();
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+            typeof(RTCSResource).GetField("m_ResLib", flags).SetValue(null, library);
+            typeof(RTCSResource).GetMethod("SetResourceDLLIndex", flags).Invoke(null, null);
+            return true;
+        });
+
+        public static void Install()
+        {
+            _ = s_installed.Value;
+        }
+    }
+}
