@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
+using DataTable = System.Data.DataTable;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,6 +10,7 @@ using MelmeTia.ComponentLibWizard;
 using MelmeTia.PipingLibWizard;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
+using Microsoft.Office.Interop.Excel;
 using Xunit;
 
 namespace MelmeTia.Tests
@@ -48,6 +49,130 @@ namespace MelmeTia.Tests
         {
             List<string> names = new CompLibTable().GetAllColumnName();
             return names.GetRange(1, names.Count - 1);
+        }
+
+        // Writes a workbook through the Excel replacement, one row of cells a list.
+        private string WriteWorkbook(string name, params string[][] rows)
+        {
+            Workbook book = new Application().Workbooks.Add();
+            Worksheet sheet = (Worksheet)book.ActiveSheet;
+            for (int r = 0; r < rows.Length; r++)
+            {
+                for (int c = 0; c < rows[r].Length; c++)
+                {
+                    if (rows[r][c] != null)
+                    {
+                        sheet.Cells[r + 1, c + 1].Value2 = rows[r][c];
+                    }
+                }
+            }
+            string path = Path.Combine(m_dir, name);
+            book.SaveAs(path);
+            return path;
+        }
+
+        [Fact]
+        public void Step2Import_ReadsConnectorRowsIntoTableAndSplitsPins()
+        {
+            List<string> required = RequiredColumns();
+            string path = WriteWorkbook("connectors.xlsx",
+                required.ToArray(),
+                new[] { "J1", "j1.sldprt", "Default", "Jack", "1,2", "T1,T2", "5", "20", "S1,S2", "P1", "" },
+                new[] { "J2", "j2.sldprt", "Default", "Plug", "A", "T3", "6", "22", "", "", "M1" },
+                new string[0],
+                new[] { "J3", "j3.sldprt", "Default", "after the gap", "1", "T1", "", "", "", "", "" });
+
+            // AnalyseExcelFile: open, read the header, load the rows.
+            ExcelCompLibInterface excel = new ExcelCompLibInterface(path);
+            Assert.True(excel.startApplication(true));
+            List<string> header = new List<string>();
+            Assert.True(excel.GetAllExcelHeaderColumn(ref header));
+            Assert.Equal(required, header);
+            DataTable rows = excel.LoadData();
+            excel.EndApplication();
+            Assert.Equal(2, rows.Rows.Count);
+
+            // SaveComponentData: columns in the required order, one row a spreadsheet row.
+            CompLibTable table = CompWizardData.m_complibtable;
+            table.SortColumnNamesFromXls(required, GridColumns());
+            table.InitDataTableColumns();
+            for (int i = 0; i < rows.Rows.Count; i++)
+            {
+                List<string> values = required.Select(column => rows.Rows[i][column].ToString()).ToList();
+                Assert.Equal(0, table.InsertOneRowData(i, values, (Dictionary<string, string>)null));
+            }
+
+            Assert.Equal(new object[] { "1", "J1", "j1.sldprt", "Default", "Jack", "1,2", "T1,T2", "5", "20", "S1,S2", "P1", "" },
+                table.CompWizardDataTable.Rows[0].ItemArray);
+            Assert.Equal("j2.sldprt", table.CompWizardDataTable.Rows[1]["SWDocName"]);
+            List<string> xmlNames;
+            table.GetAllXmlColumnNames(out xmlNames);
+            Assert.Equal("CompName", xmlNames[0]);
+            PinData pin2 = table.connectorDataList[0].PinDataList[1];
+            Assert.Equal(new[] { "2", "T2", "S2", null, null }, new[] { pin2.pinID, pin2.terminalName, pin2.sealName, pin2.plugName, pin2.miscName });
+            Assert.Equal("M1", table.connectorDataList[1].PinDataList.Single().miscName);
+        }
+
+        [Fact]
+        public void Step2Import_HeaderEndsAtBlankCell_SoLaterRequiredColumnsAreMissing()
+        {
+            List<string> required = RequiredColumns();
+            string[] header = required.ToArray();
+            header[2] = null;
+            string path = WriteWorkbook("gap.xls", header, new[] { "J1", "j1.sldprt", "Default", "Jack" });
+
+            ExcelCompLibInterface excel = new ExcelCompLibInterface(path);
+            Assert.True(excel.startApplication(true));
+            List<string> found = new List<string>();
+            Assert.True(excel.GetAllExcelHeaderColumn(ref found));
+            DataTable rows = excel.LoadData();
+            excel.EndApplication();
+
+            Assert.Equal(required.Take(2), found);
+            Assert.Equal(new object[] { "J1", "j1.sldprt" }, rows.Rows[0].ItemArray);
+            Assert.False(new ExcelCompLibInterface(Path.Combine(m_dir, "none.xlsx")).startApplication(true));
+        }
+
+        [Fact]
+        public void CompLibXml_SavesConnectorAndPinTablesAndLoadsThemAgain()
+        {
+            CompWizardData.m_pinlibtable.AddOneColumnName("Color", 5);
+            List<string> values = new List<string> { "J1", "j1.sldprt", "Default", "Jack", "1,2", "T1,T2", "5", "20", "S1,S2", "P1,P2", "" };
+            Assert.Equal(0, CompWizardData.m_complibtable.InsertOneRowData(0, values, new Dictionary<string, string> { { "Color", "Red,Blue" } }));
+            string path = Path.Combine(m_dir, "connectors.xml");
+            Assert.True(new CompLibXmlInterface().SaveToXmlData(CompWizardData.m_complibtable, path));
+
+            // LoadData("component", ...) on a fresh wizard: its DataGrid and MessageBox calls
+            // stand around these table calls.
+            new CompWizardData();
+            XmlDocument doc = new XmlDocument();
+            doc.Load(path);
+            Assert.Equal("ComponentLibrary", doc.DocumentElement.Name);
+            XmlNodeList components = doc.GetElementsByTagName("component");
+            List<string> nodeNames = components[0].ChildNodes.Cast<XmlNode>().Select(node => node.Name).ToList();
+            List<string> columnNames = nodeNames.Where(name => !name.StartsWith("PinsAdditionalProperty_")).ToList();
+            CompLibTable table = CompWizardData.m_complibtable;
+            table.SortColumnNamesFromXml(columnNames);
+            table.InitDataTableColumns();
+            CompWizardData.m_pinlibtable.SortColumnNamesFromXml(nodeNames);
+            for (int i = 0; i < components.Count; i++)
+            {
+                Dictionary<string, string> pinProperties = new Dictionary<string, string>();
+                List<string> rowValues = new List<string>();
+                foreach (XmlElement node in components[i].ChildNodes)
+                {
+                    if (node.Name.StartsWith("PinsAdditionalProperty_"))
+                        pinProperties.Add(node.Name.Replace("PinsAdditionalProperty_", ""), node.GetAttribute("value"));
+                    else
+                        rowValues.Add(node.GetAttribute("value"));
+                }
+                table.InsertOneRowData(i, rowValues, pinProperties);
+            }
+
+            Assert.Equal(new object[] { "1" }.Concat(values), table.CompWizardDataTable.Rows[0].ItemArray);
+            Assert.Contains("Color", CompWizardData.m_pinlibtable.GetAllColumnName());
+            PinData pin2 = table.connectorDataList[0].PinDataList[1];
+            Assert.Equal(new[] { "2", "T2", "S2", "P2", "Blue" }, new[] { pin2.pinID, pin2.terminalName, pin2.sealName, pin2.plugName, pin2.additionalProperty["Color"] });
         }
 
         [Fact]
