@@ -541,7 +541,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 strActive = RTCSResource.LoadResource("RTCW_ValidCheck_DisplayName");
             }
 
-            if (m_CurrentPage.DisplayName.Equals(RTCSResource.LoadResource("RTCW_RouteType_DisplayName")))
+            if (m_CurrentPage.DisplayName.Equals(RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName")))
             {
                 libraryType = e_LibraryManagerType.e_tabRTCompWizardRouteType;
             }
@@ -1814,7 +1814,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     }
                 }
                 else if (this.m_ComponentWizard.ComponentType == "Conduit"
-                    || this.m_ComponentWizard.ComponentType == "Duct/Trunk"
+                    || this.m_ComponentWizard.ComponentType == "Ducting/Trunking"
                     || this.m_ComponentWizard.ComponentType == "Cable Tray")
                 {
                     if (this.m_ComponentWizard.SubComponentType == "Adapter"
