@@ -6,6 +6,8 @@ using SQLiteManager.ComDB;
 /// </summary>
 public enum e_DataBaseCompTypes
 {
+	// no database code: the type has no table
+	e_DBNoDefine = -1,
 	// db column "ComponentType"
 	e_DBPipe = 1,
 	e_DBElbow = 7,

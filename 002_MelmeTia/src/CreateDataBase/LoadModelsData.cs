@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using MelmeTia.AdminTool;
+using MelmeTia.LibManagerUtilityPage;
 using MelmeTia.Resources;
 using MelmeTia.RoutingOption;
 using MelmeTia.Utility;
@@ -431,6 +432,12 @@ namespace CreateDataBase
             if (givenComponents)
             {
                 removeComponents.Clear();
+            }
+            // The user confirms the new, update and remove lists; a refusal loads nothing, as in
+            // AskAndLoadAll.
+            if (!ShowMessageToUser(newComponents, updateComponents, removeComponents))
+            {
+                return -1;
             }
             // Progress runs across the new and the update phase together. For example, 2 new and 3
             // updated models give 20, 40, 60, 80, 100.

@@ -1,4 +1,3 @@
-using CADLibraryForRouteCS.RTLibraryOperator;
 using MelmeTia.AdminTool;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
@@ -6,7 +5,6 @@ using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using CADLibraryForRouteCS;
 using System.Data.SQLite;
 using Microsoft.Win32;
 using System.Windows.Data;

@@ -8,7 +8,6 @@ using MelmeTia.AdminTool;
 using MelmeTia.Utility;
 using MelmeTia.Resources;
 using MelmeTia.Properties;
-using CADLibraryForRouteCS.RTLibraryOperator;
 using System.Data.SQLite;
 
 

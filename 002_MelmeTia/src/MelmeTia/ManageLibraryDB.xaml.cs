@@ -16,7 +16,7 @@ using System.Windows.Media.Effects;
 using System.IO;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
-using NETSearch.DB.DBUtility;
+using SQLiteManager;
 
 namespace MelmeTia
 {
@@ -845,7 +845,7 @@ namespace MelmeTia
                 myAttributeWin.Owner = m_Owner; 
                 myAttributeWin.SetManageLibraryDB( this );
                 myAttributeWin.SetComboBoxEditable(false);
-                myAttributeWin.SetWindType(MelmeTia.EnumUtility.AttributeWindType_e.e_AddorDelete);
+                myAttributeWin.SetWindType(EnumUtility.AttributeWindType_e.e_AddorDelete);
                 myAttributeWin.ShowDialog();
             }
         }
@@ -889,7 +889,7 @@ namespace MelmeTia
 
                 myAttributeWin.SetManageLibraryDB(this );
                 myAttributeWin.SetComboBoxEditable(false);
-                myAttributeWin.SetWindType(MelmeTia.EnumUtility.AttributeWindType_e.e_Mapping);
+                myAttributeWin.SetWindType(EnumUtility.AttributeWindType_e.e_Mapping);
                 myAttributeWin.Owner = m_Owner;
                 myAttributeWin.ShowDialog();
             }

@@ -1821,6 +1821,13 @@ namespace MelmeTia
 
                 }
             }
+            // The edited cell shows red and the table counts as changed; SaveRTLibraryData saves
+            // the rows holding red.
+            if (e.Row.Table.Columns.Contains(e.Column.ColumnName + "Color"))
+            {
+                e.Row[e.Column.ColumnName + "Color"] = Colors.Red;
+            }
+            FilterDataMgr.GetInstance.DataTableCellValueChanged = true;
             m_dtOriginator.ResumeRecording();
         }
 

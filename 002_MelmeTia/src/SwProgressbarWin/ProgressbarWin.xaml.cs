@@ -1,5 +1,6 @@
 using MelmeTia;
 using MelmeTia.AdminTool;
+using MelmeTia.LibManagerUtilityPage;
 using MelmeTia.Resources;
 using MelmeTia.RTComponentWizard;
 using MelmeTia.Utility;

@@ -953,62 +953,62 @@ namespace MelmeTia.AdminTool
         /// </summary>
         public static e_DataBaseCompTypes GetDBCompTypeEnum(int iCompType)
         {
-            e_DataBaseCompTypes dbConpTypeEnum = e_DataBaseCompTypes.eNoDefine;
+            e_DataBaseCompTypes dbConpTypeEnum = e_DataBaseCompTypes.e_DBNoDefine;
             switch (iCompType)
             {
                 case (int)EnumUtility.e_ComponentTypes.e_Pipe:
-                    dbConpTypeEnum = e_DataBaseCompTypes.ePipe;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBPipe;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Tube:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eTube;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBTube;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Elbow:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eElbow;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBElbow;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Gasket:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eGasket;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBGasket;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Tee:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eTee;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBTee;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Reducer:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eReducer;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBReducer;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Flange:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eFlange;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBFlange;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Cross:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eCross;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBCross;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Support:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eSupport;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBSupport;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Hanger:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eHanger;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBHanger;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Olet:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eOlet;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBOlet;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Adapter:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eAdapter;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBAdapter;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Equipment:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eEquipment;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBEquipment;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Valves:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eValves;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBValves;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_OtherFittings:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eOtherFittings;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBOtherFittings;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_AssemblyFitting:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eAssemblyFitting;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBAssemblyFitting;
                     break;
                 case (int)EnumUtility.e_ComponentTypes.e_Nipple:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eNipple;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBNipple;
                     break;
                 default:
-                    dbConpTypeEnum = e_DataBaseCompTypes.eNoDefine;
+                    dbConpTypeEnum = e_DataBaseCompTypes.e_DBNoDefine;
                     break;
             }
 
@@ -1025,58 +1025,58 @@ namespace MelmeTia.AdminTool
             EnumUtility.e_ComponentTypes dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_NoDefine;
             switch (iCompTypeDB)
             {
-                case (int)e_DataBaseCompTypes.ePipe:
+                case (int)e_DataBaseCompTypes.e_DBPipe:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Pipe;
                     break;
-                case (int)e_DataBaseCompTypes.eTube:
+                case (int)e_DataBaseCompTypes.e_DBTube:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Tube;
                     break;
-                case (int)e_DataBaseCompTypes.eElbow:
+                case (int)e_DataBaseCompTypes.e_DBElbow:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Elbow;
                     break;
-                case (int)e_DataBaseCompTypes.eGasket:
+                case (int)e_DataBaseCompTypes.e_DBGasket:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Gasket;
                     break;
-                case (int)e_DataBaseCompTypes.eTee:
+                case (int)e_DataBaseCompTypes.e_DBTee:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Tee;
                     break;
-                case (int)e_DataBaseCompTypes.eReducer:
+                case (int)e_DataBaseCompTypes.e_DBReducer:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Reducer;
                     break;
-                case (int)e_DataBaseCompTypes.eFlange:
+                case (int)e_DataBaseCompTypes.e_DBFlange:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Flange;
                     break;
-                case (int)e_DataBaseCompTypes.eCross:
+                case (int)e_DataBaseCompTypes.e_DBCross:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Cross;
                     break;
-                case (int)e_DataBaseCompTypes.eRealCross:
+                case (int)e_DataBaseCompTypes.e_DBReducingCross:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Cross;
                     break;
-                case (int)e_DataBaseCompTypes.eSupport:
+                case (int)e_DataBaseCompTypes.e_DBSupport:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Support;
                     break;
-                case (int)e_DataBaseCompTypes.eHanger:
+                case (int)e_DataBaseCompTypes.e_DBHanger:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Hanger;
                     break;
-                case (int)e_DataBaseCompTypes.eOlet:
+                case (int)e_DataBaseCompTypes.e_DBOlet:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Olet;
                     break;
-                case (int)e_DataBaseCompTypes.eAdapter:
+                case (int)e_DataBaseCompTypes.e_DBAdapter:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Adapter;
                     break;
-                case (int)e_DataBaseCompTypes.eEquipment:
+                case (int)e_DataBaseCompTypes.e_DBEquipment:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Equipment;
                     break;
-                case (int)e_DataBaseCompTypes.eValves:
+                case (int)e_DataBaseCompTypes.e_DBValves:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Valves;
                     break;
-                case (int)e_DataBaseCompTypes.eOtherFittings:
+                case (int)e_DataBaseCompTypes.e_DBOtherFittings:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_OtherFittings;
                     break;
-                case (int)e_DataBaseCompTypes.eAssemblyFitting:
+                case (int)e_DataBaseCompTypes.e_DBAssemblyFitting:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_AssemblyFitting;
                     break;
-                case (int)e_DataBaseCompTypes.eNipple:
+                case (int)e_DataBaseCompTypes.e_DBNipple:
                     dbConpTypeEnum = EnumUtility.e_ComponentTypes.e_Nipple;
                     break;
                 default:

@@ -213,9 +213,9 @@ namespace MelmeTia.AdminTool.SaveData
             string[] arrConfigDesFilterColumn = new string[] { "ID" };
             // These three types go through UpdateFittingDataTable. It separates out the shown
             // columns that exist only in ConnectionPoints.
-            if (iSelCompTypeEnum == (int)e_DataBaseCompTypes.ValvesFittingAndFlanges ||
-                iSelCompTypeEnum == (int)e_DataBaseCompTypes.OlUbPipingSpecialties ||
-                iSelCompTypeEnum == (int)e_DataBaseCompTypes.SteelTubing)
+            if (iSelCompTypeEnum == (int)e_ComponentTypes.e_Valves ||
+                iSelCompTypeEnum == (int)e_ComponentTypes.e_OtherFittings ||
+                iSelCompTypeEnum == (int)e_ComponentTypes.e_Equipment)
             {
                 DataTable dtConfigCPDesData = dataMgr.DBOriginTables.Tables["ConnectionPoints"];
                 UpdateFittingDataTable(dtConfigSrcData, dtConfigDesData, dtConfigCPDesData,
@@ -865,8 +865,8 @@ namespace MelmeTia.AdminTool.SaveData
                         // Tube fittings and tube flanges carry connection points only when
                         // SearchInCPTable is "1". Equipment always looks them up, and other types
                         // carry none.
-                        if (eCompType == e_ComponentTypes.e_TubeFittingPipeCompType ||
-                            eCompType == e_ComponentTypes.e_TubeFlange)
+                        if (eCompType == e_ComponentTypes.e_OtherFittings ||
+                            eCompType == e_ComponentTypes.e_Valves)
                         {
                             string searchCPTable = dt.Rows[i]["SearchInCPTable"].ToString();
                             string strConfigID = dt.Rows[i]["ID"].ToString();

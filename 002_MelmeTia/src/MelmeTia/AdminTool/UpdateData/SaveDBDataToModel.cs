@@ -14,12 +14,7 @@ using SQLiteManager;
 using SWCommonComponents;
 using SWConfigurations;
 using SWCommonProperties;
-using SWPropertyValues;
 using SWCPoints;
-using AssemblyOperation;
-using SWEvents;
-using SWCommonEnumerator;
-using MelmeTia.PipingEngineering;
 
 using MessageBox = System.Windows.Forms.MessageBox;
 using SWComponentManager;
