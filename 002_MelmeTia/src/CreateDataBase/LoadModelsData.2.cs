@@ -128,7 +128,8 @@ namespace CreateDataBase
         /// The basic columns of every configuration, then the given dimensions and the first
         /// iCPColumnNum connection points as CPn_CPointName, CPn_PortID and CPn_Size1. Further
         /// points go to ConnectionPoints (only the configuration types that keep points store
-        /// them). Size1 is the size of the first connection point.
+        /// them). Size1 is the size of the first connection point. Every point column of the type
+        /// gets a value, as the save copies rows column by column into typed tables.
         /// </summary>
         private void LoadCPointConfigModelData(ModelDoc2 pModel, SWComponentBase swCompbase, EnumUtility.e_ConfigTypes configType, string tableName,
             string[] dimColumns, string[] dimFeatures, int iCPColumnNum, bool isReducing)
@@ -196,6 +197,14 @@ namespace CreateDataBase
                         AddCPointProperty(factory, point, "Size1", size);
                         config.InsertOneConfigCPoint(point);
                     }
+                }
+                // A model with fewer points than the type's columns leaves the rest empty, size 0.
+                for (int i = cpoints.Count; i < iCPColumnNum; i++)
+                {
+                    string prefix = "CP" + (i + 1).ToString() + "_";
+                    AddConfigProperty(factory, config, prefix + "CPointName", "");
+                    AddConfigProperty(factory, config, prefix + "PortID", "");
+                    AddConfigProperty(factory, config, prefix + "Size1", "0");
                 }
                 swCompbase.InsertOneCompConfig(config);
             }

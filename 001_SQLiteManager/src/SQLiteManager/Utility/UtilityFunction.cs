@@ -85,7 +85,8 @@ namespace SQLiteManager.Utility
             {
                 // Quotes the name as an identifier and doubles any embedded '"'. Returns the
                 // helper's result, or -1 on any exception.
-                iResult = SQLiteHelper.ExecuteNonQuery("DROP TABLE \"" + (strTableName ?? string.Empty).Replace("\"", "\"\"") + "\";");
+                // The provider answers DROP TABLE with a change count; callers take 0 as success.
+                iResult = SQLiteHelper.ExecuteNonQuery("DROP TABLE \"" + (strTableName ?? string.Empty).Replace("\"", "\"\"") + "\";") < 0 ? -1 : 0;
             }
             catch
             {
