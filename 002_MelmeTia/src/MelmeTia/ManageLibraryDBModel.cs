@@ -940,8 +940,11 @@ namespace MelmeTia
             if (PathIsNetworkPath(strPath))
             {
                 dataTable = _SqliteMgr.GetDataTableByExpression(strExpression);
+                // The batch is closed again, as GetNeedAddAttribute does, so later writes commit.
+                _SqliteMgr.EndCommit();
                 return dataTable;
             }
+            _SqliteMgr.EndCommit();
             try
             {
                 GetSQLiteConn();

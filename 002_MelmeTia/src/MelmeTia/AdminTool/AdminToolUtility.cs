@@ -949,7 +949,7 @@ namespace MelmeTia.AdminTool
         }
 
         /// <summary>
-        /// Maps a component type number to the database enum. Unknown values give eNoDefine.
+        /// Maps a component type number to the database enum. Unknown values give e_DBNoDefine.
         /// </summary>
         public static e_DataBaseCompTypes GetDBCompTypeEnum(int iCompType)
         {
@@ -1016,9 +1016,9 @@ namespace MelmeTia.AdminTool
         }
 
         /// <summary>
-        /// Maps a database enum value back to a component type. eCross and eRealCross both become
-        /// e_Cross, so the round trip is not one-to-one: eRealCross goes to e_Cross, which
-        /// GetDBCompTypeEnum turns into eCross.
+        /// Maps a database enum value back to a component type. e_DBCross and e_DBReducingCross both become
+        /// e_Cross, so the round trip is not one-to-one: e_DBReducingCross goes to e_Cross, which
+        /// GetDBCompTypeEnum turns into e_DBCross.
         /// </summary>
         public static EnumUtility.e_ComponentTypes GetCompTypeByDataBaseEnum(int iCompTypeDB)
         {
