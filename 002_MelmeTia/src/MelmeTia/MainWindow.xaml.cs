@@ -2,11 +2,9 @@
 
 using MelmeTia.AdminTool;
 using MelmeTia.Resources;
-using MelmeTia.CableWireLibWizard.Utilities;
 using MelmeTia.ComponentLibWizard.Steps;
 using MelmeTia.ComponentLibWizard.StepsModel;
 using MelmeTia.RouteSpec;
-using MelmeTia.RouteSpec.Utility;
 
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
@@ -23,26 +21,19 @@ using System.Windows.Input;
 using System.IO;
 using System.Diagnostics;
 
-using MelmeTia.CableWireLibWizard.Data;
 using MelmeTia.CableWireLibWizard.StepsModel;
 using MelmeTia.CableWireLibWizard.Steps;
-using MelmeTia.ComponentLibWizard.Data;
 
 using MelmeTia.CoveringsLibWizard.Steps;
 using MelmeTia.CoveringsLibWizard.StepsModel;
-using MelmeTia.CoveringsLibWizard.Data;
 
 using MelmeTia.RoutingOption;
-using MelmeTia.RTComponentWizard.Data;
 
 using MelmeTia.RTComponentWizard.Steps;
 using MelmeTia.RTComponentWizard.StepsModel;
 using MelmeTia.Utility;
 using MelmeTia.RTComponentWizard;
 using MelmeTia.LibManagerUtilityPage;
-using MelmeTia.RouteSpec.View;
-using MelmeTia.RouteSpec.Data.Object;
-using MelmeTia.RouteSpec.Data.Interface;
 
 #endregion
 
@@ -763,10 +754,10 @@ namespace MelmeTia
                     switch (activePg)
                     {
                         case 1:
-                            activePgName = RTCSResource.LoadResource("RTCW_RouteType_DisplayName"); //"ComponentWizardPage1";
+                            activePgName = RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName"); //"ComponentWizardPage1";
                             break;
                         case 2:
-                            activePgName = RTCSResource.LoadResource("RTCW_ComponentType_DisplayName"); //"ComponentWizardPage2";
+                            activePgName = RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName"); //"ComponentWizardPage2";
                             break;
                         case 3:
                             activePgName = RTCSResource.LoadResource("RTCW_FunctionalityPoints_DisplayName"); //"ComponentWizardPage3";
@@ -778,7 +769,7 @@ namespace MelmeTia
                             activePgName = RTCSResource.LoadResource("RTCW_MateReference_DisplayName"); //"ComponentWizardPage5";
                             break;
                         case 6:
-                            activePgName = RTCSResource.LoadResource("RTCW_ValidCheck_DisplayName"); //"ComponentWizardPage6";
+                            activePgName = RTCSResource.LoadResource(SWApiUtility.GetCurrentDocumentType() == e_CurrentDocumentType.e_swAssembly ? "RTCW_ValidCheck_DisplayName_New" : "RTCW_ValidCheck_DisplayName"); //"ComponentWizardPage6";
                             break;
                         case 7:
                             activePgName = RTCSResource.LoadResource("RTCW_DesignTable_DisplayName"); //"ComponentWizardPage7";
@@ -790,7 +781,7 @@ namespace MelmeTia
                             activePgName = RTCSResource.LoadResource("RTCW_SaveOptions_DisplayName"); //"ComponentWizardPage9";
                             break;
                         default:
-                            activePgName = RTCSResource.LoadResource("RTCW_RouteType_DisplayName"); //"ComponentWizardPage1";
+                            activePgName = RTCSResource.LoadResource("RTCW_RouteAndComponentTypes_DisplayName"); //"ComponentWizardPage1";
                             break;
                     }
                     // ShowTabContentByType above already selected this tab, and selecting it again
