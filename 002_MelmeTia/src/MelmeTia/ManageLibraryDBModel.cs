@@ -940,8 +940,11 @@ namespace MelmeTia
             if (PathIsNetworkPath(strPath))
             {
                 dataTable = _SqliteMgr.GetDataTableByExpression(strExpression);
+                // The batch is closed again, as GetNeedAddAttribute does, so later writes commit.
+                _SqliteMgr.EndCommit();
                 return dataTable;
             }
+            _SqliteMgr.EndCommit();
             try
             {
                 GetSQLiteConn();
@@ -1821,6 +1824,13 @@ namespace MelmeTia
 
                 }
             }
+            // The edited cell shows red and the table counts as changed; SaveRTLibraryData saves
+            // the rows holding red.
+            if (e.Row.Table.Columns.Contains(e.Column.ColumnName + "Color"))
+            {
+                e.Row[e.Column.ColumnName + "Color"] = Colors.Red;
+            }
+            FilterDataMgr.GetInstance.DataTableCellValueChanged = true;
             m_dtOriginator.ResumeRecording();
         }
 
