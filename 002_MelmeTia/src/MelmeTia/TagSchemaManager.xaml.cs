@@ -14,8 +14,6 @@ using MelmeTia.RoutingOption;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
 
-using SQLiteDataManager;
-using MelmeTia.ToolBox;
 
 namespace MelmeTia
 {

@@ -45,9 +45,9 @@ namespace MelmeTia.RouteSpec
             pipeSwDocID = string.Empty;
             couplingSwDocID = string.Empty;
 
-            int retVal = library.GetRouteSpecPipeData(specName, ref pipePath, ref schedule, ref couplingPath, ref couplingClass, ref useWeldGap, ref standardLength,
-                ref useCoupling, ref useSizeRange, ref sizeMin, ref sizeMax,
-                ref scheduleString, ref useSchedule, ref pipeSwDocID, ref couplingSwDocID);
+            int retVal = library.GetRouteSpecPipeData(specName, out pipePath, out schedule, out couplingPath, out couplingClass, out useWeldGap, out standardLength,
+                out useCoupling, out useSizeRange, out sizeMin, out sizeMax,
+                out scheduleString, out useSchedule, out pipeSwDocID, out couplingSwDocID);
 
             // Only -1 counts as failure; every other return code gives true.
             if (retVal == -1)
@@ -74,7 +74,7 @@ namespace MelmeTia.RouteSpec
             formBendOption = null;
             elbowDocID = null;
 
-            library.GetRouteSpecElbowData(specName, ref elbowPath, ref schedule, ref bendAngle, ref useElbowOption, ref formBendOption, ref elbowDocID);
+            library.GetRouteSpecElbowData(specName, out elbowPath, out schedule, out bendAngle, out useElbowOption, out formBendOption, out elbowDocID);
             return true;
         }
 

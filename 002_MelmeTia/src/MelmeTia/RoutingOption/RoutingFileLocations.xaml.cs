@@ -10,7 +10,6 @@ using MelmeTia.Resources;
 using MelmeTia.Utility;
 using SolidWorks.Interop.sldworks;
 using SwProgressbarWin;
-using MelmeTia.DBConnectionSettings;
 
 namespace MelmeTia.RoutingOption
 {
