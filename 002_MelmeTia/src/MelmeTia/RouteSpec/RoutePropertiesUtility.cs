@@ -1,5 +1,7 @@
 using MelmeTia.AdminTool;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MelmeTia.Tests")]
+
 namespace MelmeTia.RouteSpec
 {
     /// <summary>
