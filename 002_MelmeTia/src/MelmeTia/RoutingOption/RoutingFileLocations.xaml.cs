@@ -1668,6 +1668,7 @@ namespace MelmeTia.RoutingOption
                 string strMessage = RTCSResource.LoadResource("CMM_ROUTINGDEFAULTPATH_NON");
                 string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
                 MessageBox.Show(strMessage, strCaption, MessageBoxButton.OK, MessageBoxImage.Warning);
+                MelmeTia.Utility.SWApiUtility.SetNormalCursor();
                 return;
             }
             // The default location may list several folders separated by ';'; only the first is
