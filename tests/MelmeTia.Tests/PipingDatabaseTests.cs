@@ -1,0 +1,353 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+using CreateDataBase;
+using MelmeTia.AdminTool;
+using MelmeTia.AdminTool.SaveData;
+using MelmeTia.AdminTool.UpdateData;
+using SQLiteManager;
+using SWCommonComponents;
+using SWCommonProperties;
+using SWComponentManager;
+using SWConfigurations;
+using SWCPoints;
+using SWObjectFactoryFunction;
+using Xunit;
+
+namespace MelmeTia.Tests
+{
+    // The piping database page sits behind the routing licence check, which the licensing stand-in
+    // refuses; these tests reach its jobs from behind the check, the database in a temp folder.
+    public class PipingDatabaseTests
+    {
+        private static readonly SWObjectFactory Factory = new SWObjectFactory();
+
+        // The library folder and its database, built as CreateLibraryDataBase builds it: from the
+        // XML description shipped beside the program, at the path PipingDBUtility gives.
+        private static c_PipingLibSQLiteMgr NewLibrary(out string libraryPath)
+        {
+            libraryPath = Path.Combine(Path.GetTempPath(), "MelmeTiaTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(libraryPath);
+            PipingDBUtility.RoutingLibraryPath = libraryPath;
+            c_PipingLibSQLiteMgr mgr = new c_PipingLibSQLiteMgr();
+            mgr.SetDataBaseSource(PipingDBUtility.GetDataBasePathName());
+            Assert.Equal(0, mgr.CreateDataBaseFromXmlFile(DataBaseDescription(), libraryPath + "\\"));
+            foreach (string[] type in new[] { new[] { "7", "Elbow" }, new[] { "19", "Other Fittings" }, new[] { "23", "Valves" } })
+            {
+                mgr.InsertOneRowData("Component_Type", new[] { "Type", "FittingDescription", "UserName" }, new[] { type[0], type[1], type[1] });
+            }
+            return mgr;
+        }
+
+        private static XmlDocument DataBaseDescription()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(AppContext.BaseDirectory, "LibraryDataBase.xml"));
+            return doc;
+        }
+
+        private static void Add(List<SWCommonBaseProperty> properties, EnumUtility.e_PropertyTypes type, string name, string value)
+        {
+            SWCommonBaseProperty property = Factory.CreateSWCommonProperty(type);
+            property.PropertyName = name;
+            property.PropValue = value;
+            properties.Add(property);
+        }
+
+        // A component as LoadModelsData reads it from a model: its Components columns, one
+        // configuration with two point columns, and for fittings one further point.
+        private static SWComponentBase Component(EnumUtility.e_ComponentTypes type, string typeName, string path, EnumUtility.e_ConfigTypes configType, string table, bool extraPoint)
+        {
+            SWComponentBase component = Factory.CreateSWComponent(type);
+            component.DBTableName = "Components";
+            var props = new List<SWCommonBaseProperty>();
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, "ComponentName", path.Substring(path.LastIndexOf('\\') + 1));
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, "Path", path);
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, "ComponentType", typeName);
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, "RouteType", "Piping");
+            props.ForEach(p => component.InsertOneCompProperty(p));
+
+            SWConfigBase config = Factory.CreateSWConfiguration(configType);
+            config.DBTableName = table;
+            props.Clear();
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingConfigProp, "ConfigName", "2in");
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingConfigProp, "ComponentID", "");
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingConfigProp, "Size1", "0.0508");
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingConfigProp, "CP1_Size1", "0.0508");
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingConfigProp, "CP2_Size1", "0.0508");
+            props.ForEach(p => config.InsertOneConfigProperty(p));
+            if (extraPoint)
+            {
+                SWCPoint point = Factory.CreateSWCPoint();
+                point.DBTableName = "ConnectionPoints";
+                props.Clear();
+                Add(props, EnumUtility.e_PropertyTypes.e_PipingCPointProp, "ConfigTableName", table);
+                Add(props, EnumUtility.e_PropertyTypes.e_PipingCPointProp, "ConfigurationID", "");
+                Add(props, EnumUtility.e_PropertyTypes.e_PipingCPointProp, "CPointName", "CPoint3");
+                Add(props, EnumUtility.e_PropertyTypes.e_PipingCPointProp, "Size1", "0.0254");
+                props.ForEach(p => point.InsertOneCPointProperty(p));
+                config.InsertOneConfigCPoint(point);
+            }
+            component.InsertOneCompConfig(config);
+            return component;
+        }
+
+        private static BackgroundWorker Worker()
+        {
+            return new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+        }
+
+        private static DataTable Rows(c_PipingLibSQLiteMgr mgr, string table, string column, string value)
+        {
+            return mgr.GetTableData(table, new[] { column }, new[] { value });
+        }
+
+        // CreateLibraryDataBase reads the description through an XmlDataProvider (WPF); this is the
+        // layer below it: every table the page, the import and the save read is there.
+        [Fact]
+        public void DataBase_CreatedFromItsXmlDescription_HoldsTheTablesTheCodeReads()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+
+            FilterDataMgr.GetInstance.FillDBOriginTables();
+            foreach (string table in new[] { "Components", "Component_Type", "Configurations_Pipe", "Configurations_Elbow", "Configurations_Fitting",
+                "Configurations_Valves", "Configurations_Equipment", "Configurations_AssemblyFitting", "Configurations_Nipple", "ConnectionPoints",
+                "UserAttributes_Component", "UserAttributes_Config" })
+            {
+                Assert.NotNull(FilterDataMgr.GetInstance.DBOriginTables.Tables[table]);
+            }
+            Assert.True(mgr.IsTableExistInDataBase("RouteSpec_SpecData"));
+            Assert.True(mgr.IsTableExistInDataBase("RouteSpec_ElbowData"));
+            // A new database needs none of the upgrade columns AdminToolUtility adds to old ones.
+            Assert.True(mgr.IsDBUpdatedToSW2021Connected());
+            Assert.True(mgr.GetTableData("RouteSpec_SpecData").Columns.Count >= 14);
+        }
+
+        [Fact]
+        public void DataBaseDescription_AddsMissingTablesOnly_AndRebuildsTheRouteSpecTables()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            mgr.InsertOneRowData("Components", new[] { "ComponentName" }, new[] { "kept.sldprt" });
+            mgr.AddNewRouteProperty("spec", "pipe.sldprt", "40", "", "", "0", "6", false, "", "", false, 0, "elbow.sldprt", "90", 0, "40", "Schedule;Sch", true, "", "", "");
+            mgr.DropTable("Configurations_Tee");
+
+            Assert.Equal(0, mgr.CreateUnExistDataBaseTable(DataBaseDescription()));
+            Assert.True(mgr.IsTableExistInDataBase("Configurations_Tee"));
+            Assert.Single(mgr.GetTableData("Components").Rows);
+            Assert.Single(mgr.GetTableData("RouteSpec_SpecData").Rows);
+
+            Assert.Equal(0, mgr.CreateRoutePropertiesTables(DataBaseDescription(), ""));
+            Assert.Empty(mgr.GetTableData("RouteSpec_SpecData").Rows);
+            Assert.Single(mgr.GetTableData("Components").Rows);
+        }
+
+        // The import's save step. UpdateModelDataToDB first asks SWApiUtility for the session type,
+        // which sets the WinForms wait cursor; this runs the steps below it for new components in
+        // its order: in one batch, each component to Components, then its configurations to the
+        // type's table and further points to ConnectionPoints. Removing one component (as the
+        // editor and the sync do) takes all three away.
+        [Fact]
+        public void SaveToDataBase_WritesComponentsConfigurationsAndPoints_RemoveOneComponentDeletesThem()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out string libraryPath);
+            var components = new[]
+            {
+                Component(EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", "piping\\elbows\\e90.sldprt",
+                    EnumUtility.e_ConfigTypes.e_PipingElbowConfig, "Configurations_Elbow", false),
+                Component(EnumUtility.e_ComponentTypes.e_OtherFittings, "Other Fittings", "piping\\fittings\\f.sldprt",
+                    EnumUtility.e_ConfigTypes.e_PipingFittingConfig, "Configurations_Fitting", true)
+            };
+
+            SaveToDataBase save = new SaveToDataBase();
+            MethodInfo saveComp = typeof(SaveToDataBase).GetMethod("SaveCompDataToDB", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo saveConfig = typeof(SaveToDataBase).GetMethod("SaveConfigDataToDB", BindingFlags.NonPublic | BindingFlags.Instance);
+            mgr.StartCommit();
+            try
+            {
+                foreach (SWComponentBase component in components)
+                {
+                    int compID = (int)saveComp.Invoke(save, new object[] { component });
+                    Assert.True(compID > 0);
+                    saveConfig.Invoke(save, new object[] { component, compID });
+                }
+            }
+            finally
+            {
+                mgr.EndCommit();
+            }
+
+            mgr.SetDataBaseSource(PipingDBUtility.GetDataBasePathName());
+            Assert.Equal(2, mgr.GetTableData("Components").Rows.Count);
+            string elbowID = Rows(mgr, "Components", "ComponentName", "e90.sldprt").Rows[0]["ID"].ToString();
+            string fittingID = Rows(mgr, "Components", "ComponentName", "f.sldprt").Rows[0]["ID"].ToString();
+            Assert.Single(Rows(mgr, "Configurations_Elbow", "ComponentID", elbowID).Rows);
+            DataRow fittingConfig = Rows(mgr, "Configurations_Fitting", "ComponentID", fittingID).Rows[0];
+            Assert.Equal(0.0508, Convert.ToDouble(fittingConfig["CP2_Size1"]));
+            DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
+            Assert.Equal("Configurations_Fitting", point["ConfigTableName"].ToString());
+            Assert.Equal(fittingConfig["ID"].ToString(), point["ConfigurationID"].ToString());
+
+            SWComponentBase removed = LoadModelsData.GenerateRemoveComponent(libraryPath + "\\piping\\fittings\\f.sldprt");
+            Assert.Equal(0, new SaveToDataBase().RemoveOneComponent(removed));
+
+            mgr.SetDataBaseSource(PipingDBUtility.GetDataBasePathName());
+            DataRow left = (DataRow)Assert.Single(mgr.GetTableData("Components").Rows);
+            Assert.Equal("e90.sldprt", left["ComponentName"].ToString());
+            Assert.Empty(mgr.GetTableData("Configurations_Fitting").Rows);
+            Assert.Empty(mgr.GetTableData("ConnectionPoints").Rows);
+            Assert.Single(mgr.GetTableData("Configurations_Elbow").Rows);
+        }
+
+        [Fact]
+        public void GenerateRemoveComponent_MatchesNameAndLibraryRelativePath_Only()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out string libraryPath);
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { "f.sldprt", "piping\\fittings\\f.sldprt", "Other Fittings" });
+
+            Assert.NotNull(LoadModelsData.GenerateRemoveComponent(libraryPath + "\\PIPING\\Fittings\\F.sldprt"));
+            Assert.Null(LoadModelsData.GenerateRemoveComponent(libraryPath + "\\piping\\other\\f.sldprt"));
+        }
+
+        // SaveTableDataToDB shows a message box (WPF), so this runs the steps below it in its order:
+        // the batch, the original tables, the move of a component whose type the grid changed, and
+        // the write of the changed tables.
+        [Fact]
+        public void SaveTableDataToDB_MovesAComponentWhoseTypeChanged_ToTheNewTypesTable()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { "v.sldprt", "piping\\v.sldprt", "Other Fittings" });
+            mgr.InsertOneRowData("Configurations_Fitting", new[] { "ConfigName", "ComponentID", "Size1", "CP1_Size1", "CP2_Size1", "SearchInCPTable" },
+                new[] { "2in", "1", "0.0508", "0.0508", "0.0508", "1" });
+            mgr.InsertOneRowData("ConnectionPoints", new[] { "ConfigTableName", "ConfigurationID", "CPointName", "Size1" }, new[] { "Configurations_Fitting", "1", "CPoint3", "0.0254" });
+
+            DataTable grid = new DataTable();
+            grid.Columns.Add("ComponentName");
+            grid.Columns.Add("ComponentType");
+            grid.Rows.Add("v.sldprt", "Valves");
+
+            FilterDataMgr dataMgr = FilterDataMgr.GetInstance;
+            mgr.StartCommit();
+            try
+            {
+                dataMgr.FillDBOriginTables();
+                object[] args = { grid, dataMgr, new List<string>() };
+                typeof(SaveRTLibraryData).GetMethod("MoveModelDataToCorrectTable", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new SaveRTLibraryData(), args);
+                var tableNames = new List<string> { "Components" };
+                foreach (string name in (List<string>)args[2])
+                {
+                    if (!tableNames.Contains(name)) tableNames.Add(name);
+                }
+                mgr.UpdateDataSet(dataMgr.DBOriginTables, tableNames.ToArray());
+            }
+            finally
+            {
+                mgr.EndCommit();
+            }
+
+            Assert.Equal("Valves", Rows(mgr, "Components", "ComponentName", "v.sldprt").Rows[0]["ComponentType"].ToString());
+            Assert.Empty(mgr.GetTableData("Configurations_Fitting").Rows);
+            DataRow moved = (DataRow)Assert.Single(mgr.GetTableData("Configurations_Valves").Rows);
+            Assert.Equal("2in", moved["ConfigName"].ToString());
+            Assert.Equal("1", moved["ComponentID"].ToString());
+            DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
+            Assert.Equal("Configurations_Valves", point["ConfigTableName"].ToString());
+            Assert.Equal(moved["ID"].ToString(), point["ConfigurationID"].ToString());
+        }
+
+        [Fact]
+        public void DataTableOriginator_UndoesAndRedoesACellEdit()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("ConfigName");
+            table.Rows.Add("2in");
+            var originator = new DataTableOriginator(null);
+            originator.SourceTable = table;
+            int added = 0;
+            var passedOn = new List<string>();
+            originator.ModificationAdded += (s, e) => added++;
+            originator.DataTableColumnChanged += (s, e) => passedOn.Add(e.Column.ColumnName);
+
+            table.Rows[0]["ConfigName"] = "3in";
+            Assert.Equal(1, added);
+
+            Assert.Equal(0, originator.ExcuteUndo(out bool canUndo, out bool canRedo));
+            Assert.Equal("2in", table.Rows[0]["ConfigName"]);
+            Assert.False(canUndo);
+            Assert.True(canRedo);
+            Assert.Equal(0, originator.ExcuteRedo(out canUndo, out canRedo));
+            Assert.Equal("3in", table.Rows[0]["ConfigName"]);
+            Assert.True(canUndo);
+            Assert.False(canRedo);
+            // The replayed values are passed on (the page keeps related rows in step) but not logged.
+            Assert.Equal(3, passedOn.Count);
+            Assert.Equal(1, added);
+        }
+
+        [Fact]
+        public void DataTableOriginator_LogsNothingWhileStopped_AndANewEditDropsTheRedoStep()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Size1");
+            table.Rows.Add("1");
+            var originator = new DataTableOriginator(null);
+            originator.SourceTable = table;
+            int passedOn = 0;
+            originator.DataTableColumnChanged += (s, e) => passedOn++;
+
+            originator.StopRecording();
+            table.Rows[0]["Size1"] = "2";
+            originator.ResumeRecording();
+            Assert.Equal(0, passedOn);
+            Assert.Equal(-1, originator.ExcuteUndo(out bool canUndo, out bool canRedo));
+            Assert.False(canUndo);
+
+            table.Rows[0]["Size1"] = "3";
+            originator.ExcuteUndo(out canUndo, out canRedo);
+            Assert.Equal("2", table.Rows[0]["Size1"]);
+            table.Rows[0]["Size1"] = "4";
+            Assert.Equal(-1, originator.ExcuteRedo(out canUndo, out canRedo));
+            Assert.True(canUndo);
+
+            originator.ClearLog();
+            Assert.Equal(-1, originator.ExcuteUndo(out canUndo, out canRedo));
+        }
+
+        // Update Data's load step: the listed components, with their configurations and points,
+        // come from the database into the manager SaveDBDataToModel reads.
+        [Fact]
+        public void LoadDBModelData_FillsTheManagerWithTheListedComponents()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType", "ModifiedTime" }, new[] { "f.sldprt", "piping\\f.sldprt", "Other Fittings", "t1" });
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { "e.sldprt", "piping\\e.sldprt", "Elbow" });
+            mgr.InsertOneRowData("Configurations_Fitting", new[] { "ConfigName", "ComponentID", "CP1_Size1" }, new[] { "2in", "1", "0.0508" });
+            mgr.InsertOneRowData("ConnectionPoints", new[] { "ConfigTableName", "ConfigurationID", "CPointName", "Size1" }, new[] { "Configurations_Fitting", "1", "CPoint3", "0.0254" });
+
+            Assert.Equal(0, new LoadDBModelData().InitLoadDBModelData(Worker(), new List<string> { "piping\\f.sldprt" }));
+
+            SWComponentBase component = Assert.Single(SWCompManager.CreateInstance().GetAllSWComponent());
+            Assert.Equal(EnumUtility.e_ComponentTypes.e_OtherFittings, component.ComponentType);
+            Assert.Equal("Components", component.DBTableName);
+            Assert.Equal("t1", component.GetCompPropertyByName("ModifiedTime").PropValue);
+            SWConfigBase config = Assert.Single(component.GetAllCompConfiguration());
+            Assert.Equal("Configurations_Fitting", config.DBTableName);
+            Assert.Equal("2in", config.GetConfigPropertyByName("ConfigName").PropValue);
+            Assert.Equal("CPoint3", Assert.Single(config.GetAllConfigCPoint()).GetPropertyByName("CPointName").PropValue);
+        }
+
+        [Fact]
+        public void LoadDBModelData_Cancelled_ReturnsMinus100()
+        {
+            NewLibrary(out _);
+            BackgroundWorker worker = Worker();
+            worker.CancelAsync();
+
+            Assert.Equal(-100, new LoadDBModelData().InitLoadDBModelData(worker, new List<string> { "piping\\f.sldprt" }));
+        }
+    }
+}
