@@ -127,6 +127,36 @@ namespace MelmeTia.Tests
             Assert.True(mgr.GetTableData("RouteSpec_SpecData").Columns.Count >= 14);
         }
 
+        // CreateLibraryDataBase then fills Component_Type from the component wizard's type list; the
+        // type codes it writes are the ones the page maps back to component types and tables.
+        [Fact]
+        public void ComponentTypeTable_FilledFromTheTypeList_MapsBackToTheConfigurationTables()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "MelmeTia.sln")))
+            {
+                dir = dir.Parent;
+            }
+            XmlDocument types = new XmlDocument();
+            types.Load(Path.Combine(dir.FullName, "002_MelmeTia", "src", "MelmeTia", "RTComponentWizard", "Data", "RouteComptTypes.xml"));
+            mgr.FillComponentTypeTable(types, null, 0);
+
+            var tables = new Dictionary<string, string> { { "Pipe", "Configurations_Pipe" }, { "Elbow", "Configurations_Elbow" },
+                { "Tee", "Configurations_Tee" }, { "Cross", "Configurations_Cross" }, { "Reducer", "Configurations_Reducer" },
+                { "Flange", "Configurations_Flange" }, { "Gasket", "Configurations_Gasket" }, { "Valves", "Configurations_Valves" },
+                { "Other Fittings", "Configurations_Fitting" }, { "Equipment", "Configurations_Equipment" }, { "Tube", "Configurations_Tube" },
+                { "Assembly Fittings", "Configurations_AssemblyFitting" } };
+            foreach (KeyValuePair<string, string> type in tables)
+            {
+                foreach (DataRow row in Rows(mgr, "Component_Type", "FittingDescription", type.Key).Rows)
+                {
+                    int code = Convert.ToInt32(row["Type"]);
+                    Assert.Equal(type.Value, AdminToolUtility.GetConfigDataBaseTableNameByCompType((int)AdminToolUtility.GetCompTypeByDataBaseEnum(code)));
+                }
+            }
+        }
+
         [Fact]
         public void DataBaseDescription_AddsMissingTablesOnly_AndRebuildsTheRouteSpecTables()
         {
