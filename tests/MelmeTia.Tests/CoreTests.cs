@@ -5,6 +5,7 @@ using SWComponentManager;
 using SWConfigurations;
 using SWCPoints;
 using SWObjectFactoryFunction;
+using MelmeTia.Utility;
 using Xunit;
 
 namespace MelmeTia.Tests
@@ -138,5 +139,114 @@ namespace MelmeTia.Tests
             Assert.Equal(0, manager.GetAllSWConfigNumber());
             Assert.Equal(0, manager.GetAllSWComponentNumber());
         }
+
+        // --- unit and decimal conversions (FileApiUtility, SWApiUtility) ---
+
+        private static T InCulture<T>(string name, System.Func<T> action)
+        {
+            System.Globalization.CultureInfo saved = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(name);
+            try
+            {
+                return action();
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = saved;
+            }
+        }
+
+        // Values are stored in the library files in en-US form and shown in the user's form.
+        [Fact]
+        public void Decimal_StoredFormToUserFormAndBack()
+        {
+            string shown = InCulture("de-DE", () =>
+            {
+                Assert.True(FileApiUtility.convertDecimalValueToCurrentLanguageDecimalValue("1,234.5", out string value));
+                return value;
+            });
+            Assert.Equal("1234,5", shown);
+            Assert.Equal("1234.5", InCulture("de-DE", () => FileApiUtility.convertDecimalValueToEnglishLanguageDecimalValue("1234,5")));
+        }
+
+        [Fact]
+        public void Decimal_TextThatIsNoNumber_IsRefusedOrKept()
+        {
+            Assert.False(FileApiUtility.convertDecimalValueToCurrentLanguageDecimalValue("12 mm", out string value));
+            Assert.Equal("", value);
+            Assert.Equal("abc", FileApiUtility.convertDecimalValueToEnglishLanguageDecimalValue("abc"));
+        }
+
+        [Theory]
+        [InlineData(2.0, e_UnitType.e_Inch, e_UnitType.e_Millimeter, 50.8)]
+        [InlineData(50.8, e_UnitType.e_Millimeter, e_UnitType.e_Inch, 2.0)]
+        [InlineData(5.0, e_UnitType.e_Centimeter, e_UnitType.e_Meter, 0.05)]
+        [InlineData(0.25, e_UnitType.e_Meter, e_UnitType.e_Centimeter, 25.0)]
+        [InlineData(7.0, e_UnitType.e_Meter, e_UnitType.e_Meter, 7.0)]
+        public void Unit_LengthConversion(double value, e_UnitType from, e_UnitType to, double expected)
+        {
+            Assert.Equal(expected, SWApiUtility.ConvertTo(value, from, to), 9);
+        }
+
+        [Fact]
+        public void Unit_VolumeGoesByTheCubeOfTheLength()
+        {
+            Assert.Equal(0.001, SWApiUtility.ConvertToCubicMeter(1000, e_UnitType.e_Centimeter), 12);
+            Assert.Equal(0.0254 * 0.0254 * 0.0254, SWApiUtility.ConvertToCubicMeter(1, e_UnitType.e_Inch), 15);
+        }
+
+        // Mass per length as the cable table reads it; with the language library missing only the
+        // two fixed English units are known.
+        [Fact]
+        public void MassPerLength_UnitMustEndTheText()
+        {
+            Assert.True(FileApiUtility.convertMassDecimalValueWithUNITSToEnglishLanguageDecimalValue("2.5KG/KM", out string read));
+            Assert.Equal("2.5kg/km", read);
+            Assert.Equal("2,5lb/ft", InCulture("de-DE", () =>
+            {
+                Assert.True(FileApiUtility.convertMassDecimalValueWithUNITSToEnglishLanguageDecimalValue("2.5lb/ft", out string value));
+                return value;
+            }));
+            Assert.False(FileApiUtility.convertMassDecimalValueWithUNITSToEnglishLanguageDecimalValue("kg/km", out _));
+            Assert.False(FileApiUtility.convertMassDecimalValueWithUNITSToEnglishLanguageDecimalValue("2.5kg/km x", out _));
+            Assert.False(FileApiUtility.convertMassDecimalValueWithUNITSToEnglishLanguageDecimalValue("x kg/km", out _));
+        }
+
+        // --- FilterDataMgr ---
+
+        // The piping database page's tables as FilterDataMgr loads them from the library folder,
+        // and its per-column filters.
+        [Fact]
+        public void FilterDataMgr_LoadsTheLibraryTablesAndKeepsOneFilterPerColumn()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MelmeTiaTests", System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            MelmeTia.AdminTool.PipingDBUtility.RoutingLibraryPath = dir;
+            SQLiteManager.c_PipingLibSQLiteMgr db = new SQLiteManager.c_PipingLibSQLiteMgr();
+            db.SetDataBaseSource(MelmeTia.AdminTool.PipingDBUtility.GetDataBasePathName());
+            db.CreateTable("Components", new[] { "ComponentName", "ComponentType" });
+            db.CreateTable("Component_Type", new[] { "Type" });
+            db.InsertOneRowData("Components", new[] { "ComponentName", "ComponentType" }, new[] { "elbow90", "Elbow" });
+            db.InsertOneRowData("Components", new[] { "ComponentName", "ComponentType" }, new[] { "tee", "Tee" });
+
+            FilterDataMgr mgr = FilterDataMgr.GetInstance;
+            Assert.Equal(0, mgr.FillDBOriginTables());
+            Assert.Equal(2, mgr.DBOriginTables.Tables["Components"].Rows.Count);
+            Assert.NotNull(mgr.DBOriginTables.Tables["Component_Type"]);
+            // Loading stops at the first table the database lacks.
+            Assert.Null(mgr.DBOriginTables.Tables["Configurations_Cross"]);
+            mgr.FillDBOriginTables();
+            Assert.Equal(2, mgr.DBOriginTables.Tables.Count);
+
+            mgr.GetFilterData.Clear();
+            mgr.CreateOnFilterData("ComponentName");
+            FilterData filter = mgr.GetFilterDataByHeaderName("ComponentName");
+            filter.FilterStrValue = "elb";
+            mgr.AddFilterData(filter);
+            Assert.Single(mgr.GetFilterData);
+            Assert.Equal("elb", mgr.GetFilterDataByHeaderName("ComponentName").FilterStrValue);
+            Assert.Null(mgr.GetFilterDataByHeaderName("componentname"));
+        }
+
     }
 }
