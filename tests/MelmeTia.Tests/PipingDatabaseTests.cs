@@ -128,11 +128,13 @@ namespace MelmeTia.Tests
         }
 
         // CreateLibraryDataBase then fills Component_Type from the component wizard's type list; the
-        // type codes it writes are the ones the page maps back to component types and tables.
+        // type codes it writes are the ones the page maps back to component types and tables, and
+        // the filled tables pass the check that otherwise drops and refills them on every start.
         [Fact]
         public void ComponentTypeTable_FilledFromTheTypeList_MapsBackToTheConfigurationTables()
         {
             c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            mgr.ClearAllTablesData(new[] { "Component_Type", "Component_SubType" });
             DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "MelmeTia.sln")))
             {
@@ -146,7 +148,9 @@ namespace MelmeTia.Tests
                 { "Tee", "Configurations_Tee" }, { "Cross", "Configurations_Cross" }, { "Reducer", "Configurations_Reducer" },
                 { "Flange", "Configurations_Flange" }, { "Gasket", "Configurations_Gasket" }, { "Valves", "Configurations_Valves" },
                 { "Other Fittings", "Configurations_Fitting" }, { "Equipment", "Configurations_Equipment" }, { "Tube", "Configurations_Tube" },
-                { "Assembly Fittings", "Configurations_AssemblyFitting" } };
+                { "Assembly Fittings", "Configurations_AssemblyFitting" }, { "Olet", "Configurations_Olet" }, { "Adapter", "Configurations_Adapter" },
+                { "Nipple", "Configurations_Nipple" }, { "Support", "Configurations_Support" }, { "Hanger", "Configurations_Hanger" },
+                { "ReducingCross", "Configurations_Cross" } };
             foreach (KeyValuePair<string, string> type in tables)
             {
                 foreach (DataRow row in Rows(mgr, "Component_Type", "FittingDescription", type.Key).Rows)
@@ -155,6 +159,7 @@ namespace MelmeTia.Tests
                     Assert.Equal(type.Value, AdminToolUtility.GetConfigDataBaseTableNameByCompType((int)AdminToolUtility.GetCompTypeByDataBaseEnum(code)));
                 }
             }
+            Assert.True(mgr.IsComponentTypeTableExist(PipingDBUtility.GetDataBasePathName()));
         }
 
         [Fact]
