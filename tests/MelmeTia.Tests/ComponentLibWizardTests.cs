@@ -21,19 +21,30 @@ namespace MelmeTia.Tests
     /// (MessageBox, the step 2 view, DataGrid), so those paths are tested at the layers below them:
     /// ExcelCompLibInterface and the CompLibTable/PinLibTable calls the model and LoadData make.
     /// </summary>
+    [Collection("RTCSResource")]
     public class ComponentLibWizardTests : IDisposable
     {
         private readonly string m_dir = Directory.CreateTempSubdirectory("complib").FullName;
+        private readonly object m_oldResLib = ResField("m_ResLib").GetValue(null);
+        private readonly object m_oldResIndex = ResField("ResourceDLLIndex").GetValue(null);
 
         public ComponentLibWizardTests()
         {
-            TestLanguageLibrary.Install();
+            ResField("m_ResLib").SetValue(null, KeyLibrary.Value);
+            typeof(RTCSResource).GetMethod("SetResourceDLLIndex", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             new CompWizardData();
         }
 
         public void Dispose()
         {
+            ResField("m_ResLib").SetValue(null, m_oldResLib);
+            ResField("ResourceDLLIndex").SetValue(null, m_oldResIndex);
             Directory.Delete(m_dir, true);
+        }
+
+        private static FieldInfo ResField(string name)
+        {
+            return typeof(RTCSResource).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
         }
 
         // The step 2 view's required columns and grid names: the connector table's Excel names
@@ -218,32 +229,29 @@ namespace MelmeTia.Tests
             table.GetAllXmlColumnNames(out names);
             return names.Select((name, i) => i == 0 ? first : name + "-v").ToList();
         }
-    }
 
-    /// <summary>
-    /// Stand-in for the separately loaded language library RTCSResource reads (not part of this
-    /// repository): a type named RTResources whose properties answer their own key.
-    /// </summary>
-    internal static class TestLanguageLibrary
-    {
-        private const string Keys =
-            "CLIB_Column_ID CLIB_Column_CompName CLIB_Column_SWDocName CLIB_Column_Config CLIB_Column_Description " +
-            "CLIB_Column_Pins CLIB_Column_Terminals CLBW_Column_CompOD CLIB_Column_Gauge CLIB_Column_Pins_Seals " +
-            "CLIB_Column_Pins_Plugs CLIB_Column_Pins_Miscs CLIB_Column_TerminationType CLIB_Column_Terminal " +
-            "CLIB_Column_Seal CLIB_Column_Plug CMM_String_Miscellaneous CMM_String_PinNumber CMM_AddRow_NewValue " +
-            "CMM_Column_ID PPLW_Column_CompName PPLW_Column_SWName PPLW_Column_CompLoc PPLW_Column_CompType " +
-            "PPLW_Column_CompSubType PPLW_Column_Skey PPLW_Column_RouteOnDrop PPLW_Column_NoConfig " +
-            "PPLW_Column_ConfigName PPLW_Column_PartNum PPLW_Column_Material PPLW_Column_Manufacturer " +
-            "PPLW_Column_Description PPLW_Column_Comment PPLW_Column_CompClass PPLW_Column_CompSchedule " +
-            "PPLW_Column_NoCP PPLW_Column_NominalDia PPLW_Column_OuterDia PPLW_Column_InnerDia " +
-            "PPLW_Column_ScheduleValue PPLW_Column_CPointName PPLW_Column_CPointType PPLW_Column_Diameter " +
-            "PPLW_Column_StubLen PPLW_Column_SpecFieldName PPLW_Column_SpecValue PPLW_Column_PortId";
-
-        private static readonly Lazy<bool> s_installed = new Lazy<bool>(() =>
+        /// <summary>
+        /// Stand-in for the separately loaded language library RTCSResource reads (not part of this
+        /// repository): a type named RTResources whose properties answer their own key.
+        /// </summary>
+        private static readonly Lazy<Assembly> KeyLibrary = new Lazy<Assembly>(() =>
         {
-            AssemblyBuilder library = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("RTCSResourcesLib"), AssemblyBuilderAccess.Run);
-            TypeBuilder type = library.DefineDynamicModule("RTCSResourcesLib").DefineType("RTResources", TypeAttributes.Public);
-            foreach (string key in Keys.Split(' '))
+            const string keys =
+                "CLIB_Column_ID CLIB_Column_CompName CLIB_Column_SWDocName CLIB_Column_Config CLIB_Column_Description " +
+                "CLIB_Column_Pins CLIB_Column_Terminals CLBW_Column_CompOD CLIB_Column_Gauge CLIB_Column_Pins_Seals " +
+                "CLIB_Column_Pins_Plugs CLIB_Column_Pins_Miscs CLIB_Column_TerminationType CLIB_Column_Terminal " +
+                "CLIB_Column_Seal CLIB_Column_Plug CMM_String_Miscellaneous CMM_String_PinNumber CMM_AddRow_NewValue " +
+                "CMM_Column_ID PPLW_Column_CompName PPLW_Column_SWName PPLW_Column_CompLoc PPLW_Column_CompType " +
+                "PPLW_Column_CompSubType PPLW_Column_Skey PPLW_Column_RouteOnDrop PPLW_Column_NoConfig " +
+                "PPLW_Column_ConfigName PPLW_Column_PartNum PPLW_Column_Material PPLW_Column_Manufacturer " +
+                "PPLW_Column_Description PPLW_Column_Comment PPLW_Column_CompClass PPLW_Column_CompSchedule " +
+                "PPLW_Column_NoCP PPLW_Column_NominalDia PPLW_Column_OuterDia PPLW_Column_InnerDia " +
+                "PPLW_Column_ScheduleValue PPLW_Column_CPointName PPLW_Column_CPointType PPLW_Column_Diameter " +
+                "PPLW_Column_StubLen PPLW_Column_SpecFieldName PPLW_Column_SpecValue PPLW_Column_PortId";
+
+            AssemblyBuilder library = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("ComponentLibTestResourcesLib"), AssemblyBuilderAccess.Run);
+            TypeBuilder type = library.DefineDynamicModule("ComponentLibTestResourcesLib").DefineType("RTResources", TypeAttributes.Public);
+            foreach (string key in keys.Split(' '))
             {
                 MethodBuilder getter = type.DefineMethod("get_" + key,
                     MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.SpecialName, typeof(string), Type.EmptyTypes);
@@ -253,15 +261,7 @@ namespace MelmeTia.Tests
                 type.DefineProperty(key, PropertyAttributes.None, typeof(string), null).SetGetMethod(getter);
             }
             type.CreateType();
-            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-            typeof(RTCSResource).GetField("m_ResLib", flags).SetValue(null, library);
-            typeof(RTCSResource).GetMethod("SetResourceDLLIndex", flags).Invoke(null, null);
-            return true;
+            return library;
         });
-
-        public static void Install()
-        {
-            _ = s_installed.Value;
-        }
     }
 }

@@ -25,6 +25,7 @@ namespace MelmeTia.Tests
     /// and the tables' XML-side calls (SortColumnNamesFromXml, InsertOneRowDataFromFile) as the loader
     /// makes them.
     /// </summary>
+    [Collection("RTCSResource")]
     public class CoveringWizardTests : IDisposable
     {
         private static readonly Assembly s_program = typeof(CoveringsWizardData).Assembly;
