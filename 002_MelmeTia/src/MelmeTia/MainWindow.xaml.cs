@@ -741,6 +741,8 @@ namespace MelmeTia
             catch
             {
             }
+            // The tab control selected its first tab before the pages existed: start from the welcome tab.
+            InitAllTabContent();
             ShowTabContentByType(TabTypeValue);
 
             if (args.Length > 4)
