@@ -563,7 +563,16 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             LibraryTableBase coreTable = new CoreLibTable();
             List<string> reqExcelColumnName = stepSettingUI.GetCoreRequiredExcelColumn();
             List<string> arrDataGridColumnName = stepSettingUI.GetCoreDataGridColumnNames();
-            coreTable.SortColumnNamesFromXls(reqExcelColumnName, arrDataGridColumnName);
+            // As in the old layout, the owner-name column only matches cores to their cable and is not
+            // kept in the core table: the Excel save writes the cable name in front of the core columns.
+            List<string> arrCoreExcelColumnName = new List<string>(reqExcelColumnName);
+            int iOwnerColIndex = arrCoreExcelColumnName.IndexOf(stepSettingUI.GetCableNameInCoreExcelColumn());
+            if (iOwnerColIndex != -1)
+            {
+                arrCoreExcelColumnName.RemoveAt(iOwnerColIndex);
+                arrDataGridColumnName.RemoveAt(iOwnerColIndex);
+            }
+            coreTable.SortColumnNamesFromXls(arrCoreExcelColumnName, arrDataGridColumnName);
             coreTable.InitDataTableColumns();
 
             cableLibTable.InsertOneChildTable(iCableRowIndex, coreTable);
@@ -593,6 +602,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
                             dtCellData = SWApiUtility.ConvertBrushNameToBrush(dtCellData.ToString());
                             reqDataValue[colorColumnIndex] = dtCellData;
                         }
+                        reqDataValue.RemoveAt(iOwnerColIndex);
                         coreTable.InsertOneRowData(i, reqDataValue,null);
                     }
                 }

@@ -710,6 +710,12 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                 if (m_stepSettingModel != null)
                 {
                     SWApiUtility.SetWaitCursor();
+                    // As the browse button does: the last used workbook of the selected table, which
+                    // IsCanMoveToNext reads and a failed analysis clears.
+                    if (string.Compare(CoveringsWizardData.SelTableTxt, RTCSResource.LoadResource("CVLW_Page3_PipingCoveringTable"), true) == 0)
+                        CoveringsWizardData.lastUsedPipingFilePath = p;
+                    else if (string.Compare(CoveringsWizardData.SelTableTxt, RTCSResource.LoadResource("CVLW_Page3_ElecCoveringTable"), true) == 0)
+                        CoveringsWizardData.lastUsedElectricalFilePath = p;
                     // The text box already shows the path while the file is analysed. The path is
                     // stored in wizardData only after AnalyseXlsFile returns.
                     m_stepSettingModel.AnalyseXlsFile(p);

@@ -1201,7 +1201,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                 case (int)LibraryItemType.ElectricCovering:
                     dataGrid = ElecCoverDataGrid;
                     break;
-                case (int)LibraryItemType.Core:
+                case (int)LibraryItemType.Material:
                     dataGrid = MaterDataGrid;
                     break;
                 default:
