@@ -611,6 +611,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             SwDesignTableInterface dtHandler = new SwDesignTableInterface();
             m_bCanEditDesignTable = dtHandler.IsSwDesignTableExist();
+            isDesignTablePresent = m_bCanEditDesignTable;
 
             OnPropertyChanged("CanEditDesignTable");
             OnPropertyChanged("CanCreateDesignTable");
