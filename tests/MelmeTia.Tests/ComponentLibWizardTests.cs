@@ -4,7 +4,6 @@ using DataTable = System.Data.DataTable;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Xml;
 using MelmeTia.ComponentLibWizard;
 using MelmeTia.PipingLibWizard;
@@ -25,27 +24,19 @@ namespace MelmeTia.Tests
     public class ComponentLibWizardTests : IDisposable
     {
         private readonly string m_dir = Directory.CreateTempSubdirectory("complib").FullName;
-        private readonly object m_oldResLib = ResField("m_ResLib").GetValue(null);
-        private readonly object m_oldResIndex = ResField("ResourceDLLIndex").GetValue(null);
+        private readonly KeyLanguageLibrary m_language = new KeyLanguageLibrary(KeyLibrary.Value);
 
         public ComponentLibWizardTests()
         {
-            ResField("m_ResLib").SetValue(null, KeyLibrary.Value);
-            typeof(RTCSResource).GetMethod("SetResourceDLLIndex", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             new CompWizardData();
         }
 
         public void Dispose()
         {
-            ResField("m_ResLib").SetValue(null, m_oldResLib);
-            ResField("ResourceDLLIndex").SetValue(null, m_oldResIndex);
+            m_language.Dispose();
             Directory.Delete(m_dir, true);
         }
 
-        private static FieldInfo ResField(string name)
-        {
-            return typeof(RTCSResource).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
-        }
 
         // The step 2 view's required columns and grid names: the connector table's Excel names
         // and its grid names after the ID.
@@ -248,20 +239,7 @@ namespace MelmeTia.Tests
                 "PPLW_Column_NoCP PPLW_Column_NominalDia PPLW_Column_OuterDia PPLW_Column_InnerDia " +
                 "PPLW_Column_ScheduleValue PPLW_Column_CPointName PPLW_Column_CPointType PPLW_Column_Diameter " +
                 "PPLW_Column_StubLen PPLW_Column_SpecFieldName PPLW_Column_SpecValue PPLW_Column_PortId";
-
-            AssemblyBuilder library = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("ComponentLibTestResourcesLib"), AssemblyBuilderAccess.Run);
-            TypeBuilder type = library.DefineDynamicModule("ComponentLibTestResourcesLib").DefineType("RTResources", TypeAttributes.Public);
-            foreach (string key in keys.Split(' '))
-            {
-                MethodBuilder getter = type.DefineMethod("get_" + key,
-                    MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.SpecialName, typeof(string), Type.EmptyTypes);
-                ILGenerator il = getter.GetILGenerator();
-                il.Emit(OpCodes.Ldstr, key);
-                il.Emit(OpCodes.Ret);
-                type.DefineProperty(key, PropertyAttributes.None, typeof(string), null).SetGetMethod(getter);
-            }
-            type.CreateType();
-            return library;
+            return KeyLanguageLibrary.Build("ComponentLibTestResourcesLib", keys);
         });
     }
 }

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Xml;
 using MelmeTia.CoveringsLibWizard;
 using MelmeTia.CoveringsLibWizard.StepsModel;
@@ -30,30 +29,20 @@ namespace MelmeTia.Tests
     {
         private static readonly Assembly s_program = typeof(CoveringsWizardData).Assembly;
         private readonly string m_dir = Directory.CreateTempSubdirectory("covering").FullName;
-        private readonly object m_oldResLib;
-        private readonly object m_oldResIndex;
+        private readonly KeyLanguageLibrary m_language = new KeyLanguageLibrary(KeyLibrary.Value);
 
         public CoveringWizardTests()
         {
-            m_oldResLib = ResField("m_ResLib").GetValue(null);
-            m_oldResIndex = ResField("ResourceDLLIndex").GetValue(null);
-            ResField("m_ResLib").SetValue(null, KeyLibrary.Value);
-            typeof(RTCSResource).GetMethod("SetResourceDLLIndex", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             new CoveringsWizardData();
             CoveringsWizardData.SelTableTxt = null;
         }
 
         public void Dispose()
         {
-            ResField("m_ResLib").SetValue(null, m_oldResLib);
-            ResField("ResourceDLLIndex").SetValue(null, m_oldResIndex);
+            m_language.Dispose();
             Directory.Delete(m_dir, true);
         }
 
-        private static FieldInfo ResField(string name)
-        {
-            return typeof(RTCSResource).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
-        }
 
         /// <summary>
         /// Stand-in for the separately loaded language library (not part of this repository): a type
@@ -71,19 +60,7 @@ namespace MelmeTia.Tests
                 "CVLW_Column_Composition CVLW_Column_LossOnIgnition CVLW_Column_Elongation CVLW_Column_PeelAdhesion " +
                 "CVLW_Page3_PipingCoveringTable CVLW_Page3_ElecCoveringTable CMM_MENU_WELCOME CMM_MENU_Setting " +
                 "CWLC_MENU_Library CMM_WELCOME_CREATE CMM_WELCOME_IMPORT CMM_WELCOME_OPEN";
-            AssemblyBuilder library = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("CoveringTestResourcesLib"), AssemblyBuilderAccess.Run);
-            TypeBuilder type = library.DefineDynamicModule("CoveringTestResourcesLib").DefineType("RTResources", TypeAttributes.Public);
-            foreach (string key in keys.Split(' '))
-            {
-                MethodBuilder getter = type.DefineMethod("get_" + key,
-                    MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.SpecialName, typeof(string), Type.EmptyTypes);
-                ILGenerator il = getter.GetILGenerator();
-                il.Emit(OpCodes.Ldstr, key);
-                il.Emit(OpCodes.Ret);
-                type.DefineProperty(key, PropertyAttributes.None, typeof(string), null).SetGetMethod(getter);
-            }
-            type.CreateType();
-            return library;
+            return KeyLanguageLibrary.Build("CoveringTestResourcesLib", keys);
         });
 
         // ---- helpers -------------------------------------------------------------------------
