@@ -23,10 +23,7 @@ namespace MelmeTia.RTComponentWizard
         /// </summary>
         public string Show(string strMessage, string strKey, bool bYesNo, bool bShowCheckBox)
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.FlowDirection = FlowDirection.TopDown;
-            panel.AutoSize = true;
-            panel.Padding = new Padding(10);
+            FlowLayoutPanel panel = WizardDialogLayout.NewPanel(FlowDirection.TopDown);
             Label label = new Label();
             label.Text = strMessage;
             label.AutoSize = true;
@@ -49,12 +46,7 @@ namespace MelmeTia.RTComponentWizard
                 buttons.Controls.Add(NewButton(RTCSResource.LoadResource("CMM_RTMessageBox_OK"), DialogResult.OK));
             }
             panel.Controls.Add(buttons);
-            Controls.Add(panel);
-            Text = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
+            WizardDialogLayout.Finish(this, panel);
             TopMost = true;
 
             DialogResult result = ShowDialog();
@@ -82,10 +74,7 @@ namespace MelmeTia.RTComponentWizard
     {
         public SaveSuccessful(string strMessage, string strSubText)
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.FlowDirection = FlowDirection.TopDown;
-            panel.AutoSize = true;
-            panel.Padding = new Padding(10);
+            FlowLayoutPanel panel = WizardDialogLayout.NewPanel(FlowDirection.TopDown);
             Label label = new Label();
             label.Text = strMessage;
             label.AutoSize = true;
@@ -100,12 +89,7 @@ namespace MelmeTia.RTComponentWizard
             button.Text = RTCSResource.LoadResource("CMM_RTMessageBox_OK");
             button.DialogResult = DialogResult.OK;
             panel.Controls.Add(button);
-            Controls.Add(panel);
-            Text = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
+            WizardDialogLayout.Finish(this, panel);
         }
     }
 
@@ -120,9 +104,7 @@ namespace MelmeTia.RTComponentWizard
 
         public NewColumnForm()
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.AutoSize = true;
-            panel.Padding = new Padding(10);
+            FlowLayoutPanel panel = WizardDialogLayout.NewPanel(FlowDirection.LeftToRight);
             Button btnNew = new Button();
             btnNew.Text = RTCSResource.LoadResource("CMM_RTMessageBox_New");
             btnNew.Click += (s, e) => { IsNew = true; IsCancel = false; Close(); };
@@ -135,12 +117,7 @@ namespace MelmeTia.RTComponentWizard
             btnCancel.Text = RTCSResource.LoadResource("CMM_RTMessageBox_Cancel");
             btnCancel.Click += (s, e) => Close();
             panel.Controls.Add(btnCancel);
-            Controls.Add(panel);
-            Text = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
+            WizardDialogLayout.Finish(this, panel);
         }
     }
 
@@ -155,10 +132,7 @@ namespace MelmeTia.RTComponentWizard
 
         public SelectColumnForm(ref List<string> arrColumns)
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.FlowDirection = FlowDirection.TopDown;
-            panel.AutoSize = true;
-            panel.Padding = new Padding(10);
+            FlowLayoutPanel panel = WizardDialogLayout.NewPanel(FlowDirection.TopDown);
             ComboBox comboColumns = new ComboBox();
             comboColumns.DropDownStyle = ComboBoxStyle.DropDownList;
             comboColumns.Width = 300;
@@ -185,12 +159,32 @@ namespace MelmeTia.RTComponentWizard
             btnCancel.Click += (s, e) => Close();
             buttons.Controls.Add(btnCancel);
             panel.Controls.Add(buttons);
-            Controls.Add(panel);
-            Text = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
+            WizardDialogLayout.Finish(this, panel);
+        }
+    }
+
+    /// <summary>
+    /// The layout the wizard's dialogs share: a padded panel, sized to its content, centred, with the message caption.
+    /// </summary>
+    static class WizardDialogLayout
+    {
+        public static FlowLayoutPanel NewPanel(FlowDirection direction)
+        {
+            FlowLayoutPanel panel = new FlowLayoutPanel();
+            panel.FlowDirection = direction;
+            panel.AutoSize = true;
+            panel.Padding = new Padding(10);
+            return panel;
+        }
+
+        public static void Finish(Form form, Control panel)
+        {
+            form.Controls.Add(panel);
+            form.Text = RTCSResource.LoadResource("CMM_MessageBox_Caption");
+            form.AutoSize = true;
+            form.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.StartPosition = FormStartPosition.CenterScreen;
         }
     }
 }
