@@ -1,4 +1,4 @@
-// Stand-in for the licensing module that always refuses: initialize fails, nothing is licensed, no 3DX, every query and check-out answers no.
+// Stand-in for the licensing module that always refuses: initialize fails, nothing is licensed, no online platform, every query and check-out answers no.
 namespace SWLicensing
 {
     public class SWLicensingInterop

@@ -83,8 +83,8 @@ namespace SQLiteManager.Utility
             int iResult = 0;
             try
             {
-                // Quotes the name as an identifier and doubles any embedded '"'. Returns the
-                // helper's result, or -1 on any exception.
+                // Quotes the name as an identifier and doubles any embedded '"'. Returns
+                // 0, or -1 on a negative helper result or any exception.
                 // The provider answers DROP TABLE with a change count; callers take 0 as success.
                 iResult = SQLiteHelper.ExecuteNonQuery("DROP TABLE \"" + (strTableName ?? string.Empty).Replace("\"", "\"\"") + "\";") < 0 ? -1 : 0;
             }

@@ -30,8 +30,7 @@ namespace MelmeTia.RouteSpec
             SQLiteManager.c_PipingLibSQLiteMgr library = new SQLiteManager.c_PipingLibSQLiteMgr();
             string strDBPath = PipingDBUtility.GetDataBasePathName();
             library.SetDataBaseSource(strDBPath);
-            // The outs are passed on by ref, which needs them assigned first; any value the
-            // library leaves untouched reaches the caller as empty or false.
+            // The outs start empty or false; the library's out parameters then set each of them.
             pipePath = string.Empty;
             schedule = string.Empty;
             couplingPath = string.Empty;

@@ -110,7 +110,7 @@ namespace MelmeTia.RouteSpec
                     return;
                 }
 
-                // Tag 0 is the file-location tab. Its view lives in FileLocationsCtl, inside that
+                // Tag 0 is the file-location tab. Its view lives in FileLocationsCtl, outside the
                 // TabControl, and is created on first selection.
                 if (Convert.ToInt32(tabItem.Tag) == 0)
                 {

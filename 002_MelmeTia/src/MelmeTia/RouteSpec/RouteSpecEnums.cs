@@ -1,4 +1,4 @@
-// Added: the elbow options RoutingSpecMainUI names; values follow its radio button order (stored as numbers in RouteSpec_ElbowData and .sqy files).
+// The elbow options RoutingSpecMainUI names; values follow its radio button order (stored as numbers in RouteSpec_ElbowData and .sqy files).
 namespace MelmeTia
 {
     public enum e_ElbowSelOption
