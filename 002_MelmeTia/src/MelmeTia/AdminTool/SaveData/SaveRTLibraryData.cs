@@ -674,7 +674,6 @@ namespace MelmeTia.AdminTool.SaveData
                             break;
                         }
 
-                        arrChangedModelName.Add(strSrcComponentName);
                         // The grid holds the type's user name. It is turned into the
                         // Component_Type value and then into e_ComponentTypes.
                         e_ComponentTypes eNewCompType = AdminToolUtility.GetCompTypeByDataBaseEnum(
@@ -684,6 +683,7 @@ namespace MelmeTia.AdminTool.SaveData
                             break;
                         }
 
+                        arrChangedModelName.Add(strSrcComponentName);
                         SWComponentBase oneComp = objFactory.CreateSWComponent(eNewCompType);
 
                         // Name
