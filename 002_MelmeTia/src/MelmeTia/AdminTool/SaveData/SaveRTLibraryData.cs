@@ -862,7 +862,7 @@ namespace MelmeTia.AdminTool.SaveData
                             oneConfig.InsertOneConfigProperty(prop);
                         }
 
-                        // Tube fittings and tube flanges carry connection points only when
+                        // Other fittings and valves carry connection points only when
                         // SearchInCPTable is "1". Equipment always looks them up, and other types
                         // carry none.
                         if (eCompType == e_ComponentTypes.e_OtherFittings ||
