@@ -9,6 +9,7 @@ using CreateDataBase;
 using MelmeTia.AdminTool;
 using MelmeTia.AdminTool.SaveData;
 using MelmeTia.AdminTool.UpdateData;
+using MelmeTia.Utility;
 using SQLiteManager;
 using SWCommonComponents;
 using SWCommonProperties;
@@ -120,11 +121,20 @@ namespace MelmeTia.Tests
             {
                 Assert.NotNull(FilterDataMgr.GetInstance.DBOriginTables.Tables[table]);
             }
-            Assert.True(mgr.IsTableExistInDataBase("RouteSpec_SpecData"));
-            Assert.True(mgr.IsTableExistInDataBase("RouteSpec_ElbowData"));
             // A new database needs none of the upgrade columns AdminToolUtility adds to old ones.
             Assert.True(mgr.IsDBUpdatedToSW2021Connected());
-            Assert.True(mgr.GetTableData("RouteSpec_SpecData").Columns.Count >= 14);
+            // The columns the route specification templates are written to and read back from.
+            DataColumnCollection specColumns = mgr.GetTableData("RouteSpec_SpecData").Columns;
+            foreach (string column in new[] { "SpecName", "PipePath", "PipeSchedule", "CouplingPath", "CouplingClass", "WeldGap", "StandardLength",
+                "UseCoupling", "SizeMin", "SizeMax", "SizeRange", "Schedule_string", "UseSchedule", "PipeSwDocID", "CouplingSwDocID" })
+            {
+                Assert.True(specColumns.Contains(column), column);
+            }
+            DataColumnCollection elbowColumns = mgr.GetTableData("RouteSpec_ElbowData").Columns;
+            foreach (string column in new[] { "SpecName", "ElbowPath", "Schedule", "BendAngle", "UseElbowOption", "FormBendOption", "ElbowSwDocID" })
+            {
+                Assert.True(elbowColumns.Contains(column), column);
+            }
         }
 
         // CreateLibraryDataBase then fills Component_Type from the component wizard's type list; the
@@ -180,40 +190,24 @@ namespace MelmeTia.Tests
             Assert.Single(mgr.GetTableData("Components").Rows);
         }
 
-        // The import's save step. UpdateModelDataToDB first asks SWApiUtility for the session type,
-        // which sets the WinForms wait cursor; this runs the steps below it for new components in
-        // its order: in one batch, each component to Components, then its configurations to the
-        // type's table and further points to ConnectionPoints. Removing one component (as the
-        // editor and the sync do) takes all three away.
+        // The import's save step: the new components of the shared manager go to Components, their
+        // configurations to the type's table and further points to ConnectionPoints. Removing one
+        // component (as the editor and the sync do) takes all three away.
         [Fact]
-        public void SaveToDataBase_WritesComponentsConfigurationsAndPoints_RemoveOneComponentDeletesThem()
+        public void UpdateModelDataToDB_WritesComponentsConfigurationsAndPoints_RemoveOneComponentDeletesThem()
         {
             c_PipingLibSQLiteMgr mgr = NewLibrary(out string libraryPath);
-            var components = new[]
-            {
-                Component(EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", "piping\\elbows\\e90.sldprt",
-                    EnumUtility.e_ConfigTypes.e_PipingElbowConfig, "Configurations_Elbow", false),
-                Component(EnumUtility.e_ComponentTypes.e_OtherFittings, "Other Fittings", "piping\\fittings\\f.sldprt",
-                    EnumUtility.e_ConfigTypes.e_PipingFittingConfig, "Configurations_Fitting", true)
-            };
+            SWCompManager manager = SWCompManager.CreateInstance();
+            manager.ClearAllSWComponent();
+            manager.InsertOneNewSWComponent(Component(EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", "piping\\elbows\\e90.sldprt",
+                EnumUtility.e_ConfigTypes.e_PipingElbowConfig, "Configurations_Elbow", false));
+            manager.InsertOneNewSWComponent(Component(EnumUtility.e_ComponentTypes.e_OtherFittings, "Other Fittings", "piping\\fittings\\f.sldprt",
+                EnumUtility.e_ConfigTypes.e_PipingFittingConfig, "Configurations_Fitting", true));
+            // The page shows only after the licence check, whose answer is kept; the save's question
+            // for the session type then takes that answer and sets no (WinForms) wait cursor.
+            SWApiUtility.IsRoutingOn();
 
-            SaveToDataBase save = new SaveToDataBase();
-            MethodInfo saveComp = typeof(SaveToDataBase).GetMethod("SaveCompDataToDB", BindingFlags.NonPublic | BindingFlags.Instance);
-            MethodInfo saveConfig = typeof(SaveToDataBase).GetMethod("SaveConfigDataToDB", BindingFlags.NonPublic | BindingFlags.Instance);
-            mgr.StartCommit();
-            try
-            {
-                foreach (SWComponentBase component in components)
-                {
-                    int compID = (int)saveComp.Invoke(save, new object[] { component });
-                    Assert.True(compID > 0);
-                    saveConfig.Invoke(save, new object[] { component, compID });
-                }
-            }
-            finally
-            {
-                mgr.EndCommit();
-            }
+            Assert.Equal(0, new SaveToDataBase().UpdateModelDataToDB(Worker()));
 
             mgr.SetDataBaseSource(PipingDBUtility.GetDataBasePathName());
             Assert.Equal(2, mgr.GetTableData("Components").Rows.Count);
@@ -247,51 +241,40 @@ namespace MelmeTia.Tests
             Assert.Null(LoadModelsData.GenerateRemoveComponent(libraryPath + "\\piping\\other\\f.sldprt"));
         }
 
-        // SaveTableDataToDB shows a message box (WPF), so this runs the steps below it in its order:
-        // the batch, the original tables, the move of a component whose type the grid changed, and
-        // the write of the changed tables.
+        // SaveTableDataToDB ends in a message box (WPF); below it, the move of a component whose type
+        // the grid changed, its changed tables written as the save writes them. A type name that
+        // names no type moves nothing; a move away and back leaves the point on its configuration.
         [Fact]
         public void SaveTableDataToDB_MovesAComponentWhoseTypeChanged_ToTheNewTypesTable()
         {
             c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
-            mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { "v.sldprt", "piping\\v.sldprt", "Other Fittings" });
-            mgr.InsertOneRowData("Configurations_Fitting", new[] { "ConfigName", "ComponentID", "Size1", "CP1_Size1", "CP2_Size1", "SearchInCPTable" },
+            mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { "v.sldprt", "piping\\v.sldprt", "Valves" });
+            mgr.InsertOneRowData("Configurations_Valves", new[] { "ConfigName", "ComponentID", "Size1", "CP1_Size1", "CP2_Size1", "SearchInCPTable" },
                 new[] { "2in", "1", "0.0508", "0.0508", "0.0508", "1" });
-            mgr.InsertOneRowData("ConnectionPoints", new[] { "ConfigTableName", "ConfigurationID", "CPointName", "Size1" }, new[] { "Configurations_Fitting", "1", "CPoint3", "0.0254" });
-
-            DataTable grid = new DataTable();
-            grid.Columns.Add("ComponentName");
-            grid.Columns.Add("ComponentType");
-            grid.Rows.Add("v.sldprt", "Valves");
+            mgr.InsertOneRowData("ConnectionPoints", new[] { "ConfigTableName", "ConfigurationID", "CPointName", "Size1" }, new[] { "Configurations_Valves", "1", "CPoint3", "0.0254" });
 
             FilterDataMgr dataMgr = FilterDataMgr.GetInstance;
-            mgr.StartCommit();
-            try
+            foreach (string[] save in new[] { new[] { "Valve", "Valves", "Configurations_Valves" },
+                new[] { "Other Fittings", "Other Fittings", "Configurations_Fitting" }, new[] { "Valves", "Valves", "Configurations_Valves" } })
             {
+                DataTable grid = new DataTable();
+                grid.Columns.Add("ComponentName");
+                grid.Columns.Add("ComponentType");
+                grid.Rows.Add("v.sldprt", save[0]);
                 dataMgr.FillDBOriginTables();
                 object[] args = { grid, dataMgr, new List<string>() };
                 typeof(SaveRTLibraryData).GetMethod("MoveModelDataToCorrectTable", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(new SaveRTLibraryData(), args);
-                var tableNames = new List<string> { "Components" };
-                foreach (string name in (List<string>)args[2])
-                {
-                    if (!tableNames.Contains(name)) tableNames.Add(name);
-                }
-                mgr.UpdateDataSet(dataMgr.DBOriginTables, tableNames.ToArray());
-            }
-            finally
-            {
-                mgr.EndCommit();
-            }
+                mgr.UpdateDataSet(dataMgr.DBOriginTables, ((List<string>)args[2]).ToArray());
 
-            Assert.Equal("Valves", Rows(mgr, "Components", "ComponentName", "v.sldprt").Rows[0]["ComponentType"].ToString());
-            Assert.Empty(mgr.GetTableData("Configurations_Fitting").Rows);
-            DataRow moved = (DataRow)Assert.Single(mgr.GetTableData("Configurations_Valves").Rows);
-            Assert.Equal("2in", moved["ConfigName"].ToString());
-            Assert.Equal("1", moved["ComponentID"].ToString());
-            DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
-            Assert.Equal("Configurations_Valves", point["ConfigTableName"].ToString());
-            Assert.Equal(moved["ID"].ToString(), point["ConfigurationID"].ToString());
+                Assert.Equal(save[1], Rows(mgr, "Components", "ComponentName", "v.sldprt").Rows[0]["ComponentType"].ToString());
+                DataRow config = (DataRow)Assert.Single(mgr.GetTableData(save[2]).Rows);
+                Assert.Equal("2in", config["ConfigName"].ToString());
+                Assert.Equal("1", config["ComponentID"].ToString());
+                DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
+                Assert.Equal(save[2], point["ConfigTableName"].ToString());
+                Assert.Equal(config["ID"].ToString(), point["ConfigurationID"].ToString());
+            }
         }
 
         [Fact]
