@@ -674,7 +674,6 @@ namespace MelmeTia.AdminTool.SaveData
                             break;
                         }
 
-                        arrChangedModelName.Add(strSrcComponentName);
                         // The grid holds the type's user name. It is turned into the
                         // Component_Type value and then into e_ComponentTypes.
                         e_ComponentTypes eNewCompType = AdminToolUtility.GetCompTypeByDataBaseEnum(
@@ -684,6 +683,7 @@ namespace MelmeTia.AdminTool.SaveData
                             break;
                         }
 
+                        arrChangedModelName.Add(strSrcComponentName);
                         SWComponentBase oneComp = objFactory.CreateSWComponent(eNewCompType);
 
                         // Name
@@ -862,7 +862,7 @@ namespace MelmeTia.AdminTool.SaveData
                             oneConfig.InsertOneConfigProperty(prop);
                         }
 
-                        // Tube fittings and tube flanges carry connection points only when
+                        // Other fittings and valves carry connection points only when
                         // SearchInCPTable is "1". Equipment always looks them up, and other types
                         // carry none.
                         if (eCompType == e_ComponentTypes.e_OtherFittings ||
