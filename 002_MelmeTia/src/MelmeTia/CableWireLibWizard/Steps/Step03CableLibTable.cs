@@ -129,6 +129,9 @@ namespace MelmeTia.CableWireLibWizard.Steps
         public Step03CableLibTable()
         {
             InitializeComponent();
+            // Cable is selected here rather than in the XAML, so that its handler finds the controls
+            // named after the list.
+            TableList.SelectedIndex = 0;
             // Starting heights only; UserControl_LayoutUpdated resizes the grids afterwards.
             CableGrid.Height = 65;
             CoreGrid.Height = 65;
@@ -360,6 +363,8 @@ namespace MelmeTia.CableWireLibWizard.Steps
         /// </summary>
         private void ShowCoreData_Checked(object sender, RoutedEventArgs e)
         {
+            if (CoreGrid == null)
+                return;
             CoreGrid.Visibility = Visibility.Visible;
             CoreLable.Visibility = Visibility.Visible;
         }
@@ -1071,7 +1076,8 @@ namespace MelmeTia.CableWireLibWizard.Steps
             if (selectCombo.SelectedIndex == 0)
             {
                 selectCombo.Visibility = Visibility.Hidden;
-                img.Visibility = Visibility.Visible;
+                if (img != null)
+                    img.Visibility = Visibility.Visible;
                 unitText.Text = "";
             }
 

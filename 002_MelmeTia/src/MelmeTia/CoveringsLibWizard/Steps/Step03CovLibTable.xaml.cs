@@ -1358,7 +1358,8 @@ namespace MelmeTia.CoveringsLibWizard.Steps
             System.Windows.Controls.TextBlock densityUnitsTextBlock = (System.Windows.Controls.TextBlock)GetControlObject(dep, "Units");
             System.Windows.Controls.ComboBox unitComboBox = (System.Windows.Controls.ComboBox)sender;
             Image imagesetting = (Image)GetControlObject(dep, "imageSetting");
-            imagesetting.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+            if (imagesetting != null)
+                imagesetting.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             if (unitComboBox == null)
             {
                 return;
@@ -1368,7 +1369,8 @@ namespace MelmeTia.CoveringsLibWizard.Steps
             if(unitComboBox.SelectedIndex == 0)
             {
                 unitComboBox.Visibility = Visibility.Hidden;
-                imagesetting.Visibility = Visibility.Visible;
+                if (imagesetting != null)
+                    imagesetting.Visibility = Visibility.Visible;
                 densityUnitsTextBlock.Text = "";
             }
          
