@@ -580,11 +580,11 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             //Find color Column
             string strColumnName = "";
             strColumnName = stepSettingUI.GetSWColorInCoreExcelColumn();
-            int colorColumnIndex = FindExcelColumnIndexByColumnName(dtCore, strColumnName);
+            int colorColumnIndex = reqExcelColumnName.IndexOf(strColumnName);
 
             string strFilteColumnName = "";
             strFilteColumnName = stepSettingUI.GetCableNameInCoreExcelColumn();
-            int fileterColIndex = FindExcelColumnIndexByColumnName(dtCore, strFilteColumnName);
+            int fileterColIndex = reqExcelColumnName.IndexOf(strFilteColumnName);
 
             for (int i = 0; i < dtCore.Rows.Count; i++)
             {
@@ -631,7 +631,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             }
 
             string strColorColumnName = stepSettingUI.GetSWColorInWireExcelColumn();
-            int colorColumnIndex = FindExcelColumnIndexByColumnName(dtWire, strColorColumnName);
+            int colorColumnIndex = reqWireExcelColumnName.IndexOf(strColorColumnName);
             if (wireTable != null)
             {
 
@@ -666,7 +666,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
             }
 
             string strColorColumnName = stepSettingUI.GetSWColorInRibbonExcelColumn();
-            int colorColumnIndex = FindExcelColumnIndexByColumnName(dtRibbon, strColorColumnName);
+            int colorColumnIndex = reqWireExcelColumnName.IndexOf(strColorColumnName);
             if (wireTable != null)
             {
                 for (int i = 0; i < dtRibbon.Rows.Count; i++)
