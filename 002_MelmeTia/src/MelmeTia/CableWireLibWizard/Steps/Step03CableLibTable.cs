@@ -3258,6 +3258,11 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         SWApiUtility.SetNormalCursor();
                         return;
                     }
+                    // As on the Open path, the values loaded in meters are shown in the current
+                    // unit, which CurTableUnit records so that saving converts them back.
+                    e_UnitType curUnit = LibraryManagerUnit.GetLibraryManagerUnit().GetCurrentUnit();
+                    m_tablStepModel.wizardData.TransformByUnit(e_UnitType.e_Meter, curUnit);
+                    m_tablStepModel.wizardData.CurTableUnit = curUnit;
 
                     // After a good load the snapshots are replaced, so the freshly loaded data
                     // does not count as modified.
@@ -3866,6 +3871,11 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     SWApiUtility.SetNormalCursor();
                     return;
                 }
+                // As on the Open path, the values loaded in meters are shown in the current unit,
+                // which CurTableUnit records so that saving converts them back.
+                e_UnitType curUnit = LibraryManagerUnit.GetLibraryManagerUnit().GetCurrentUnit();
+                m_tablStepModel.wizardData.TransformByUnit(e_UnitType.e_Meter, curUnit);
+                m_tablStepModel.wizardData.CurTableUnit = curUnit;
 
                 // A search in progress is replaced by the newly loaded rows of the shown table.
                 if (m_NewGridTable != null)
