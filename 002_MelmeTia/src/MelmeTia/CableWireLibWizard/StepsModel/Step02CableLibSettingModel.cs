@@ -539,6 +539,7 @@ namespace MelmeTia.CableWireLibWizard.StepsModel
                 // Columns that are not required are removed from both sheets before any rows are
                 // read. The comparison ignores case, as in the column lookups.
                 DeleteDataTableInValidColumns(dtCable, reqExcelColumnName);
+                columnIndex = FindExcelColumnIndexByColumnName(dtCable, strColumnName);
                 List<string> coreExcelColumnName = stepSettingUI.GetCoreRequiredExcelColumn();
                 DeleteDataTableInValidColumns(dtCore, coreExcelColumnName);
                 for (int i=0;i<dtCable.Rows.Count;++i)
