@@ -198,10 +198,14 @@ namespace MelmeTia.Tests
             Assert.True(ComponentWizardProxy.IsExistMissingItems(Page("Piping", "Elbow", null)));
         }
 
+        // "Other Fitting" asks for -1 connection points (at least one) and one route point; with the
+        // route point there and no connection point, the connection point is what is missing.
         [Fact]
         public void ValidCheck_NegativeRequiredCount_StillRequiresThatMany()
         {
-            Assert.True(ComponentWizardProxy.IsExistMissingItems(Page("Piping", "Valves", "Other Valve")));
+            Step01RouteTypeModel page = Page("Piping", "Other Fittings", "Other Fitting");
+            page.ComponentWizard.SwExistRPoints.InsertExistRPoint("RoutePoint1");
+            Assert.True(ComponentWizardProxy.IsExistMissingItems(page));
         }
     }
 }
