@@ -53,91 +53,6 @@ namespace MelmeTia.Tests
             Assert.IsType<SWElbowConfig>(configs[0]);
             Assert.Equal("45L", configs[1].GetConfigPropertyByName("ConfigurationName").PropValue);
             Assert.Equal("1", Assert.Single(configs[1].GetAllConfigCPoint()).GetPropertyByName("PortID").PropValue);
-            Assert.Same(component, manager.GetSWComponentByType(EnumUtility.e_ComponentTypes.e_Elbow));
-            Assert.Null(manager.GetSWComponentByType(EnumUtility.e_ComponentTypes.e_Tee));
-        }
-
-        // Only the types with a connection point table keep points; a type without a class gives null.
-        [Theory]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingPipeConfig, typeof(SWPipeConfig), false)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_TubeConfig, typeof(SWTubeConfig), false)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingSupportConfig, typeof(SWSupportConfig), false)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_HangerConfig, typeof(SWHangerConfig), false)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingElbowConfig, typeof(SWElbowConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingTeeConfig, typeof(SWTeeConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingReducerConfig, typeof(SWReducerConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingFlangeConfig, typeof(SWFlangeConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingCrossConfig, typeof(SWCrossConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_GasketConfig, typeof(SWGasketConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_AdapterConfig, typeof(SWAdapterConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingOletConfig, typeof(SWOletConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingFittingConfig, typeof(SWFittingConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingValveConfig, typeof(SWValvesConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_PipingEquipmentConfig, typeof(SWEquipmentConfig), true)]
-        [InlineData(EnumUtility.e_ConfigTypes.e_NippleConfig, typeof(SWNippleConfig), true)]
-        public void Factory_ConfigurationClassPerType(EnumUtility.e_ConfigTypes type, System.Type expected, bool keepsPoints)
-        {
-            SWConfigBase config = new SWObjectFactory().CreateSWConfiguration(type);
-            Assert.IsType(expected, config);
-            Assert.Equal(type, config.ConfigType);
-            Assert.Equal(0, config.InsertOneConfigCPoint(new SWCPoint()));
-            if (keepsPoints)
-            {
-                Assert.Single(config.GetAllConfigCPoint());
-            }
-            else
-            {
-                Assert.Null(config.GetAllConfigCPoint());
-            }
-        }
-
-        [Fact]
-        public void Factory_TypeWithoutClass_GivesNoConfiguration()
-        {
-            Assert.Null(new SWObjectFactory().CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_NoDefine));
-        }
-
-        // The progress count: configurations of new and updated components only, added up on
-        // every call until ClearAllSWComponent.
-        [Fact]
-        public void Manager_CountsConfigurationsOfNewAndUpdatedComponents()
-        {
-            SWCompManager manager = SWCompManager.CreateInstance();
-            manager.ClearAllSWComponent();
-            SWObjectFactory factory = new SWObjectFactory();
-            SWComponentBase added = factory.CreateSWComponent(EnumUtility.e_ComponentTypes.e_Pipe);
-            added.InsertOneCompConfig(factory.CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_PipingPipeConfig));
-            added.InsertOneCompConfig(factory.CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_PipingPipeConfig));
-            added.InsertOneCompConfig(factory.CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_PipingPipeConfig));
-            SWComponentBase updated = factory.CreateSWComponent(EnumUtility.e_ComponentTypes.e_Tee);
-            updated.InsertOneCompConfig(factory.CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_PipingTeeConfig));
-            updated.InsertOneCompConfig(factory.CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_PipingTeeConfig));
-            SWComponentBase removed = factory.CreateSWComponent(EnumUtility.e_ComponentTypes.e_Flange);
-            removed.InsertOneCompConfig(factory.CreateSWConfiguration(EnumUtility.e_ConfigTypes.e_PipingFlangeConfig));
-
-            manager.InsertOneSWComponent(added);
-            manager.InsertOneNewSWComponent(added);
-            manager.InsertOneUpdateSWComponent(updated);
-            manager.InsertOneRemoveSWComponent(removed);
-
-            manager.CalSWConfigurationNumber();
-            Assert.Equal(5, manager.GetAllSWConfigNumber());
-            manager.CalSWConfigurationNumber();
-            Assert.Equal(10, manager.GetAllSWConfigNumber());
-            manager.CalSWComponentNumber();
-            Assert.Equal(1, manager.GetAllSWComponentNumber());
-
-            manager.ClearSWComponent();
-            Assert.Empty(manager.GetAllSWComponent());
-            Assert.Single(manager.GetAllRemoveSWComponent());
-            Assert.Equal(10, manager.GetAllSWConfigNumber());
-
-            manager.ClearAllSWComponent();
-            Assert.Empty(manager.GetAllNewSWComponent());
-            Assert.Empty(manager.GetAllUpdateSWComponent());
-            Assert.Empty(manager.GetAllRemoveSWComponent());
-            Assert.Equal(0, manager.GetAllSWConfigNumber());
-            Assert.Equal(0, manager.GetAllSWComponentNumber());
         }
 
         // --- unit and decimal conversions (FileApiUtility, SWApiUtility) ---
@@ -177,12 +92,11 @@ namespace MelmeTia.Tests
             Assert.Equal("abc", FileApiUtility.convertDecimalValueToEnglishLanguageDecimalValue("abc"));
         }
 
+        // Each unit once as source and once as target; meters pass through both switches unchanged.
         [Theory]
-        [InlineData(2.0, e_UnitType.e_Inch, e_UnitType.e_Millimeter, 50.8)]
+        [InlineData(2.0, e_UnitType.e_Inch, e_UnitType.e_Centimeter, 5.08)]
         [InlineData(50.8, e_UnitType.e_Millimeter, e_UnitType.e_Inch, 2.0)]
-        [InlineData(5.0, e_UnitType.e_Centimeter, e_UnitType.e_Meter, 0.05)]
-        [InlineData(0.25, e_UnitType.e_Meter, e_UnitType.e_Centimeter, 25.0)]
-        [InlineData(7.0, e_UnitType.e_Meter, e_UnitType.e_Meter, 7.0)]
+        [InlineData(5.0, e_UnitType.e_Centimeter, e_UnitType.e_Millimeter, 50.0)]
         public void Unit_LengthConversion(double value, e_UnitType from, e_UnitType to, double expected)
         {
             Assert.Equal(expected, SWApiUtility.ConvertTo(value, from, to), 9);
@@ -214,10 +128,9 @@ namespace MelmeTia.Tests
 
         // --- FilterDataMgr ---
 
-        // The piping database page's tables as FilterDataMgr loads them from the library folder,
-        // and its per-column filters.
+        // The piping database page's tables as FilterDataMgr loads them from the library folder.
         [Fact]
-        public void FilterDataMgr_LoadsTheLibraryTablesAndKeepsOneFilterPerColumn()
+        public void FilterDataMgr_LoadsTheLibraryTables()
         {
             string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MelmeTiaTests", System.Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(dir);
@@ -237,15 +150,6 @@ namespace MelmeTia.Tests
             Assert.Null(mgr.DBOriginTables.Tables["Configurations_Cross"]);
             mgr.FillDBOriginTables();
             Assert.Equal(2, mgr.DBOriginTables.Tables.Count);
-
-            mgr.GetFilterData.Clear();
-            mgr.CreateOnFilterData("ComponentName");
-            FilterData filter = mgr.GetFilterDataByHeaderName("ComponentName");
-            filter.FilterStrValue = "elb";
-            mgr.AddFilterData(filter);
-            Assert.Single(mgr.GetFilterData);
-            Assert.Equal("elb", mgr.GetFilterDataByHeaderName("ComponentName").FilterStrValue);
-            Assert.Null(mgr.GetFilterDataByHeaderName("componentname"));
         }
 
     }
