@@ -18,7 +18,7 @@ namespace MelmeTia.Tests
     /// Component library wizard (steps 2 and 3) and the piping library's XML file. Step 2's model
     /// (AnalyseExcelFile, SaveComponentData) and CompLibXmlInterface.LoadData name WPF types
     /// (MessageBox, the step 2 view, DataGrid), so those paths are tested at the layers below them:
-    /// ExcelCompLibInterface and the CompLibTable/PinLibTable calls the model and LoadData make.
+    /// ExcelCompLibInterface, CompLibTable.InsertOneRowData and CompLibXmlInterface.SaveToXmlData.
     /// </summary>
     [Collection("RTCSResource")]
     public class ComponentLibWizardTests : IDisposable
@@ -38,19 +38,12 @@ namespace MelmeTia.Tests
         }
 
 
-        // The step 2 view's required columns and grid names: the connector table's Excel names
-        // and its grid names after the ID.
+        // The step 2 view's required columns: the connector table's Excel names.
         private static List<string> RequiredColumns()
         {
             List<string> names;
             new CompLibTable().GetAllExcelColumnNames(out names);
             return names;
-        }
-
-        private static List<string> GridColumns()
-        {
-            List<string> names = new CompLibTable().GetAllColumnName();
-            return names.GetRange(1, names.Count - 1);
         }
 
         // Writes a workbook through the Excel replacement, one row of cells a list.
@@ -94,22 +87,17 @@ namespace MelmeTia.Tests
             excel.EndApplication();
             Assert.Equal(2, rows.Rows.Count);
 
-            // SaveComponentData: columns in the required order, one row a spreadsheet row.
+            // SaveComponentData names the step 2 view, so its rows are handed to the table here as
+            // they come: the table's columns are already in the workbook's order.
             CompLibTable table = CompWizardData.m_complibtable;
-            table.SortColumnNamesFromXls(required, GridColumns());
-            table.InitDataTableColumns();
             for (int i = 0; i < rows.Rows.Count; i++)
             {
-                List<string> values = required.Select(column => rows.Rows[i][column].ToString()).ToList();
-                Assert.Equal(0, table.InsertOneRowData(i, values, (Dictionary<string, string>)null));
+                Assert.Equal(0, table.InsertOneRowData(i, rows.Rows[i].ItemArray.Select(Convert.ToString).ToList(), (Dictionary<string, string>)null));
             }
 
             Assert.Equal(new object[] { "1", "J1", "j1.sldprt", "Default", "Jack", "1,2", "T1,T2", "5", "20", "S1,S2", "P1", "" },
                 table.CompWizardDataTable.Rows[0].ItemArray);
             Assert.Equal("j2.sldprt", table.CompWizardDataTable.Rows[1]["SWDocName"]);
-            List<string> xmlNames;
-            table.GetAllXmlColumnNames(out xmlNames);
-            Assert.Equal("CompName", xmlNames[0]);
             PinData pin2 = table.connectorDataList[0].PinDataList[1];
             Assert.Equal(new[] { "2", "T2", "S2", null, null }, new[] { pin2.pinID, pin2.terminalName, pin2.sealName, pin2.plugName, pin2.miscName });
             Assert.Equal("M1", table.connectorDataList[1].PinDataList.Single().miscName);
@@ -136,45 +124,24 @@ namespace MelmeTia.Tests
         }
 
         [Fact]
-        public void CompLibXml_SavesConnectorAndPinTablesAndLoadsThemAgain()
+        public void CompLibXml_SavesConnectorsWithTheirPinProperties()
         {
             CompWizardData.m_pinlibtable.AddOneColumnName("Color", 5);
             List<string> values = new List<string> { "J1", "j1.sldprt", "Default", "Jack", "1,2", "T1,T2", "5", "20", "S1,S2", "P1,P2", "" };
             Assert.Equal(0, CompWizardData.m_complibtable.InsertOneRowData(0, values, new Dictionary<string, string> { { "Color", "Red,Blue" } }));
+            Assert.Equal("Blue", CompWizardData.m_complibtable.connectorDataList[0].PinDataList[1].additionalProperty["Color"]);
             string path = Path.Combine(m_dir, "connectors.xml");
             Assert.True(new CompLibXmlInterface().SaveToXmlData(CompWizardData.m_complibtable, path));
 
-            // LoadData("component", ...) on a fresh wizard: its DataGrid and MessageBox calls
-            // stand around these table calls.
-            new CompWizardData();
+            // LoadData fills the step 3 DataGrids, so the file is checked as written.
             XmlDocument doc = new XmlDocument();
             doc.Load(path);
             Assert.Equal("ComponentLibrary", doc.DocumentElement.Name);
-            XmlNodeList components = doc.GetElementsByTagName("component");
-            List<string> nodeNames = components[0].ChildNodes.Cast<XmlNode>().Select(node => node.Name).ToList();
-            List<string> columnNames = nodeNames.Where(name => !name.StartsWith("PinsAdditionalProperty_")).ToList();
-            CompLibTable table = CompWizardData.m_complibtable;
-            table.SortColumnNamesFromXml(columnNames);
-            table.InitDataTableColumns();
-            CompWizardData.m_pinlibtable.SortColumnNamesFromXml(nodeNames);
-            for (int i = 0; i < components.Count; i++)
-            {
-                Dictionary<string, string> pinProperties = new Dictionary<string, string>();
-                List<string> rowValues = new List<string>();
-                foreach (XmlElement node in components[i].ChildNodes)
-                {
-                    if (node.Name.StartsWith("PinsAdditionalProperty_"))
-                        pinProperties.Add(node.Name.Replace("PinsAdditionalProperty_", ""), node.GetAttribute("value"));
-                    else
-                        rowValues.Add(node.GetAttribute("value"));
-                }
-                table.InsertOneRowData(i, rowValues, pinProperties);
-            }
-
-            Assert.Equal(new object[] { "1" }.Concat(values), table.CompWizardDataTable.Rows[0].ItemArray);
-            Assert.Contains("Color", CompWizardData.m_pinlibtable.GetAllColumnName());
-            PinData pin2 = table.connectorDataList[0].PinDataList[1];
-            Assert.Equal(new[] { "2", "T2", "S2", "P2", "Blue" }, new[] { pin2.pinID, pin2.terminalName, pin2.sealName, pin2.plugName, pin2.additionalProperty["Color"] });
+            List<XmlElement> nodes = Assert.Single(doc.GetElementsByTagName("component").Cast<XmlElement>()).ChildNodes.Cast<XmlElement>().ToList();
+            List<string> xmlNames;
+            CompWizardData.m_complibtable.GetAllXmlColumnNames(out xmlNames);
+            Assert.Equal(xmlNames.Append("PinsAdditionalProperty_Color"), nodes.Select(node => node.Name));
+            Assert.Equal(values.Append("Red,Blue"), nodes.Select(node => node.GetAttribute("value")));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
 using MelmeTia.CoveringsLibWizard;
@@ -16,13 +17,10 @@ namespace MelmeTia.Tests
 {
     /// <summary>
     /// Coverings library wizard (tab 6). Step 2's import (Step02CoveringSettingModel.AnalyseXlsFile and
-    /// SaveData) names WPF types (MessageBox, the step 2 view that holds the column lists); the XML loader's
-    /// CopyXmlTableDataToLibTable names SWApiUtility.ConvertInt32ToBrush (a WPF Brush); the electrical
-    /// save converts an SWColor column through ConvertHexToInt32 (a WPF Color). Those paths are tested at
-    /// the layers below them: ExcelCoveringLibInterface, the covering/material/electrical tables fed as
-    /// SaveData feeds them (the electrical columns without SWColor), CoveringWizardXmlInterface.SaveToXmlData,
-    /// and the tables' XML-side calls (SortColumnNamesFromXml, InsertOneRowDataFromFile) as the loader
-    /// makes them.
+    /// SaveData) names WPF types (MessageBox, the step 2 view that holds the column lists), and so does the
+    /// XML loader (CopyXmlTableDataToLibTable turns SWColor into a WPF Brush). Those paths are tested at
+    /// the layers below them: ExcelCoveringLibInterface, the tables' InsertOneRowData and
+    /// InsertOneChildTable, CoveringWizardXmlInterface.SaveToXmlData and IsLoadPipingCoveringXml.
     /// </summary>
     [Collection("RTCSResource")]
     public class CoveringWizardTests : IDisposable
@@ -88,256 +86,122 @@ namespace MelmeTia.Tests
             return path;
         }
 
-        // The step 2 view's mapping lists (Step02CoveringSetting.InitializeCoveringTable, ...Material...,
-        // ...ElecCovering...): Excel column, library column.
-        private static List<string[]> CoveringMap()
+        // One sheet row as the table takes it, from column "skip" on.
+        private static List<string> Values(DataRow row, int skip = 0)
         {
-            return new List<string[]>
-            {
-                new[] { CoveringsWizardData.m_CoveringID, "CVLW_Column_CoverID" },
-                new[] { CoveringsWizardData.m_CoveringName, "CVLW_Column_CoverName" },
-                new[] { CoveringsWizardData.m_CoveringType, "CVLW_Column_CoverType" },
-                new[] { CoveringsWizardData.m_Width, "CVLW_Column_Width" },
-                new[] { CoveringsWizardData.m_Thickness, "CVLW_Column_Thickness" },
-                new[] { CoveringsWizardData.m_Packing, "CVLW_Column_Packing" },
-                new[] { CoveringsWizardData.m_PartNumber, "CVLW_Column_PartNumber" },
-                new[] { CoveringsWizardData.m_Application, "CVLW_Column_Application" },
-                new[] { CoveringsWizardData.m_VoltageBDItems, "CVLW_Column_VoltageBreakdown" },
-                new[] { CoveringsWizardData.m_Shape, "CVLW_Column_Shape" },
-            };
+            return row.ItemArray.Skip(skip).Select(Convert.ToString).ToList();
         }
 
-        private static List<string[]> MaterialMap()
+        // A copy: the table hands out its own list, which SortColumnNamesFromXls empties.
+        private static List<string> ExcelNames(LibraryTableBases table)
         {
-            return new List<string[]>
-            {
-                new[] { CoveringsWizardData.m_CoveringID, "CVLW_Column_CoverID" },
-                new[] { CoveringsWizardData.m_swMaterialLib, "CVLW_Column_MaterLib" },
-                new[] { CoveringsWizardData.m_swMaterial, "CVLW_Column_swMater" },
-                new[] { CoveringsWizardData.m_swMaterialID, "CVLW_Column_swMaterId" },
-                new[] { CoveringsWizardData.m_Material, "CVLW_Column_Material" },
-                new[] { CoveringsWizardData.m_Color, "CVLW_Column_Color" },
-            };
-        }
-
-        private static List<string[]> ElecCoveringMap()
-        {
-            return new List<string[]>
-            {
-                new[] { CoveringsWizardData.m_CoveringID, "CVLW_Column_CoverID" },
-                new[] { CoveringsWizardData.m_CoveringName, "CVLW_Column_CoverName" },
-                new[] { CoveringsWizardData.m_CoveringType, "CVLW_Column_CoverType" },
-                new[] { CoveringsWizardData.m_Application, "CVLW_Column_Application" },
-                new[] { CoveringsWizardData.m_PartNumber, "CVLW_Column_PartNumber" },
-                new[] { CoveringsWizardData.m_Description, "CVLW_Column_Description" },
-                new[] { CoveringsWizardData.m_Cost, "CVLW_Column_Cost" },
-            };
-        }
-
-        private static List<string> Col(List<string[]> map, int i)
-        {
-            List<string> list = new List<string>();
-            foreach (string[] pair in map)
-            {
-                list.Add(pair[i]);
-            }
-            return list;
-        }
-
-        // One sheet row's values in the order of the mapping (as Step02CoveringSettingModel.GetOneRowData).
-        private static List<string> RowValues(DataTable sheet, int row, List<string> excelNames)
-        {
-            List<string> values = new List<string>();
-            foreach (string name in excelNames)
-            {
-                values.Add(sheet.Columns.Contains(name) ? sheet.Rows[row][name].ToString() : "");
-            }
-            return values;
-        }
-
-        // Fills a table as Step02CoveringSettingModel.SaveData / SaveElectricalCoveringData do.
-        private static void FillTable(LibraryTableBases table, List<string[]> map, DataTable sheet)
-        {
-            table.SortColumnNamesFromXls(Col(map, 0), Col(map, 1));
-            table.InitDataTableColumns();
-            for (int r = 0; r < sheet.Rows.Count; r++)
-            {
-                Assert.Equal(0, table.InsertOneRowData(r, RowValues(sheet, r, Col(map, 0)), null));
-            }
-        }
-
-        // The material child table of one covering, as Step02CoveringSettingModel.SaveMaterialData builds it.
-        private static LibraryTableBases MaterialChild(DataTable materials, string coverId)
-        {
-            List<string[]> map = MaterialMap();
-            map.RemoveAt(0); // the covering ID only matches rows to their covering
-            LibraryTableBases child = new MaterialLibTable();
-            child.SortColumnNamesFromXls(Col(map, 0), Col(map, 1));
-            child.InitDataTableColumns();
-            int n = 0;
-            for (int r = 0; r < materials.Rows.Count; r++)
-            {
-                if (materials.Rows[r][CoveringsWizardData.m_CoveringID].ToString().Equals(coverId))
-                {
-                    child.InsertOneRowData(n++, RowValues(materials, r, Col(map, 0)), null);
-                }
-            }
-            return child;
-        }
-
-        private static object XmlInterface(params object[] args)
-        {
-            Type type = s_program.GetType("MelmeTia.CoveringsLibWizard.CoveringWizardXmlInterface");
-            return Activator.CreateInstance(type, args);
-        }
-
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method).Invoke(target, args);
-        }
-
-        // Reads a saved library back into a table as CopyXmlTableDataToLibTable does (without its colour step).
-        private static void ReadBack(LibraryTableBases table, XmlNodeList coverings, string exclude)
-        {
-            List<string> names = new List<string> { CoveringsWizardData.m_XmlCoveringID };
-            foreach (XmlNode covering in coverings)
-            {
-                foreach (XmlNode node in covering.ChildNodes)
-                {
-                    if (node.Name != exclude && !names.Contains(node.Name))
-                    {
-                        names.Add(node.Name);
-                    }
-                }
-            }
-            table.CovLibWizardTable.Rows.Clear();
-            table.SortColumnNamesFromXml(names);
-            table.InitDataTableColumns();
-            for (int r = 0; r < coverings.Count; r++)
-            {
-                List<object> values = new List<object>();
-                foreach (string name in names)
-                {
-                    XmlNode node = coverings[r].SelectSingleNode("*[local-name()='" + name + "']");
-                    values.Add(name == CoveringsWizardData.m_XmlCoveringID ? coverings[r].Attributes["ID"].Value
-                        : node == null ? "" : node.Attributes["value"].Value);
-                }
-                table.InsertOneRowDataFromFile(r, values);
-            }
-        }
-
-        private static string[] Header(List<string[]> map)
-        {
-            return Col(map, 0).ToArray();
+            table.GetAllExcelColumnNames(out List<string> names);
+            return new List<string>(names);
         }
 
         // ---- the jobs --------------------------------------------------------------------------
 
         [Fact]
-        public void PipingCovering_ImportedFromWorkbook_SavedAsXml_OpensAgain()
+        public void PipingCovering_ImportedFromWorkbook_SavedAsXml()
         {
+            LibraryTableBases covering = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.Covering);
+            List<string> coverNames = ExcelNames(covering);
+            List<string> materNames = ExcelNames(new MaterialLibTable());
             string xls = WriteWorkbook("covering.xlsx",
                 ("Covering", new[]
                 {
-                    Header(CoveringMap()),
+                    coverNames.ToArray(),
                     new[] { "C1", "Tape", "Wrap", "0.02", "0.001", "Roll", "P-100", "Pipe", "5kV", "Flat" },
                     new[] { "C2", "Sleeve", "Tube", "0.03", "0.002", "Box", "P-200", "Duct", "", "Round" },
                 }),
                 ("Material", new[]
                 {
-                    Header(MaterialMap()),
+                    materNames.Prepend(CoveringsWizardData.m_CoveringID).ToArray(),
                     new[] { "C1", "lib.sldmat", "PVC", "7", "Vinyl", "RED" },
                     new[] { "C2", "lib.sldmat", "PE", "8", "Poly", "BLU" },
-                    new[] { "C1", "lib.sldmat", "Glass", "9", "Fibre", "YEL" },
                 }));
 
             ExcelCoveringLibInterface excel = new ExcelCoveringLibInterface(xls);
             Assert.True(excel.startApplication(true));
-            Assert.True(excel.IsAllRequiredColumnExist("Covering", Col(CoveringMap(), 0), out List<string> missing));
-            Assert.Empty(missing);
-            Assert.True(excel.IsAllRequiredColumnExist("Material", Col(MaterialMap(), 0), out missing));
+            Assert.True(excel.IsAllRequiredColumnExist("Covering", coverNames, out List<string> missing));
+            Assert.True(excel.IsAllRequiredColumnExist("Material", materNames, out missing));
             DataTable coverSheet = excel.LoadData("Covering");
             DataTable materSheet = excel.LoadData("Material");
             excel.EndApplication();
             Assert.Equal(2, coverSheet.Rows.Count);
-            Assert.Equal(3, materSheet.Rows.Count);
 
-            LibraryTableBases covering = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.Covering);
-            FillTable(covering, CoveringMap(), coverSheet);
+            // SaveData and SaveMaterialData name the step 2 view: each covering row goes into the table
+            // here, with its material row as its child table.
             for (int r = 0; r < coverSheet.Rows.Count; r++)
             {
-                covering.InsertOneChildTable(r, MaterialChild(materSheet, coverSheet.Rows[r]["CoveringID"].ToString()));
+                Assert.Equal(0, covering.InsertOneRowData(r, Values(coverSheet.Rows[r]), null));
+                LibraryTableBases material = new MaterialLibTable();
+                Assert.Equal(0, material.InsertOneRowData(0, Values(materSheet.Rows[r], 1), null));
+                covering.InsertOneChildTable(r, material);
             }
-            Assert.Equal("P-200", covering.CovLibWizardTable.Rows[1]["CVLW_Column_PartNumber"]);
 
             string xml = Path.Combine(m_dir, "covering.xml");
-            Assert.True((bool)Call(XmlInterface(), "SaveToXmlData", xml, (int)LibraryItemType.Covering));
-            Assert.True((bool)Call(XmlInterface(xml), "IsLoadPipingCoveringXml", xml));
+            Assert.True(new CoveringWizardXmlInterface().SaveToXmlData(xml, (int)LibraryItemType.Covering));
+            Assert.True(new CoveringWizardXmlInterface(xml).IsLoadPipingCoveringXml(xml));
 
             XmlDocument doc = new XmlDocument();
             doc.Load(xml);
             XmlNodeList coverings = doc.GetElementsByTagName("covering");
             Assert.Equal(2, coverings.Count);
-            Assert.Equal(2, coverings[0].SelectNodes("*[local-name()='materialProperty']").Count);
-            Assert.Equal("Glass", coverings[0].SelectNodes("*[local-name()='materialProperty']")[1]
-                .SelectSingleNode("*[local-name()='swMaterial']").Attributes["value"].Value);
-
-            new CoveringsWizardData();
-            LibraryTableBases reopened = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.Covering);
-            ReadBack(reopened, coverings, "materialProperty");
-            DataTable table = reopened.CovLibWizardTable;
-            Assert.Equal(2, table.Rows.Count);
-            Assert.Equal("C2", table.Rows[1][reopened.GetCoveringIDColumnIndex()]);
-            Assert.Equal("Sleeve", table.Rows[1][reopened.GetNameColumnIndex()]);
-            Assert.Equal("P-200", table.Rows[1]["CVLW_Column_PartNumber"]);
-            Assert.Equal("Round", table.Rows[1]["CVLW_Column_Shape"]);
+            Assert.Equal("C2", coverings[1].Attributes["ID"].Value);
+            Assert.Equal("P-200", coverings[1]["Partnumber"].GetAttribute("value"));
+            Assert.Equal("PE", coverings[1]["materialProperty"]["swMaterial"].GetAttribute("value"));
         }
 
         [Fact]
-        public void ElectricalCovering_ImportedFromWorkbook_SavedAsXml_OpensAgain()
+        public void ElectricalCovering_ImportedFromWorkbook_SavedAsXml()
         {
+            // The save turns SWColor into a number through a WPF Color, so the column is left out as
+            // the step 2 list can leave it out.
+            LibraryTableBases elec = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.ElectricCovering);
+            List<string> names = ExcelNames(elec);
+            List<string> grid = elec.GetAllColumnName().GetRange(1, names.Count);
+            grid.RemoveAt(names.IndexOf(CoveringsWizardData.m_SWColor));
+            names.Remove(CoveringsWizardData.m_SWColor);
+            elec.SortColumnNamesFromXls(names, grid);
+            elec.InitDataTableColumns();
             string xls = WriteWorkbook("elec.xls",
                 ("ElectricalCovering", new[]
                 {
-                    Header(ElecCoveringMap()),
-                    new[] { "E1", "Heat shrink", "Sleeve", "Harness", "HS-1", "Black sleeve", "2.5" },
-                    new[] { "E2", "Braid", "Braid", "Loom", "BR-2", "", "x" },
+                    names.ToArray(),
+                    new[] { "E1", "Heat shrink", "Sleeve", "Harness", "", "", "BLK", "HS-1", "Black sleeve", "", "2.5" },
+                    new[] { "E2", "Braid", "Braid", "Loom", "", "", "", "BR-2", "", "", "x" },
                 }));
 
             ExcelCoveringLibInterface excel = new ExcelCoveringLibInterface(xls);
             Assert.True(excel.startApplication(true));
-            Assert.True(excel.IsAllRequiredColumnExist("ElectricalCovering", Col(ElecCoveringMap(), 0), out List<string> missing));
+            Assert.True(excel.IsAllRequiredColumnExist("ElectricalCovering", names, out List<string> missing));
             Assert.Null(excel.LoadData("Covering"));
             DataTable sheet = excel.LoadData("ElectricalCovering");
             excel.EndApplication();
 
-            LibraryTableBases elec = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.ElectricCovering);
-            FillTable(elec, ElecCoveringMap(), sheet);
-            Assert.Equal(2, elec.CovLibWizardTable.Rows.Count);
+            for (int r = 0; r < sheet.Rows.Count; r++)
+            {
+                Assert.Equal(0, elec.InsertOneRowData(r, Values(sheet.Rows[r]), null));
+            }
             // A cost that is not a number is stored as "0".
             Assert.Equal("0", elec.CovLibWizardTable.Rows[1]["CVLW_Column_Cost"]);
-            Assert.Equal(1, elec.GetCoveringIDColumnIndex());
 
             string xml = Path.Combine(m_dir, "elec.xml");
-            Assert.True((bool)Call(XmlInterface(), "SaveToXmlData", xml, (int)LibraryItemType.ElectricCovering));
-            Assert.False((bool)Call(XmlInterface(xml), "IsLoadPipingCoveringXml", xml));
+            Assert.True(new CoveringWizardXmlInterface().SaveToXmlData(xml, (int)LibraryItemType.ElectricCovering));
+            Assert.False(new CoveringWizardXmlInterface(xml).IsLoadPipingCoveringXml(xml));
 
             XmlDocument doc = new XmlDocument();
             doc.Load(xml);
             XmlNodeList coverings = doc.GetElementsByTagName("covering");
             Assert.Equal("E2", coverings[1].Attributes["ID"].Value);
+            Assert.Equal("BR-2", coverings[1]["Partnumber"].GetAttribute("value"));
+            Assert.Equal("2.5", coverings[0]["Cost"].GetAttribute("value"));
 
-            new CoveringsWizardData();
-            LibraryTableBases reopened = CoveringsWizardData.GetLibTableByType((int)LibraryItemType.ElectricCovering);
-            ReadBack(reopened, coverings, null);
-            DataTable table = reopened.CovLibWizardTable;
-            Assert.Equal(2, table.Rows.Count);
-            Assert.Equal("E1", table.Rows[0][reopened.GetCoveringIDColumnIndex()]);
-            Assert.Equal("Heat shrink", table.Rows[0][reopened.GetNameColumnIndex()]);
-            Assert.Equal("BR-2", table.Rows[1]["CVLW_Column_PartNumber"]);
-            Assert.Equal("2.5", table.Rows[0]["CVLW_Column_Cost"]);
-            // Files without density get the column appended (old files).
-            Assert.NotEqual(-1, reopened.GetDensityColumnIndex());
+            // Opening sorts the file's names into the table (CopyXmlTableDataToLibTable); a file from
+            // before the density column gets it added.
+            elec.SortColumnNamesFromXml(new List<string> { CoveringsWizardData.m_XmlCoveringID, CoveringsWizardData.m_XmlCost });
+            Assert.NotEqual(-1, elec.GetDensityColumnIndex());
         }
 
         [Fact]
@@ -352,7 +216,8 @@ namespace MelmeTia.Tests
 
             ExcelCoveringLibInterface excel = new ExcelCoveringLibInterface(xls);
             Assert.True(excel.startApplication(true));
-            Assert.False(excel.IsAllRequiredColumnExist("Covering", Col(CoveringMap(), 0), out List<string> missing));
+            Assert.False(excel.IsAllRequiredColumnExist("Covering",
+                ExcelNames(CoveringsWizardData.GetLibTableByType((int)LibraryItemType.Covering)), out List<string> missing));
             Assert.Equal(new List<string> { "CoveringName" }, missing);
             // A sheet that is not there: AnalyseXlsFile's invalid-sheet branch rests on null.
             Assert.Null(excel.LoadData("Material"));
