@@ -62,6 +62,19 @@ namespace SQLiteManager.ComDB
 
         public static object ExecuteScalar(string strSql)
         {
+            if (s_bUseCommit)
+            {
+                try
+                {
+                    s_SqliteCmd.CommandText = strSql;
+                    return s_SqliteCmd.ExecuteScalar();
+                }
+                catch
+                {
+                    return null;
+                }
+            }
+
             object o = null;
             SQLiteConnection conn = SQLiteHelper.GetSQLiteConnection();
             try
@@ -171,9 +184,8 @@ namespace SQLiteManager.ComDB
                         if (strColumn.Equals("ID"))
                         {
                             cmdUpdate.Parameters.Add("@ID", DbType.Int32, 10, "ID");
-                            // The insert @ID parameter gets the literal text "ID" instead of being
-                            // bound to the row's column.
-                            cmdInsert.Parameters.AddWithValue("@ID", "ID");
+                            // The insert @ID parameter is bound to the row's ID column.
+                            cmdInsert.Parameters.Add("@ID", DbType.Int32, 10, "ID");
                         }
                         else
                         {
@@ -187,7 +199,7 @@ namespace SQLiteManager.ComDB
                     SQLiteCommand cmdDel = new SQLiteCommand(strDelCmd, conn);
                     cmdDel.Parameters.Add("@ID", DbType.Int32, 10, "ID");
 
-                    UpdateDataset(cmdInsert, cmdDel, cmdUpdate, dataSet, tableName);
+                    nRet = UpdateDataset(cmdInsert, cmdDel, cmdUpdate, dataSet, tableName);
                 }
             }
             catch
@@ -329,6 +341,7 @@ namespace SQLiteManager.ComDB
 			}
 			catch
 			{
+				ds = null;
 			}
 			return ds;
 		}
