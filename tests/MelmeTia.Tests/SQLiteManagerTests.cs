@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Xml;
 using SQLiteManager;
 using Xunit;
 
@@ -59,6 +60,30 @@ namespace MelmeTia.Tests
             DataTable table = mgr.GetTableData("Components");
             Assert.Equal(2, table.Rows.Count);
             Assert.Empty(table.Select("ComponentName = 'cross'"));
+        }
+
+        // Route specification templates without a size range, their elbow schedules written "SCH40"
+        // and only their second elbow (45 degrees) in the library.
+        [Fact]
+        public void RouteElbowTemplates_ListedWithoutSizeRange_RadiiStayWithTheirElbowRows()
+        {
+            var mgr = NewDataBase();
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(AppContext.BaseDirectory, "LibraryDataBase.xml"));
+            Assert.Equal(0, mgr.CreateUnExistDataBaseTable(doc));
+            mgr.InsertOneRowData("Configurations_Elbow", new[] { "ConfigName", "ComponentSchedule", "Size1", "BendAngle", "BendRadius" }, new[] { "2in", "40", "0.0508", "45", "0.0762" });
+
+            foreach (bool useSchedule in new[] { true, false })
+            {
+                string spec = useSchedule ? "sch" : "plain";
+                mgr.AddNewRouteProperty(spec, "pipe.sldprt", "40", "", "", "0", "6", false, "", "", false, 0, "e90.sldprt", "90", 0, "SCH40", "Schedule;Sch", useSchedule, "", "", "");
+                mgr.AddNewCustomElbow(spec, "e45.sldprt", "SCH40", "45", 0, 0);
+                mgr.GetRouteElbowTemplateData(spec, "0.0508", out _, out _, out _, out string[] radii, out _, out _, out _, out _, out _, out _,
+                    out _, out _, out _, out _, out _, out _, out _, out _, out _, out _);
+                Assert.Equal(new[] { "", "0.0762" }, radii);
+            }
+            Assert.Equal(0, mgr.GetAllRouteElbowTemplates(0.0508, out string[] specs));
+            Assert.Equal(new[] { "sch", "plain" }, specs);
         }
     }
 }

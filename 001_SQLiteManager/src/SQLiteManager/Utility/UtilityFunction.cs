@@ -772,10 +772,10 @@ namespace SQLiteManager.Utility
 
                 for (int i = 0; i < specSizeMinTemp.Count; ++i)
                 {
-                    // double.Parse uses the current culture and throws on an empty or non-numeric
-                    // SizeMin/SizeMax cell.
-                    var sizeMin = double.Parse(specSizeMinTemp[i]);
-                    var sizeMax = double.Parse(specSizeMaxTemp[i]);
+                    // Parsing uses the current culture. An empty or non-numeric SizeMin/SizeMax
+                    // cell counts as 0.
+                    double.TryParse(specSizeMinTemp[i], out var sizeMin);
+                    double.TryParse(specSizeMaxTemp[i], out var sizeMax);
 
                     // A bound of 0 means that side is open: SizeMin 0 never excludes and SizeMax 0
                     // never excludes.
@@ -993,13 +993,13 @@ namespace SQLiteManager.Utility
                     var temp = elbowPath[i];
                     theElbowSchedule.Add(temp);
                     // Strips a leading schedule prefix before matching ComponentSchedule. For
-                    // example, "SCH 40" is trimmed, and Substring(4) leaves " 40", which trims to
+                    // example, "SCH 40" is trimmed, and Substring(3) leaves " 40", which trims to
                     // "40".
-                    int iSCH = temp.IndexOf("sch", StringComparison.InvariantCultureIgnoreCase);
-                    if (-1 != iSCH)
+                    int iSCH = temp.Trim().IndexOf("sch", StringComparison.InvariantCultureIgnoreCase);
+                    if (0 == iSCH)
                     {
                         temp = temp.Trim();
-                        temp = temp.Substring(4);
+                        temp = temp.Substring(3);
                     }
                     temp = temp.Trim();
                     // arrBendAngle[i] pairs with schedule row i because both come from the same
@@ -1011,6 +1011,10 @@ namespace SQLiteManager.Utility
                     if (resultElbowSchedules.Count > 0)
                     {
                         resultElbowRadius.Add(resultElbowSchedules[0]);
+                    }
+                    else
+                    {
+                        resultElbowRadius.Add(string.Empty);
                     }
                 }
                 arrElbowSchedule = theElbowSchedule.ToArray();
@@ -1027,6 +1031,10 @@ namespace SQLiteManager.Utility
                     if (resultElbowSchedules.Count > 0)
                     {
                         resultElbowRadius.Add(resultElbowSchedules[0]);
+                    }
+                    else
+                    {
+                        resultElbowRadius.Add(string.Empty);
                     }
                 }
 
