@@ -85,5 +85,18 @@ namespace MelmeTia.Tests
             Assert.Equal(0, mgr.GetAllRouteElbowTemplates(0.0508, out string[] specs));
             Assert.Equal(new[] { "sch", "plain" }, specs);
         }
+
+        [Fact]
+        public void TableDescriptionEndingInAnIndex_IsCreated()
+        {
+            var mgr = NewDataBase();
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<PipingLibDB Name=\"RoutingLib.db\"><Table Name=\"Components\"><PrimaryKey FieldName=\"ID\" AutoIncrement=\"1\" />" +
+                "<Field Name=\"ID\" DataType=\"INTEGER\" IsCanNull=\"0\" /><Field Name=\"ComponentName\" DataType=\"VARCHAR(255)\" IsCanNull=\"0\" />" +
+                "<Index FieldName=\"ComponentName\" IndexName=\"IX_ComponentName\" /></Table></PipingLibDB>");
+
+            Assert.Equal(0, mgr.CreateUnExistDataBaseTable(doc));
+            Assert.True(mgr.IsTableExistInDataBase("Components"));
+        }
     }
 }

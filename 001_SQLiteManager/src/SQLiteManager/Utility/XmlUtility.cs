@@ -240,6 +240,16 @@ namespace SQLiteManager.Utility
             // quoted literal. A null value becomes an empty string.
             return (strValue ?? "").Replace("'", "''");
         }
+        // True when no later sibling of this node is a Field node
+        private static bool IsLastField(XmlNode node)
+        {
+            for (XmlNode next = node.NextSibling; next != null; next = next.NextSibling)
+            {
+                if (next.Name.Equals("Field"))
+                    return false;
+            }
+            return true;
+        }
         private int InsertOneRow(string strTableName, string[] arrColumnName, string[] arrRowValue)
         {
             int nRet = -1;
@@ -324,8 +334,7 @@ namespace SQLiteManager.Utility
 
                 string strCreateTableCmd = "CREATE TABLE [" + strTableName + "](";
                 // i counts every child node, including PrimaryKey and Index, and the closing ");"
-                // is written only when the last child is a Field. If the last child is anything
-                // else, the statement ends with a comma and the catch here never sees the error,
+                // is written after the last Field node. A failed statement is not caught here,
                 // because ExecuteNonQuery returns -1 instead of throwing.
                 int i = 1;
                 List<string> arrStrIndex = new List<string>();
@@ -357,7 +366,7 @@ namespace SQLiteManager.Utility
                             }
 
                         }
-                        if (i == tableNode.ChildNodes.Count)
+                        if (IsLastField(node))
                         {
                             strCreateTableCmd = strCreateTableCmd + ");";
                         }
@@ -622,7 +631,7 @@ namespace SQLiteManager.Utility
 							}
 
 						}
-						if (i == tableNode.ChildNodes.Count)
+						if (IsLastField(node))
 						{
 							strCreateTableCmd = strCreateTableCmd + ");";
 						}
