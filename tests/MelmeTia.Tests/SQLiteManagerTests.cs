@@ -98,5 +98,39 @@ namespace MelmeTia.Tests
             Assert.Equal(0, mgr.CreateUnExistDataBaseTable(doc));
             Assert.True(mgr.IsTableExistInDataBase("Components"));
         }
+
+        [Fact]
+        public void InsertColumns_AddsTheColumnsAndKeepsTheRows()
+        {
+            var mgr = NewDataBase();
+            mgr.CreateTable("Components", new[] { "ComponentName" });
+            mgr.InsertOneRowData("Components", new[] { "ComponentName" }, new[] { "tee" });
+
+            Assert.NotEqual(-1, mgr.InsertColumns("Components", new[] { "SwDocID" }));
+            DataTable table = mgr.GetTableData("Components");
+            Assert.True(table.Columns.Contains("SwDocID"));
+            Assert.Equal("tee", ((DataRow)Assert.Single(table.Rows))["ComponentName"]);
+        }
+
+        [Fact]
+        public void UpdateDataSet_ReturnsZeroWhenTheRowsAreWritten_MinusOneWhenNot()
+        {
+            var mgr = NewDataBase();
+            mgr.CreateTable("Components", new[] { "ID", "ComponentName" });
+            DataSet ds = new DataSet();
+            DataTable table = ds.Tables.Add("Components");
+            table.Columns.Add("ID");
+            table.Columns.Add("ComponentName");
+            table.Rows.Add("1", "tee");
+            Assert.Equal(0, mgr.UpdateDataSet(ds, new[] { "Components" }));
+            table.Rows.Add("2", "cross");
+            Assert.Equal(0, mgr.UpdateDataSet(ds, "Components", new[] { "ID", "ComponentName" }));
+            Assert.Equal(2, mgr.GetTableData("Components").Rows.Count);
+
+            // A column the database table lacks: the insert fails.
+            table.Columns.Add("Missing");
+            table.Rows.Add("3", "elbow", "x");
+            Assert.Equal(-1, mgr.UpdateDataSet(ds, "Components", new[] { "ID", "ComponentName", "Missing" }));
+        }
     }
 }

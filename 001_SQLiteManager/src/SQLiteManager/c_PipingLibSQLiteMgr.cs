@@ -254,7 +254,7 @@ namespace SQLiteManager
                                 strSQL += (newColumnNames[i] + ",");
                         }
                         //Step5 : Insert data to the new table and drop the backup table ; finished ...
-                        strSQL += ("INSERT INTO " + strTableName + " SELECT * FROM t1_backup;" + "DROP TABLE t1_backup;");
+                        strSQL += ("INSERT INTO " + strTableName + "(" + string.Join(",", columnNames) + ") SELECT * FROM t1_backup;" + "DROP TABLE t1_backup;");
                         iSuccess = SQLiteHelper.ExecuteNonQuery(strSQL);
                     }
                 }
@@ -735,6 +735,7 @@ namespace SQLiteManager
             
             try
             {
+                int iResult = 0;
                 for (int i = 0; i < arrTableName.Length; i++)
                 {
                     string strTablename = arrTableName[i];
@@ -767,9 +768,11 @@ namespace SQLiteManager
                         }
                     }
                     strInsert += strValues;
-                    SQLiteHelper.UpdateDataSet(strUpdate, strInsert, strDelete, dsSrcData, strTablename);
+                    if (SQLiteHelper.UpdateDataSet(strUpdate, strInsert, strDelete, dsSrcData, strTablename) != 0)
+                        iResult = -1;
                     
                 }
+                iSuccess = iResult;
             }
             catch
             {
@@ -818,7 +821,7 @@ namespace SQLiteManager
                     }
                 }
                 strInsert += strValues;
-                SQLiteHelper.UpdateDataSet(strUpdate, strInsert, strDelete, dsSrcData, strTableName, arrColumn);
+                iSuccess = SQLiteHelper.UpdateDataSet(strUpdate, strInsert, strDelete, dsSrcData, strTableName, arrColumn);
 
             }
             catch
