@@ -104,9 +104,8 @@ namespace CreateDataBase
             {
                 return 0;
             }
-            // Any exception in this block is absorbed and the method still returns 0. Only a model
-            // read with a component type of 0 or less is added to arrUnImportModel; a model that
-            // throws is not.
+            // Any exception in this block is absorbed and the method still returns 0. A model read
+            // with a component type of 0 or less, or one that throws, is added to arrUnImportModel.
             try
             {
                 oldCommandInProgress = swApp.CommandInProgress;
@@ -170,7 +169,7 @@ namespace CreateDataBase
                         {
                             routeType = 2;
                         }
-                        // GenerateOneSWComponent also registers the component with SWCompManager.
+                        // The component is registered with SWCompManager once its data is loaded.
                         // The callers later collect every model loaded in the loop through
                         // GetAllSWComponent.
                         SWComponentBase component = GenerateOneSWComponent(strPartPathName, routeType, routeSubType, compType, compSubType);
@@ -231,6 +230,7 @@ namespace CreateDataBase
                                 LoadNippleModelData(model, component);
                                 break;
                         }
+                        SWCompManager.CreateInstance().InsertOneSWComponent(component);
                     }
                     else
                     {
@@ -251,6 +251,7 @@ namespace CreateDataBase
             }
             catch
             {
+                arrUnImportModel.Add(strPartPathName);
             }
             finally
             {
@@ -782,7 +783,6 @@ namespace CreateDataBase
             {
                 AddCompProperty(factory, component, columnNames[i], values[i]);
             }
-            SWCompManager.CreateInstance().InsertOneSWComponent(component);
             return component;
         }
 
