@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Xml;
@@ -229,6 +230,45 @@ namespace MelmeTia.Tests
             Assert.Empty(mgr.GetTableData("Configurations_Fitting").Rows);
             Assert.Empty(mgr.GetTableData("ConnectionPoints").Rows);
             Assert.Single(mgr.GetTableData("Configurations_Elbow").Rows);
+        }
+
+        // Under a comma-decimal culture the model's sizes read "0,0762"; an update of an existing
+        // configuration stores them in the database's form, as the insert does.
+        [Fact]
+        public void UpdateModelDataToDB_UnderACommaDecimalCulture_UpdatesSizesInTheDatabaseForm()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            SWCompManager manager = SWCompManager.CreateInstance();
+            manager.ClearAllSWComponent();
+            var types = new[] { (EnumUtility.e_ComponentTypes.e_Pipe, "Pipe", EnumUtility.e_ConfigTypes.e_PipingPipeConfig),
+                (EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", EnumUtility.e_ConfigTypes.e_PipingElbowConfig) };
+            for (int i = 0; i < types.Length; i++)
+            {
+                string name = types[i].Item2;
+                mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { name + ".sldprt", "piping\\" + name + ".sldprt", name });
+                mgr.InsertOneRowData("Configurations_" + name, new[] { "ConfigName", "ComponentID", "Size1" }, new[] { "2in", (i + 1).ToString(), "0.0508" });
+                SWComponentBase component = Component(types[i].Item1, name, "piping\\" + name + ".sldprt", types[i].Item3, "Configurations_" + name, false);
+                component.GetAllCompConfiguration()[0].GetAllConfigProperty().FindAll(p => p.PropertyName.EndsWith("Size1")).ForEach(p => p.PropValue = "0,0762");
+                manager.InsertOneUpdateSWComponent(component);
+            }
+            SWApiUtility.IsRoutingOn();
+            CultureInfo saved = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0, new SaveToDataBase().UpdateModelDataToDB(Worker()));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = saved;
+            }
+
+            mgr.SetDataBaseSource(PipingDBUtility.GetDataBasePathName());
+            foreach (var type in types)
+            {
+                DataRow config = (DataRow)Assert.Single(mgr.GetTableData("Configurations_" + type.Item2).Rows);
+                Assert.Equal("0.0762", Convert.ToString(config["Size1"], CultureInfo.InvariantCulture));
+            }
         }
 
         [Fact]

@@ -37,8 +37,9 @@ namespace CreateDataBase
 
 
             // These are the column names whose values pass through the decimal conversion when a
-            // configuration row is inserted. Only SaveOneConfigDataToDB consults this list, so a
-            // new double-valued column has to be added here to be converted.
+            // configuration row is inserted or updated. Only SaveOneConfigDataToDB and
+            // UpdateOneConfigDataToDB consult this list, so a new double-valued column has to be
+            // added here to be converted.
             dbPropertiesOfDoubleType = new List<string>();
             dbPropertiesOfDoubleType.AddRange(new string[] {
 
@@ -504,6 +505,14 @@ namespace CreateDataBase
         /// </summary>
         private int UpdateOneConfigDataToDB(SWConfigBase oneConfig, int iCompID)
         {
+            List<SWCommonBaseProperty> allConfigProp = oneConfig.GetAllConfigProperty();
+            for (int ii = 0; ii < allConfigProp.Count; ii++)
+            {
+                if (dbPropertiesOfDoubleType.Contains(allConfigProp[ii].PropertyName))
+                {
+                    allConfigProp[ii].PropValue = FileApiUtility.convertDecimalValueToEnglishLanguageDecimalValue(allConfigProp[ii].PropValue);
+                }
+            }
             switch (oneConfig.ConfigType)
             {
                 case e_ConfigTypes.e_PipingCrossConfig:
