@@ -890,7 +890,7 @@ namespace MelmeTia.AdminTool
             string strDataBase = PipingDBUtility.GetDataBasePathName();
             pipingLibSQL.SetDataBaseSource(strDataBase);
 
-            pipingLibSQL.GetEnumCompSubTypeFromUserName(iCompType, strDBUserName);
+            iSubType = pipingLibSQL.GetEnumCompSubTypeFromUserName(iCompType, strDBUserName);
             return iSubType;
         }
 
