@@ -317,8 +317,8 @@ namespace MelmeTia.AdminTool
 
             int j = 0;
             // The rows under an excluded folder are searched first. When the loop runs to the end
-            // without a match, j equals the row count and the no-exclude table is searched
-            // instead.
+            // without a match, j equals the row count and the no-exclude table, or the exclude
+            // table for a checked row, is searched instead.
             for (j = 0; j < this.m_CompPropExcludeDataTableToUpdate.Rows.Count; j++)
             {
                 if (strCompName.Equals(this.m_CompPropExcludeDataTableToUpdate.Rows[j][s_strCompName].ToString(), StringComparison.InvariantCultureIgnoreCase) && strCompPath.Equals(this.m_CompPropExcludeDataTableToUpdate.Rows[j][s_strCompPath].ToString(), StringComparison.InvariantCultureIgnoreCase))
@@ -331,6 +331,10 @@ namespace MelmeTia.AdminTool
             if (j == this.m_CompPropExcludeDataTableToUpdate.Rows.Count)
             {
                 tableToFind = this.m_OriginCompPropNoExcludeDataTable;
+                if (modifiedRow[s_strExcludeIsChecked].ToString() == "True")
+                {
+                    tableToFind = this.m_OriginCompPropExcludeDataTable;
+                }
             }
             
             for (int i = 0; i < tableToFind.Rows.Count; i++)
@@ -346,9 +350,9 @@ namespace MelmeTia.AdminTool
 
             if (index >= 0)
             {
-                // A source row that is already checked is recorded so the next scan completion
-                // moves it to the exclude table.
-                if (tableToFind.Rows[index][s_strExcludeIsChecked].ToString() == "True")
+                // A checked source row outside the exclude table is recorded so the next scan
+                // completion moves it to the exclude table.
+                if (tableToFind.Rows[index][s_strExcludeIsChecked].ToString() == "True" && tableToFind != this.m_OriginCompPropExcludeDataTable)
                 {
                     m_arrExcludedRows.Add(tableToFind.Rows[index]);
                 }
@@ -372,8 +376,8 @@ namespace MelmeTia.AdminTool
                     
                     //add into list only once.
                     bool isCompExisted = false;
-                    // compsToSave keeps one entry per name and path. It stores the display row
-                    // itself, not a copy.
+                    // compsToSave keeps one entry per name and path. It stores a copy of the
+                    // display row.
                     foreach (DataRow compData in compsToSave)
                     {
                         if (compData[s_strCompName].ToString().Equals(modifiedRow[s_strCompName].ToString(), StringComparison.InvariantCultureIgnoreCase) && compData[s_strCompPath].ToString().Equals(modifiedRow[s_strCompPath].ToString(), StringComparison.InvariantCultureIgnoreCase))
@@ -385,7 +389,9 @@ namespace MelmeTia.AdminTool
 
                     if (!isCompExisted)
                     {
-                        compsToSave.Add(modifiedRow);
+                        DataTable dtSaved = CreateCompPropDataTable();
+                        dtSaved.ImportRow(modifiedRow);
+                        compsToSave.Add(dtSaved.Rows[0]);
                     }                   
                 }              
             }
@@ -988,6 +994,7 @@ namespace MelmeTia.AdminTool
             //Init Arguments.
             RunWorkerCommand cmd = new RunWorkerCommand();
             cmd.RunCmd = EnumUtility.e_ProgressBarCommand.e_Command_SetTypeAndSubtype;
+            cmd.RoutingLibraryPath = txtLibPath.Text;
             // MergeTables imports copies, so the worker edits its own rows and not those bound to
             // the grid.
             cmd.dtOriginalTable = MergeTables();
@@ -1932,7 +1939,7 @@ namespace MelmeTia.AdminTool
                     string strFolder = lstbox.Items[i].ToString();
                     // Assumes each entry starts with the library path plus a backslash.
                     // btnAddFolder_Click only adds such folders.
-                    strFolder = strFolder.Remove(0, txtLibPath.Text.Length + 1);
+                    strFolder = strFolder.Remove(0, txtLibPath.Text.TrimEnd('\\').Length).TrimStart('\\');
                     if (i != lstbox.Items.Count - 1)
                     {
                         strExcludedFolders = strExcludedFolders + strFolder + ";";
@@ -2241,8 +2248,8 @@ namespace MelmeTia.AdminTool
                 // All other models are opened silently and closed again.
                 AdminToolUtility.GetAllOpenningDocument(out arrOpenningDoc);
 
-                string strRoutingLibPath = PipingDBUtility.RoutingLibraryPath;
-                // The library path from settings may end with a backslash. It is trimmed so
+                string strRoutingLibPath = string.IsNullOrEmpty(cmd.RoutingLibraryPath) ? PipingDBUtility.RoutingLibraryPath : cmd.RoutingLibraryPath;
+                // The library path may end with a backslash. It is trimmed so
                 // library path + "\" + relative path does not double the separator.
                 if (strRoutingLibPath[strRoutingLibPath.Length - 1].Equals('\\'))
                 {
@@ -2279,14 +2286,14 @@ namespace MelmeTia.AdminTool
                     bool bIsExclude = false;
                     OpenAndGetPartProperty(strModelPath, ref strType, ref strSubType, arrOpenningDoc, ref bIsExclude);
                     // A model marked with SWLibraryIgnore, or one that could not be opened, is
-                    // recorded here. It is matched by short name only, with an ordinal compare,
-                    // and the first row with that name is taken. SwitchBetweenTwoDataTable later
+                    // recorded here. It is matched by short name and relative path, with an
+                    // ordinal compare, and the first such row is taken. SwitchBetweenTwoDataTable later
                     // moves the recorded rows to the exclude table.
                     if (bIsExclude)
                     {
                         for (int j = 0; j < cmd.dtOriginalTable.Rows.Count; j++)
                         {
-                            if (strModelShortName.Equals(cmd.dtOriginalTable.Rows[j][s_strCompName].ToString()))
+                            if (strModelShortName.Equals(cmd.dtOriginalTable.Rows[j][s_strCompName].ToString()) && cmd.dtOriginalTable.Rows[i][s_strCompPath].ToString().Equals(cmd.dtOriginalTable.Rows[j][s_strCompPath].ToString()))
                             {
                                 m_arrExcludedRows.Add(cmd.dtOriginalTable.Rows[j]);
                                 break;
@@ -2343,7 +2350,7 @@ namespace MelmeTia.AdminTool
             string strPipingDBFullName = PipingDBUtility.GetDataBasePathName();
             tmpsqlMgr.SetDataBaseSource(strPipingDBFullName);
 
-            string strRoutingLibPath = PipingDBUtility.RoutingLibraryPath;
+            string strRoutingLibPath = cmd.RoutingLibraryPath;
             if (strRoutingLibPath[strRoutingLibPath.Length - 1].Equals('\\'))
             {
                 strRoutingLibPath = strRoutingLibPath.Remove(strRoutingLibPath.Length - 1);
@@ -2445,7 +2452,8 @@ namespace MelmeTia.AdminTool
         }
 
         /// <summary>
-        /// SolidWorks is resized and disabled first. RunWorkerCompleted enables it again.
+        /// SolidWorks is resized and disabled first. RunWorkerCompleted enables it again, or this
+        /// handler does when no worker starts.
         /// </summary>
         private void btnSaveProp_Click(object sender, RoutedEventArgs e)
         {
@@ -2457,10 +2465,21 @@ namespace MelmeTia.AdminTool
             if (TypeAndSubTypeIsClose)
             {
                 SaveProp();
+                RestoreSwWindowWhenIdle();
                 return;
             }
             SaveType();
             SaveProp();
+            RestoreSwWindowWhenIdle();
+        }
+
+        private void RestoreSwWindowWhenIdle()
+        {
+            if (!backgroundWorker1.IsBusy)
+            {
+                SWApiUtility.EnableAndUnableSwWindow(true);
+                SWApiUtility.SetSWSize(true);
+            }
         }
 
         private void btnCancelProp_Click(object sender, RoutedEventArgs e)
@@ -2623,7 +2642,7 @@ namespace MelmeTia.AdminTool
                     {
                         string strModelPath = m_arrSetPropModel[i];
                         strCompName = AdminToolUtility.GetModelShortNameFromFullPathName(strModelPath);
-                        strCompPath = strModelPath.Substring(strLibPath.Length + 1);
+                        strCompPath = strModelPath.Substring(strLibPath.TrimEnd('\\').Length + 1);
                         if (row[s_strCompName].ToString().Equals(strCompName, StringComparison.InvariantCultureIgnoreCase) && row[s_strCompPath].ToString().Equals(strCompPath, StringComparison.InvariantCultureIgnoreCase))
                         {
                             row[s_strExcludeIsChecked] = false;
@@ -3206,9 +3225,8 @@ namespace MelmeTia.AdminTool
                         }
                     }
                     List<string> arrExistCompType = AdminToolUtility.GetAllExistCompTypeIncludeSubType();
-                    // Rows are looked up by component name only. The first row with that name is
-                    // the one updated.
-                    int index = GetRowIndex(editRow, m_CompPropDataTable);
+                    // The edited display row itself is the one updated.
+                    int index = m_CompPropDataTable.Rows.IndexOf(editRow);
                     if (index == -1)
                     {
                         return;
@@ -3934,6 +3952,7 @@ namespace MelmeTia.AdminTool
                 backgroundWorker1.WorkerSupportsCancellation = true;
                 RunWorkerCommand cmd = new RunWorkerCommand();
                 cmd.RunCmd = EnumUtility.e_ProgressBarCommand.e_Command_GetTypeAndSubtype;
+                cmd.RoutingLibraryPath = txtLibPath.Text;
                 // The worker receives a merged copy of all not-in-database rows, including those
                 // under excluded folders.
                 cmd.dtOriginalTable = MergeTables();
@@ -3965,6 +3984,7 @@ namespace MelmeTia.AdminTool
             backgroundWorker1.WorkerSupportsCancellation = true;
             RunWorkerCommand cmd = new RunWorkerCommand();
             cmd.RunCmd = EnumUtility.e_ProgressBarCommand.e_Command_GetTypeAndSubtype;
+            cmd.RoutingLibraryPath = txtLibPath.Text;
             cmd.dtOriginalTable = MergeTables();
             backgroundWorker1.RunWorkerAsync(cmd);
             InitializeSubType = true;
