@@ -407,5 +407,13 @@ namespace MelmeTia.Tests
 
             Assert.Equal(-100, new LoadDBModelData().InitLoadDBModelData(worker, new List<string> { "piping\\f.sldprt" }));
         }
+
+        // The import takes a missing schedule or class from the configuration name, written as the
+        // parser's comment assumes: label, equals sign, value.
+        [Fact]
+        public void ParseConfigNameFromFilter_SkipsTheEqualsSignAfterTheLabel()
+        {
+            Assert.Equal("Sch 40/XS", new ParseNormalConfigName().ParseConfigNameFromFilter("Sch", "NPD = 20 mm, Sch = 40/XS"));
+        }
     }
 }

@@ -39,11 +39,11 @@ namespace MelmeTia.AdminTool
                     int iCountCharIndex = iLabelIndex + strFilter.Length;
                     // The label keeps strFilter's spelling, not the spelling found in the name.
                     strNomValue = strNomValue + strFilter + " ";
-                    // Skips the spaces after the label. If only spaces remain, the next loop stops
+                    // Skips the spaces and equals signs after the label. If only spaces remain, the next loop stops
                     // at once and the result is just "NPD ".
                     for (int iNomCountCharIndex = iCountCharIndex; iNomCountCharIndex < tmpSplitString.Length; iNomCountCharIndex++)
                     {
-                        if (tmpSplitString[iNomCountCharIndex].Equals(' '))
+                        if (tmpSplitString[iNomCountCharIndex].Equals(' ') || tmpSplitString[iNomCountCharIndex].Equals('='))
                             continue;
                         else
                         {
