@@ -415,5 +415,39 @@ namespace MelmeTia.Tests
         {
             Assert.Equal("Sch 40/XS", new ParseNormalConfigName().ParseConfigNameFromFilter("Sch", "NPD = 20 mm, Sch = 40/XS"));
         }
+
+        // Two valves moved in one save, the first with a point on the first of its two
+        // configurations: each scan passes over the rows an earlier move marked deleted.
+        [Fact]
+        public void MoveModelDataToCorrectTable_MovesTwoComponentsOfOneTypeInOneSave()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            DataTable grid = new DataTable();
+            grid.Columns.Add("ComponentName");
+            grid.Columns.Add("ComponentType");
+            foreach (string name in new[] { "v.sldprt", "w.sldprt" })
+            {
+                mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { name, "piping\\" + name, "Valves" });
+                grid.Rows.Add(name, "Other Fittings");
+            }
+            foreach (string[] config in new[] { new[] { "2in", "1" }, new[] { "3in", "1" }, new[] { "2in", "2" } })
+            {
+                mgr.InsertOneRowData("Configurations_Valves", new[] { "ConfigName", "ComponentID", "Size1", "CP1_Size1", "CP2_Size1", "SearchInCPTable" },
+                    new[] { config[0], config[1], "0.0508", "0.0508", "0.0508", "1" });
+            }
+            mgr.InsertOneRowData("ConnectionPoints", new[] { "ConfigTableName", "ConfigurationID", "CPointName", "Size1" }, new[] { "Configurations_Valves", "1", "CPoint3", "0.0254" });
+
+            FilterDataMgr dataMgr = FilterDataMgr.GetInstance;
+            dataMgr.FillDBOriginTables();
+            object[] args = { grid, dataMgr, new List<string>() };
+            typeof(SaveRTLibraryData).GetMethod("MoveModelDataToCorrectTable", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new SaveRTLibraryData(), args);
+            mgr.UpdateDataSet(dataMgr.DBOriginTables, ((List<string>)args[2]).ToArray());
+
+            Assert.Empty(mgr.GetTableData("Configurations_Valves").Rows);
+            Assert.Equal(3, mgr.GetTableData("Configurations_Fitting").Rows.Count);
+            DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
+            Assert.Equal("Configurations_Fitting", point["ConfigTableName"].ToString());
+        }
     }
 }

@@ -102,8 +102,13 @@ namespace MelmeTia.AdminTool.SaveData
                 }
             }
 
-            // Save data to source data base
-            sqliteMgr.UpdateDataSet(dataMgr.DBOriginTables, arrTableNames.ToArray());
+            // Save data to source data base; a failed write is rolled back and not reported as saved.
+            if (sqliteMgr.UpdateDataSet(dataMgr.DBOriginTables, arrTableNames.ToArray()) != 0)
+            {
+                sqliteMgr.DataRollBack();
+                SWApiUtility.SetNormalCursor();
+                return -1;
+            }
 
             // Turn on save mode
             sqliteMgr.EndCommit();
@@ -980,6 +985,11 @@ namespace MelmeTia.AdminTool.SaveData
                         DataTable dtOldCompConfig = dataMgr.DBOriginTables.Tables[strOldTableName];
                         for (int j = 0, iRowsCount = dtOldCompConfig.Rows.Count; j < iRowsCount; j++)
                         {
+                            if (dtOldCompConfig.Rows[j].RowState == DataRowState.Deleted)
+                            {
+                                continue;
+                            }
+
                             string strTestCompID = dtOldCompConfig.Rows[j]["ComponentID"].ToString();
                             if (strCompID.Equals(strTestCompID))
                             {
@@ -991,6 +1001,11 @@ namespace MelmeTia.AdminTool.SaveData
                                 List<DataRow> arrCPRow = new List<DataRow>();
                                 for (int k = 0, iCPRowsCount = dtCP.Rows.Count; k < iCPRowsCount; k++)
                                 {
+                                    if (dtCP.Rows[k].RowState == DataRowState.Deleted)
+                                    {
+                                        continue;
+                                    }
+
                                     string strCPConfigTableName = dtCP.Rows[k]["ConfigTableName"].ToString();
                                     string strCPConfigID = dtCP.Rows[k]["ConfigurationID"].ToString();
                                     if (strCPConfigTableName.Equals(strOldTableName) && strCPConfigID.Equals(strConfigID))
