@@ -11,6 +11,8 @@ using MelmeTia.AdminTool;
 using MelmeTia.AdminTool.SaveData;
 using MelmeTia.AdminTool.UpdateData;
 using MelmeTia.Utility;
+using SolidWorks.Interop.sldworks;
+using SolidWorks.Interop.SWRoutingLib;
 using SQLiteManager;
 using SWCommonComponents;
 using SWCommonProperties;
@@ -448,6 +450,57 @@ namespace MelmeTia.Tests
             Assert.Equal(3, mgr.GetTableData("Configurations_Fitting").Rows.Count);
             DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
             Assert.Equal("Configurations_Fitting", point["ConfigTableName"].ToString());
+        }
+
+        // Update Data writes the type and subtype the database holds (as user names) into the
+        // model; here only the subtype differs from the model's.
+        [Fact]
+        public void SetComponentDataToModel_WritesASubtypeThatOnlyTheDatabaseChanged()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            mgr.InsertOneRowData("Component_SubType", new[] { "SubType", "Type", "UserName" }, new[] { "2", "7", "Long Radius" });
+            SWComponentBase elbow = Component(EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", "piping\\e.sldprt", EnumUtility.e_ConfigTypes.e_PipingElbowConfig, "Configurations_Elbow", false);
+            var props = new List<SWCommonBaseProperty>();
+            foreach (string name in new[] { "IsogenSkey", "Description", "Comment", "RouteOnDrop" })
+            {
+                Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, name, "");
+            }
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, "ComponentSubType", "Long Radius");
+            props.ForEach(p => elbow.InsertOneCompProperty(p));
+            ModelDoc2 model = DispatchProxy.Create<ModelDoc2, CadStandIn>();
+
+            typeof(SaveDBDataToModel).GetMethod("SetComponentDataToModel", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new SaveDBDataToModel(), new object[] { model, elbow });
+
+            Assert.Contains("SetRouteComponentSubType(2)", ((CadStandIn)(object)model).Calls);
+        }
+
+        // The CAD objects the model writer reaches: each interface result is another stand-in that
+        // shares the call log, and the routing manager reports type 7 (Elbow), subtype 1.
+        public class CadStandIn : DispatchProxy
+        {
+            public List<string> Calls = new List<string>();
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                Calls.Add(method.Name + "(" + string.Join(",", args ?? new object[0]) + ")");
+                Type type = method.Name == "GetRoutingComponentManager" ? typeof(RoutingComponentManager) : method.ReturnType;
+                if (type.IsInterface)
+                {
+                    CadStandIn next = (CadStandIn)DispatchProxy.Create(type, typeof(CadStandIn));
+                    next.Calls = Calls;
+                    return next;
+                }
+                if (method.Name == "GetComponentType")
+                {
+                    return 7;
+                }
+                if (method.Name == "GetRouteComponentSubType")
+                {
+                    return 1;
+                }
+                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            }
         }
     }
 }

@@ -301,7 +301,7 @@ namespace MelmeTia.AdminTool.UpdateData
                 // resolved first because the subtype lookup depends on it.
                 int ntypeID = AdminToolUtility.GetEnumComponentTypeFromUserName(strComponentType);
                 int nSubTypeID = AdminToolUtility.GetEnumComponentSubTypeFromUserName(ntypeID, strComponentSubType);
-                if (ntypeID != nComponentType &&
+                if (ntypeID != nComponentType ||
                     nSubTypeID != nComponentSubType)
                 {
                     AdminToolUtility.SetComponentTypeAndSubType(pModel, ntypeID, nSubTypeID);
