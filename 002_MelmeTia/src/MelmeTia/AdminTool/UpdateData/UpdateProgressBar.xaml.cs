@@ -265,6 +265,8 @@ namespace MelmeTia.AdminTool.UpdateData
                                                MessageBoxButton.OK,
                                                MessageBoxImage.Information);
 
+                        SWApiUtility.EnableAndUnableSwWindow(true);
+                        SWApiUtility.SetSWSize(true);
                         return;
                     }
 
@@ -287,6 +289,11 @@ namespace MelmeTia.AdminTool.UpdateData
                         // The list is passed by reference, and it is only filled in InitListBox,
                         // so the UI never changes it while the worker reads it.
                         backgroundWorker1.RunWorkerAsync(this.m_arrNeedUpdateComponent);
+                    }
+                    else
+                    {
+                        SWApiUtility.EnableAndUnableSwWindow(true);
+                        SWApiUtility.SetSWSize(true);
                     }
                 }
             }
