@@ -264,7 +264,7 @@ namespace MelmeTia.CableWireLibWizard
                 // the table.
                 if (szNodeName.Equals("AdditionalProperty"))
                     GetDataFromAdditionalPropertyNode(node, ref arrCoNameData);
-                else if (szNodeName.Equals("core"))
+                else if (szNodeName.Equals("core") || node.NodeType != XmlNodeType.Element)
                     continue;
                 else
                 {
@@ -329,7 +329,7 @@ namespace MelmeTia.CableWireLibWizard
             // A node without the attribute yields "", never null.
             strAttriValue = "";
             XmlAttributeCollection attrs = pNode.Attributes;
-            for (int i = 0; i < attrs.Count; i++)
+            for (int i = 0; attrs != null && i < attrs.Count; i++)
             {
                 if (attrs.Item(i).Name == strAttriName)
                 {
@@ -401,7 +401,7 @@ namespace MelmeTia.CableWireLibWizard
                     // In the file, the colour column holds an Int32 string, and it is turned into
                     // a brush for the table. The save methods write it back through
                     // ConvertHexToInt32.
-                    if (converttype.Equals(szColumnName))
+                    if (converttype.Equals(szColumnName) && szColumnValue != null)
                     {
                         szColumnValue = MelmeTia.Utility.SWApiUtility.ConvertInt32ToBrush(szColumnValue.ToString());
                     }
@@ -418,14 +418,15 @@ namespace MelmeTia.CableWireLibWizard
         #region "Save Xml Data"
 
         /// <summary>
-        /// The document must still be empty. XmlDocument allows only one declaration and one root
-        /// element, so a second append throws, and the method returns false.
+        /// The document is emptied first, so a document that is already loaded or saved is
+        /// written anew.
         /// </summary>
         public bool SaveToXmlData(string strFilePath)
         {
             try
             {
                 XmlElement pRootNode = null;
+                m_CurXmlDoc.RemoveAll();
                 //creat a decalaration node 
                 XmlDeclaration declareNode = m_CurXmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
                 //append the declaration node to doc
