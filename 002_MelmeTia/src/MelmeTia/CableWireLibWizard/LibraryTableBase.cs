@@ -242,9 +242,9 @@ namespace MelmeTia.CableWireLibWizard
                 }
                 
                 // set none value to 0.
-                if (iODCol == i || iMBRCol == i)
+                if (iODCol == i || iMBRCol == i || GetNoOfConductorsIndex() == i)
                 {
-                    if (oValue.ToString().Trim().Equals(""))
+                    if (oValue == null || oValue.ToString().Trim().Equals(""))
                     {
                         oValue = 0;
                     }
@@ -998,7 +998,7 @@ namespace MelmeTia.CableWireLibWizard
                 object oValue = arrRowValue[i];
 
                 // user's do null data when adding row, replace the data with 0.
-                if (iODCol == i || iMBRCol == i)
+                if (iODCol == i || iMBRCol == i || GetNoOfConductorsIndex() == i)
                 {
                     if (oValue.ToString().Trim().Equals(""))
                     {
@@ -1050,12 +1050,12 @@ namespace MelmeTia.CableWireLibWizard
 
         /// <summary>
         /// Drops the child at iRowIndex and moves every higher key down by one, so keys keep
-        /// following row positions. For example, keys 1, 2, 3 with row 2 removed become 1, 2. This
-        /// happens only when iRowIndex has a child.
+        /// following row positions. For example, keys 1, 2, 3 with row 2 removed become 1, 2. Keys
+        /// are shifted even when iRowIndex has no child.
         /// </summary>
         protected virtual int RemoveOneChildByRowIndex(int iRowIndex)
         {
-            if (m_allChildTable.Contains(iRowIndex))
+            if (m_allChildTable.Count > 0)
             {
                 Hashtable newHash = new Hashtable();
                 try
