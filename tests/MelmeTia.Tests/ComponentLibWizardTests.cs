@@ -10,6 +10,7 @@ using MelmeTia.PipingLibWizard;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
 using Microsoft.Office.Interop.Excel;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace MelmeTia.Tests
@@ -142,6 +143,30 @@ namespace MelmeTia.Tests
             CompWizardData.m_complibtable.GetAllXmlColumnNames(out xmlNames);
             Assert.Equal(xmlNames.Append("PinsAdditionalProperty_Color"), nodes.Select(node => node.Name));
             Assert.Equal(values.Append("Red,Blue"), nodes.Select(node => node.GetAttribute("value")));
+        }
+
+        [Fact]
+        public void Step2Import_ReadsRowsFromTheActiveSheetLikeTheHeader()
+        {
+            List<string> required = RequiredColumns();
+            string path = WriteWorkbook("active.xlsx", required.ToArray(), new[] { "J1", "j1.sldprt", "Default", "Jack" });
+            // Saved with an empty sheet in front and the connector sheet active.
+            XSSFWorkbook book;
+            using (FileStream stream = File.OpenRead(path))
+                book = new XSSFWorkbook(stream);
+            book.CreateSheet("Notes");
+            book.SetSheetOrder("Notes", 0);
+            book.SetActiveSheet(1);
+            using (FileStream stream = File.Create(path))
+                book.Write(stream);
+
+            ExcelCompLibInterface excel = new ExcelCompLibInterface(path);
+            Assert.True(excel.startApplication(true));
+            DataTable rows = excel.LoadData();
+            excel.EndApplication();
+
+            Assert.Equal(required, rows.Columns.Cast<System.Data.DataColumn>().Select(column => column.ColumnName));
+            Assert.Equal(new object[] { "J1", "j1.sldprt", "Default", "Jack" }, ((System.Data.DataRow)Assert.Single(rows.Rows)).ItemArray.Take(4));
         }
 
         [Fact]

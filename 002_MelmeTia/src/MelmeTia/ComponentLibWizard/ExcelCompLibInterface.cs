@@ -68,6 +68,7 @@ namespace MelmeTia.ComponentLibWizard
             }
             catch
             {
+                EndApplication();
                 return false;
             }
             return true;
@@ -80,6 +81,7 @@ namespace MelmeTia.ComponentLibWizard
                 if (m_xApp != null)
                 {
                     KillExcelProcess.shutExcel(m_xApp);
+                    m_xApp = null;
                 }
             }
             catch
@@ -102,7 +104,7 @@ namespace MelmeTia.ComponentLibWizard
             {
                 Worksheet curWorksheet = null;
                 if (m_xBook.Worksheets.Count > 0)
-                    curWorksheet = m_xBook.Worksheets[1] as Worksheet;
+                    curWorksheet = m_xSheet;
                 else 
                     return null;
                 if (curWorksheet == null)
