@@ -356,7 +356,8 @@ namespace MelmeTia.ComponentLibWizard
             }
 
             m_arrExcelColumnName[nIndex - 1] = strNewColumnName;
-            m_arrXmlColumnName[nIndex - 1] = strNewColumnName; 
+            string strOldXmlName = m_arrXmlColumnName[nIndex - 1];
+            m_arrXmlColumnName[nIndex - 1] = (strOldXmlName.ToLower().Contains(("PinsAdditionalProperty_").ToLower()) ? "PinsAdditionalProperty_" : "") + strNewColumnName.Replace(' ', '-');
             
             return 0;
         }
@@ -375,7 +376,7 @@ namespace MelmeTia.ComponentLibWizard
                     return -1;
 
                 DataRow newRow = m_CompWizardDataTable.NewRow();
-                newRow = CompWizardData.m_pinlibtable.CompWizardDataTable.NewRow();
+                newRow = m_CompWizardDataTable.NewRow();
                 //First column is the index of the Row dispalyed in the ListView as "No"
                 newRow[0] = iRowIndex+1;
                 // Column 0 is preset to the 1-based position, and a key matching column 0's name
