@@ -722,10 +722,9 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         PinData connDataPinData = connectorData.PinDataList[i];
                                         for (int j = 0; j < pinData.m_arrColumnName.Count(); j++)
                                         {
-                                            // The standard columns are matched by the literal
-                                            // names Terminal, Plug, Seal and Miscellaneous. Only
-                                            // the pin number uses the resource text.
-                                            if (pinData.m_arrColumnName[j].Equals("Terminal"))
+                                            // The standard columns are matched by the same
+                                            // resource names that ReLoadPinGridFromDataTable uses.
+                                            if (pinData.m_arrColumnName[j].Equals(RTCSResource.LoadResource("CLIB_Column_Terminal")))
                                             {
                                                 if (connDataPinData.terminalName != pinData.m_arrColumnValue[j])
                                                 {
@@ -735,11 +734,11 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                             }
                                         }
                                         {
-                                            if (terminalVal == string.Empty)
+                                            if (i == 0)
                                             {
-                                                // A blank value after the first pin starts the list
-                                                // with a comma, which keeps positions aligned with
-                                                // the pins.
+                                                // The first pin starts the list. Every later value,
+                                                // blank or not, follows a comma, which keeps
+                                                // positions aligned with the pins.
                                                 if (i != 0 && connDataPinData.terminalName == string.Empty)
                                                 {
                                                     terminalVal = ",";
@@ -757,7 +756,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                         for (int j = 0; j < pinData.m_arrColumnName.Count(); j++)
                                         {
-                                            if (pinData.m_arrColumnName[j].Equals("Plug"))
+                                            if (pinData.m_arrColumnName[j].Equals(RTCSResource.LoadResource("CLIB_Column_Plug")))
                                             {
                                                 if (connDataPinData.plugName != pinData.m_arrColumnValue[j])
                                                 {
@@ -767,7 +766,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                             }
                                         }
                                         {
-                                            if (plugVal == string.Empty)
+                                            if (i == 0)
                                             {
                                                 if (i != 0 && connDataPinData.plugName == string.Empty)
                                                 {
@@ -786,7 +785,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                         for (int j = 0; j < pinData.m_arrColumnName.Count(); j++)
                                         {
-                                            if (pinData.m_arrColumnName[j].Equals("Seal"))
+                                            if (pinData.m_arrColumnName[j].Equals(RTCSResource.LoadResource("CLIB_Column_Seal")))
                                             {
                                                 if (connDataPinData.sealName != pinData.m_arrColumnValue[j])
                                                 {
@@ -796,7 +795,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                             }
                                         }
                                         {
-                                            if (sealVal == string.Empty)
+                                            if (i == 0)
                                             {
                                                 if (i != 0 && connDataPinData.sealName == string.Empty)
                                                 {
@@ -815,7 +814,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                         for (int j = 0; j < pinData.m_arrColumnName.Count(); j++)
                                         {
-                                            if (pinData.m_arrColumnName[j].Equals("Miscellaneous"))
+                                            if (pinData.m_arrColumnName[j].Equals(RTCSResource.LoadResource("CMM_String_Miscellaneous")))
                                             {
                                                 if (connDataPinData.miscName != pinData.m_arrColumnValue[j])
                                                 {
@@ -825,7 +824,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                             }
                                         }
                                         {
-                                            if (miscVal == string.Empty)
+                                            if (i == 0)
                                             {
                                                 if (i != 0 && connDataPinData.miscName == string.Empty)
                                                 {
@@ -854,7 +853,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                             }
                                         }
                                         {
-                                            if (pinVal == string.Empty)
+                                            if (i == 0)
                                             {
                                                 if (i != 0 && connDataPinData.pinID == string.Empty)
                                                 {
@@ -915,9 +914,9 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         // after these five are not copied into a new PinData here.
                                         pinDataList.terminalName = pinData.m_arrColumnValue[1];
                                         {
-                                            if (pinDataList.terminalName == string.Empty)
+                                            if (i == 0)
                                             {
-                                                terminalVal += ",";
+                                                terminalVal = pinDataList.terminalName;
                                             }
                                             else
                                             {
@@ -926,9 +925,9 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                         pinDataList.plugName = pinData.m_arrColumnValue[2];
                                         {
-                                            if (pinDataList.plugName == string.Empty)
+                                            if (i == 0)
                                             {
-                                                plugVal += ",";
+                                                plugVal = pinDataList.plugName;
                                             }
                                             else
                                             {
@@ -937,9 +936,9 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                         pinDataList.sealName = pinData.m_arrColumnValue[3];
                                         {
-                                            if (pinDataList.sealName == string.Empty)
+                                            if (i == 0)
                                             {
-                                                sealVal += ",";
+                                                sealVal = pinDataList.sealName;
                                             }
                                             else
                                             {
@@ -948,9 +947,9 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                         pinDataList.miscName = pinData.m_arrColumnValue[4];
                                         {
-                                            if (pinDataList.miscName == string.Empty)
+                                            if (i == 0)
                                             {
-                                                miscVal += ",";
+                                                miscVal = pinDataList.miscName;
                                             }
                                             else
                                             {
@@ -1998,7 +1997,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
             }
             catch
             {
-
+                return false;
             }
             return true;
         }
@@ -2830,11 +2829,13 @@ namespace MelmeTia.ComponentLibWizard.Steps
                                         }
                                     }
 
+                                    int iConnIndex = Convert.ToInt32(m_complibTable.Rows[iIndex].ItemArray[0]) - 1;
                                     m_complibTable.Rows.RemoveAt(iIndex);
-                                    // Table rows and connectorDataList are parallel by index.
-                                    // Every removal from one must be matched in the other, or
-                                    // later rows would show another connector's pins.
-                                    CompWizardData.m_complibtable.connectorDataList.RemoveAt(iIndex);
+                                    // connectorDataList is indexed by row ID minus one, which a
+                                    // filtered grid position need not match. Every removal from
+                                    // the table must be matched there, or later rows would show
+                                    // another connector's pins.
+                                    CompWizardData.m_complibtable.connectorDataList.RemoveAt(iConnIndex);
                                     m_complibTable = CompWizardData.m_complibtable.CompWizardDataTable;
                                     // The same index stays selected. When the last row was
                                     // deleted, the new last row is selected, e.g. deleting index 4
