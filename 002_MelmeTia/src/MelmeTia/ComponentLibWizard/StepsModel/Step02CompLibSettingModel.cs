@@ -191,7 +191,7 @@ private     Step02CompLibSetting m_stepSettingUI = null;
                             }
 
                         }
-                        else if (reqColumnName.Contains(excelColumnName))
+                        else if (excelColumnName.Equals(reqColumnName))
                         {
                             isMatched = true;
                             break;
@@ -304,7 +304,7 @@ private     Step02CompLibSetting m_stepSettingUI = null;
             CompWizardData.m_complibtable.InitDataTableColumns();
 
             // Keeps only columns whose name equals a required name, ignoring case. This is
-            // stricter than the alias and partial-name matching of the header check.
+            // stricter than the alias matching of the header check.
             this.DeleteDataTableInValidColumns(dtCompData, arrReqColumnName);
 
             for (int i = 0; i < dtCompData.Rows.Count; i++)
