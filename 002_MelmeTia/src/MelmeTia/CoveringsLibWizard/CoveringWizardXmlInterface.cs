@@ -242,6 +242,8 @@ namespace MelmeTia.CoveringsLibWizard
 
             List<string> arrXmlColumnNames;
             elecCoverTable.GetAllXmlColumnNames(out arrXmlColumnNames);
+            this.m_coverTableCoName.Clear();
+            this.m_coverTableData.xmlRowData.Clear();
 
             for (int i = 0; i < arrXmlColumnNames.Count; i++)
             {
@@ -327,6 +329,7 @@ namespace MelmeTia.CoveringsLibWizard
             // GenerateColumnDatas clears the list, so the ID column is put at the front only after
             // it, making it the first column of every covering row.
             m_coverTableCoName.Insert(0, columnData);
+            this.m_coverTableData.xmlRowData.Clear();
             for (int i = 0; i < nodelist.Count; i++)
             {
                 XmlNode oneRowElmt = nodelist[i];
@@ -664,9 +667,8 @@ namespace MelmeTia.CoveringsLibWizard
             try
             {
                 XmlElement rootRlmt = null;
-                // The document must still be empty: XmlDocument allows only one declaration and
-                // one root element, so a document already loaded makes AppendChild throw and the
-                // method returns false.
+                // The document is emptied first, so a document already loaded is written anew.
+                m_CurXmlDoc.RemoveAll();
                 XmlDeclaration dec = m_CurXmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
                 m_CurXmlDoc.AppendChild(dec);
 
