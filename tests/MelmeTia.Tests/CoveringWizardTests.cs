@@ -205,6 +205,14 @@ namespace MelmeTia.Tests
         }
 
         [Fact]
+        public void ElectricalCovering_StoredSWColorNode_IsTheSWColorColumn()
+        {
+            LibraryTableBases elec = new ElectricCoveringLibTable();
+            elec.SortColumnNamesFromXml(new List<string> { CoveringsWizardData.m_XmlCoveringID, CoveringsWizardData.m_XmlSWColor });
+            Assert.Equal(2, elec.GetSWColorColumnIndex());
+        }
+
+        [Fact]
         public void RequiredColumnMissing_IsReported_ButThicknessAndTypeAreNot()
         {
             string xls = WriteWorkbook("missing.xlsx",

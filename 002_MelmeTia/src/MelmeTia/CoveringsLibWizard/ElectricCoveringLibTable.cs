@@ -267,8 +267,12 @@ namespace MelmeTia.CoveringsLibWizard
                     strModXmlColumn = CoveringsWizardData.m_XmlThickness;
                 }
 
-                // SWColor has no branch above, so its header passes through as both the
-                // spreadsheet and the XML name.
+                if (arrXlsColumnName[i].ToLower() == CoveringsWizardData.m_SWColor.ToLower())
+                {
+                    strGridColumn = RTCSResource.LoadResource("CLIB_Column_SWColor");
+                    strModXmlColumn = CoveringsWizardData.m_XmlSWColor;
+                }
+
                 arrColumn.Add(strGridColumn);
                 m_arrXmlColumnName.Add(strModXmlColumn);
                 m_arrExcelColumnName.Add(arrXlsColumnName[i]);
@@ -370,6 +374,12 @@ namespace MelmeTia.CoveringsLibWizard
                 {
                     strGridColumn = RTCSResource.LoadResource("CVLW_Column_Thickness");
                     strModCoveCol = CoveringsWizardData.m_Thickness;
+                }
+
+                if (arrXmlNodeName[i].ToLower() == CoveringsWizardData.m_XmlSWColor.ToLower())
+                {
+                    strGridColumn = RTCSResource.LoadResource("CLIB_Column_SWColor");
+                    strModCoveCol = CoveringsWizardData.m_SWColor;
                 }
 
                 arrColumn.Add(strGridColumn);
