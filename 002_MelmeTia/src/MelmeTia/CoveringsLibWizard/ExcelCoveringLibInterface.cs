@@ -62,6 +62,7 @@ namespace MelmeTia.CoveringsLibWizard
             {
                 // Any failure, including no Excel being installed, gives false. The save methods
                 // then show the Excel-missing message.
+                EndApplication();
                 return false;
             }
             return true;
@@ -78,6 +79,7 @@ namespace MelmeTia.CoveringsLibWizard
                 {
                     //Try to close Excel.exe Process if exist
                     KillExcelProcess.shutExcel(m_xApp);
+                    m_xApp = null;
                 }
             }
             catch
@@ -543,6 +545,11 @@ namespace MelmeTia.CoveringsLibWizard
                 // An existing file is opened and saved in place, and sheets with other names
                 // survive. Otherwise a new workbook is created and saved with SaveAs.
                 bool bIsOpen = File.Exists(strFilePath);
+                if (bIsOpen && m_strExeclPath != strFilePath)
+                {
+                    EndApplication();
+                    m_strExeclPath = strFilePath;
+                }
                 if (!startApplication(bIsOpen))
                 {
                     MessageBox.Show(Resources.RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
@@ -593,6 +600,11 @@ namespace MelmeTia.CoveringsLibWizard
             try
             {
                 bool bIsOpen = File.Exists(strFilePath);
+                if (bIsOpen && m_strExeclPath != strFilePath)
+                {
+                    EndApplication();
+                    m_strExeclPath = strFilePath;
+                }
                 if (!startApplication(bIsOpen))
                 {
                     MessageBox.Show(Resources.RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
