@@ -213,6 +213,26 @@ namespace MelmeTia.Tests
         }
 
         [Fact]
+        public void DeletedCoveringWithoutMaterial_LaterMaterialsMoveUp()
+        {
+            LibraryTableBases covering = new CoveringLibTable();
+            List<string> blank = Enumerable.Repeat("", covering.CovLibWizardTable.Columns.Count - 1).ToList();
+            for (int r = 0; r < 3; r++)
+            {
+                Assert.Equal(0, covering.InsertOneRowData(r, new List<string>(blank), null));
+            }
+            LibraryTableBases second = new MaterialLibTable(), third = new MaterialLibTable();
+            covering.InsertOneChildTable(1, second);
+            covering.InsertOneChildTable(2, third);
+
+            // The grid removes the first row, which has no material, and notifies the table.
+            covering.CovLibWizardTable.Rows.RemoveAt(0);
+            Assert.Equal(0, covering.DataTableRowDeletedNotify());
+            Assert.Same(second, covering.GetOneChildByRowIndex(0));
+            Assert.Same(third, covering.GetOneChildByRowIndex(1));
+        }
+
+        [Fact]
         public void RequiredColumnMissing_IsReported_ButThicknessAndTypeAreNot()
         {
             string xls = WriteWorkbook("missing.xlsx",

@@ -630,11 +630,11 @@ namespace MelmeTia.CoveringsLibWizard
             }
             if (!this.m_arrExcelColumnName.Contains(strColumnName))
             {
-                this.m_arrExcelColumnName[nIndex] = strColumnName;
+                this.m_arrExcelColumnName[nIndex - 1] = strColumnName;
             }
             if (!this.m_arrXmlColumnName.Contains(strColumnName))
             {
-                this.m_arrXmlColumnName[nIndex] = strColumnName;
+                this.m_arrXmlColumnName[nIndex - 1] = strColumnName;
             }
         }
 
@@ -737,9 +737,9 @@ namespace MelmeTia.CoveringsLibWizard
         /// </summary>
         protected virtual int RemoveOneChildByRowIndex(int iRowIndex)
         {
-            // Keys are shifted down only when the removed row itself has a child entry. With no
-            // entry at iRowIndex the map is left as it is.
-            if (m_allChildTable.Contains(iRowIndex))
+            // Keys after iRowIndex are shifted down by one, and any entry at iRowIndex is dropped,
+            // whether or not the removed row itself has a child entry.
+            if (m_allChildTable.Count > 0)
             {
                 Hashtable tempChildTable = new Hashtable();
 
