@@ -468,6 +468,21 @@ namespace MelmeTia.CoveringsLibWizard.Steps
             return grid;
         }
 
+        private int GetRowIndexFromMenuItem(DependencyObject dep, DataGrid grid)
+        {
+            while (dep != null && !(dep is ContextMenu))
+            {
+                dep = VisualTreeHelper.GetParent(dep);
+            }
+            if (dep == null) return -1;
+            dep = ((ContextMenu)dep).PlacementTarget;
+            while (dep != null && !(dep is DataGridRow))
+            {
+                dep = VisualTreeHelper.GetParent(dep);
+            }
+            return dep == null ? -1 : grid.ItemContainerGenerator.IndexFromContainer(dep);
+        }
+
         /// <summary>
         /// 用户控件加载时的事件响应
         /// </summary>
@@ -516,10 +531,10 @@ namespace MelmeTia.CoveringsLibWizard.Steps
             DependencyObject dep = (DependencyObject)e.OriginalSource;
             DataGrid grid = GetDataGridByDependencyFromMenuItem(dep);
             if (grid == null) return;
-            // This is the grid's selected row, not necessarily the row under the menu. The
+            // This is the row whose header opened the menu. The
             // placeholder row's index equals Rows.Count, so the bound check below skips it when
             // deleting.
-            int index = grid.SelectedIndex;
+            int index = GetRowIndexFromMenuItem(dep, grid);
             if (index == -1)
                 return;
             // The table is picked by the grid's x:Name. Renaming a grid in XAML makes the switch
