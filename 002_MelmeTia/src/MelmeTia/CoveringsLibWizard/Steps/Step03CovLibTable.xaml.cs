@@ -174,10 +174,13 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                             }
                             else
                             {
-                                SaveXmlData(savePath);
-                                // Only XML saves refresh the standard pipe covering path and its
-                                // modification time.
-                                RoutingOptionUtility.UpdateStandardPipeCoveringPath(savePath, System.IO.File.GetLastWriteTime(savePath)); //Update the last time modified. 
+                                bool bSaved = SaveXmlData(savePath);
+                                // Only successful XML saves of the piping covering table refresh the
+                                // standard pipe covering path and its modification time.
+                                if (bSaved && schemaTransStandard == LibraryItemType.Covering)
+                                {
+                                    RoutingOptionUtility.UpdateStandardPipeCoveringPath(savePath, System.IO.File.GetLastWriteTime(savePath)); //Update the last time modified. 
+                                }
                             }
                         }
                         else
@@ -3041,7 +3044,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                 }
 
                 this.m_NewGridTable = null;
-                m_bIsTabledataModified = true;
+                m_bIsTabledataModified = false;
 
             }
 
@@ -3349,7 +3352,10 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                         else
                         {
                             bRetVal = SaveXmlData(szCurrentModelFilePath);
-                            RoutingOptionUtility.UpdateStandardPipeCoveringPath(szCurrentModelFilePath, System.IO.File.GetLastWriteTime(szCurrentModelFilePath)); //Update the last time modified. 
+                            if (bRetVal && this.GetCurLibTypeBySelectedRadioBtn() == LibraryItemType.Covering)
+                            {
+                                RoutingOptionUtility.UpdateStandardPipeCoveringPath(szCurrentModelFilePath, System.IO.File.GetLastWriteTime(szCurrentModelFilePath)); //Update the last time modified. 
+                            }
                         }
                     }
                     else if (res == System.Windows.MessageBoxResult.No)
