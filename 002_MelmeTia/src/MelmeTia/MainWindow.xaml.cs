@@ -1063,6 +1063,7 @@ namespace MelmeTia
                 case 27:
                     txt_RouteSpecWizard.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_RouteSpecWizard;
+                    SldWorksEventHandling.CreateSldEventHandleInstance().compWizardStepModel = null;
                     ShowRouteSpecUI();
                     break;
             }
