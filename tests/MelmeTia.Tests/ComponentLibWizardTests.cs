@@ -205,6 +205,14 @@ namespace MelmeTia.Tests
             Assert.Equal("Sch40", pipe.GetOneChildByRowIndex(0).PipingLibDataTable.Rows[0][1]);
         }
 
+        [Fact]
+        public void PipingLibExcel_OpenFails_NextStartDoesNotReuseExcel()
+        {
+            ExcelPipingLibInterface excel = new ExcelPipingLibInterface(Path.Combine(m_dir, "none.xlsx"));
+            Assert.False(excel.startApplication(true));
+            Assert.False(excel.startApplication(true));
+        }
+
         // One value a column after the ID: the first given, the rest named after their column.
         private static List<string> Values(PipingLibTableBase table, string first)
         {

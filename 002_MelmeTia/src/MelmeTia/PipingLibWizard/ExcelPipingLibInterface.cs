@@ -34,7 +34,7 @@ namespace MelmeTia.PipingLibWizard
                     m_xApp.Visible = false;
                     if (bIsOpen)
                     {
-                        // This opens m_strExeclPath, the path given to the constructor.
+                        // This opens m_strExeclPath, the path given to the constructor or save method.
                         m_xBook = m_xApp.Workbooks._Open(m_strExeclPath);
                     }
                     else
@@ -47,6 +47,7 @@ namespace MelmeTia.PipingLibWizard
             {
                 // Any failure, including Excel not being installed, returns false. The callers
                 // then show CMM_EXCEL_MISSING.
+                EndApplication();
                 return false;
             }
 
@@ -60,6 +61,8 @@ namespace MelmeTia.PipingLibWizard
                 if (m_xApp != null)
                 {
                     KillExcelProcess.shutExcel(m_xApp);
+                    m_xApp = null;
+                    m_xBook = null;
                 }
             }
             catch (System.Exception e1)
@@ -363,6 +366,7 @@ namespace MelmeTia.PipingLibWizard
             try
             {
                 bool bIsFileExist = File.Exists(strFilePath);
+                m_strExeclPath = strFilePath;
                 if (!startApplication(bIsFileExist))
                 {
                     MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
@@ -418,6 +422,7 @@ namespace MelmeTia.PipingLibWizard
             try
             {
                 bool bIsFileExist = File.Exists(strFilePath);
+                m_strExeclPath = strFilePath;
                 if (!startApplication(bIsFileExist))
                 {
                     MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
