@@ -213,6 +213,22 @@ namespace MelmeTia.Tests
             Assert.False(excel.startApplication(true));
         }
 
+        [Fact]
+        public void PipingLibTable_RowWithoutChildDeleted_LaterChildrenMoveUp()
+        {
+            PipingLibTableBase pipe = new PipingLibPipeCompTable();
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(0, pipe.InsertOneRowData(i, Values(pipe, "Pipe-" + i)));
+            }
+            PipingLibTableBase config = new PipingLibPipeConfigTable();
+            pipe.InsertOneChildTable(2, config);
+
+            pipe.PipingLibDataTable.Rows.RemoveAt(1);
+            Assert.Equal(1, pipe.DataTableRowDeletedNotify());
+            Assert.Same(config, pipe.GetOneChildByRowIndex(1));
+        }
+
         // One value a column after the ID: the first given, the rest named after their column.
         private static List<string> Values(PipingLibTableBase table, string first)
         {

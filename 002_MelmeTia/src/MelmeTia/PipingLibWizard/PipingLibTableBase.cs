@@ -485,12 +485,12 @@ namespace MelmeTia.PipingLibWizard
 
         /// <summary>
         /// Hashtable keys cannot be changed in place, so a new map is built in which keys above the
-        /// removed row move down by one. Keys 0,1,2,3 with row 1 removed become 0,1,2. Nothing
-        /// changes when the row has no child.
+        /// removed row move down by one. Keys 0,1,2,3 with row 1 removed become 0,1,2. Later keys
+        /// move down even when the removed row has no child.
         /// </summary>
         protected virtual int RemoveOneChildByRowIndex(int iRowIndex)
         {
-            if (m_allChildTable.Contains(iRowIndex))
+            if (m_allChildTable.Count > 0)
             {
                 System.Collections.Hashtable hsTemporary = new System.Collections.Hashtable();
                 try
