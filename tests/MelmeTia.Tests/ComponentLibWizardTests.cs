@@ -206,11 +206,13 @@ namespace MelmeTia.Tests
         }
 
         [Fact]
-        public void PipingLibExcel_OpenFails_NextStartDoesNotReuseExcel()
+        public void PipingLibXml_SavesAgainFromTheSameInstance()
         {
-            ExcelPipingLibInterface excel = new ExcelPipingLibInterface(Path.Combine(m_dir, "none.xlsx"));
-            Assert.False(excel.startApplication(true));
-            Assert.False(excel.startApplication(true));
+            PipingLibWizardData.CreateAllTable();
+            string path = Path.Combine(m_dir, "piping.xml");
+            PipingLibXmlUtility xml = new PipingLibXmlUtility();
+            Assert.True(xml.SaveToXml(path));
+            Assert.True(xml.SaveToXml(path));
         }
 
         [Fact]
@@ -227,6 +229,14 @@ namespace MelmeTia.Tests
             pipe.PipingLibDataTable.Rows.RemoveAt(1);
             Assert.Equal(1, pipe.DataTableRowDeletedNotify());
             Assert.Same(config, pipe.GetOneChildByRowIndex(1));
+        }
+
+        [Fact]
+        public void PipingLibExcel_OpenFails_NextStartDoesNotReuseExcel()
+        {
+            ExcelPipingLibInterface excel = new ExcelPipingLibInterface(Path.Combine(m_dir, "none.xlsx"));
+            Assert.False(excel.startApplication(true));
+            Assert.False(excel.startApplication(true));
         }
 
         // One value a column after the ID: the first given, the rest named after their column.

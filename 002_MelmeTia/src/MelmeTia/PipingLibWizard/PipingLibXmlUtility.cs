@@ -471,7 +471,8 @@ namespace MelmeTia.PipingLibWizard
                 //建立文档声明节点（标识文档的链接文件）
                 XmlElement root = null;
 
-                // The declaration and root are appended to m_CurXmlDoc as it stands.
+                // m_CurXmlDoc is emptied first, then the declaration and root are appended to it.
+                m_CurXmlDoc.RemoveAll();
                 XmlDeclaration newXmlDec = m_CurXmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
                 m_CurXmlDoc.AppendChild(newXmlDec);//添加文档声明节点
 
