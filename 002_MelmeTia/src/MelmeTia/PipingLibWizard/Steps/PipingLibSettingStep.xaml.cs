@@ -206,18 +206,17 @@ namespace MelmeTia.PipingLibWizard.Steps
         }
 
         /// <summary>
-        /// Reads the config grid, not the connection-point grid, so it returns the same column as
-        /// GetExcelConfigNameColumn.
+        /// Reads the connection-point grid, so it returns the config-name column mapped there.
         /// </summary>
         public string GetExcelCPointTableConfigNameColumn()
         {
             string excelConfigNameColumn = "";
 
-            for (int i = 0; i < m_ConfigGridTable.Rows.Count; i++)
+            for (int i = 0; i < CPointGridTable.Rows.Count; i++)
             {
-                if (m_ConfigGridTable.Rows[i]["LibColumnName"].ToString().Equals(RTCSResource.LoadResource("PPLW_Column_ConfigName")))
+                if (CPointGridTable.Rows[i]["LibColumnName"].ToString().Equals(RTCSResource.LoadResource("PPLW_Column_ConfigName")))
                 {
-                    excelConfigNameColumn = m_ConfigGridTable.Rows[i]["ExcelColumnName"].ToString();
+                    excelConfigNameColumn = CPointGridTable.Rows[i]["ExcelColumnName"].ToString();
 
                     break;
                 }
