@@ -1050,20 +1050,20 @@ namespace MelmeTia.PipingLibWizard.Steps
             if (pipingLibTableByType != null)
             {
                 this.InitOneTableDataGridColumn(pipingLibTableByType);
-                // These fields are written directly, bypassing the setters, so no RowDeleted
-                // handler is added or removed here. The grids see the new tables only through the
+                // These tables are assigned through the setters, which move the RowDeleted
+                // handlers over to them. The grids see the new tables only through the
                 // notifications raised at the end.
-                this.m_compTable = pipingLibTableByType.PipingLibDataTable;
+                this.compTable = pipingLibTableByType.PipingLibDataTable;
                 PipingLibTableBase oneChildByRowIndex = pipingLibTableByType.GetOneChildByRowIndex(iCompTableCurRowIndex);
                 if (oneChildByRowIndex != null)
                 {
                     this.InitOneTableDataGridColumn(oneChildByRowIndex);
-                    this.m_configTable = oneChildByRowIndex.PipingLibDataTable;
+                    this.configTable = oneChildByRowIndex.PipingLibDataTable;
                     PipingLibTableBase oneChildByRowIndex2 = oneChildByRowIndex.GetOneChildByRowIndex(iConfigTableCurRowIndex);
                     if (oneChildByRowIndex2 != null)
                     {
                         this.InitOneTableDataGridColumn(oneChildByRowIndex2);
-                        this.m_cpointTable = oneChildByRowIndex2.PipingLibDataTable;
+                        this.cpointTable = oneChildByRowIndex2.PipingLibDataTable;
                     }
                 }
             }
