@@ -238,8 +238,17 @@ namespace MelmeTia.PipingLibWizard.StepsModel {
             // tables stay null, and each child table is saved empty.
             if ((dtCompData.Rows.Count > 0) && (arrConfigColumnName.Count > 0)) {
                 dtConfigData = excelInter.LoadData("Configurations", strExcelConfigNameColumn);
-                if ((dtConfigData != null) && (dtConfigData.Rows.Count > 0) && bIsNeedCheckCPoint) {
+                bool bLoadFailed = (dtConfigData == null);
+                if (!bLoadFailed && (dtConfigData.Rows.Count > 0) && bIsNeedCheckCPoint) {
                     dtCPointData = excelInter.LoadData("CPoints", strExcelCPointNameColumn);
+                    bLoadFailed = (dtCPointData == null);
+                }
+                if (bLoadFailed) {
+                    var strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
+                    MessageBox.Show(RTCSResource.LoadResource("PPLW_LoadExcelData_Fail"),
+                       strCaption, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    excelInter.EndApplication();
+                    return -1;
                 }
             }
 
