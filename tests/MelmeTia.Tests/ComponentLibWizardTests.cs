@@ -232,6 +232,21 @@ namespace MelmeTia.Tests
         }
 
         [Fact]
+        public void PipingLibWelcome_ReturningWithTheSameMode_KeepsTheLoadedLibrary()
+        {
+            PipingLibWizardData data = new PipingLibWizardData();
+            data.selectType = 2;
+            data.PipingLibFilePath = "piping.xml";
+            PipingLibTableBase reducer = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+            Assert.Equal(0, reducer.InsertOneRowData(0, Values(reducer, "Red-1")));
+
+            new PipingLibWizard.StepsModel.PipingLibWelcomeStepModel(data).IsCurrentPage = true;
+
+            Assert.Equal("piping.xml", data.PipingLibFilePath);
+            Assert.Single(PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp).PipingLibDataTable.Rows);
+        }
+
+        [Fact]
         public void PipingLibExcel_OpenFails_NextStartDoesNotReuseExcel()
         {
             ExcelPipingLibInterface excel = new ExcelPipingLibInterface(Path.Combine(m_dir, "none.xlsx"));

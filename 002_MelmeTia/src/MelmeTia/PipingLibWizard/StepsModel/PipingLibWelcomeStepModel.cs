@@ -68,11 +68,11 @@ namespace MelmeTia.PipingLibWizard.StepsModel {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void OnOptionPropertyChanged(object sender, PropertyChangedEventArgs e) {
-            // Choosing a mode clears the file path and the loaded tables, so data loaded under one
+            // Changing the mode clears the file path and the loaded tables, so data loaded under one
             // mode is never carried into another.
             OptionModel<string> optionModel = sender as OptionModel<string>;
-            if (optionModel.IsSelected) {
-                // The option's value string is parsed back into the mode code.
+            // The option's value string is parsed back into the mode code.
+            if (optionModel.IsSelected && WizardData.selectType != System.Convert.ToInt32(optionModel.GetValue().ToString())) {
                 WizardData.selectType = System.Convert.ToInt32(optionModel.GetValue().ToString());
                 //切换操作方式，重置设置中的库文件路径，和内存中库表数据
                 WizardData.PipingLibFilePath = "";
