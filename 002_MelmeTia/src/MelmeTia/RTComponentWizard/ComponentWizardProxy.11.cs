@@ -418,8 +418,6 @@ namespace MelmeTia.RTComponentWizard
                 optionDataItemStyle.ItemMargin = itemMargin;
                 tableDataGridItem = tbHandle.CreateGridItemData(e_GridItemType.e_TextBlock, strRequiredNewPoints, iTableRowIndex, 0, null, optionDataItemStyle, true);
                 newGridItemList.Add(tableDataGridItem);
-                newGridRowData = tbHandle.CreateGridRowData(iTableRowIndex, newGridItemList);
-                gridTb.InsertOneRowData(newGridRowData);
 
                 optionDataItemStyle = tbHandle.CreateGridItemStyle(Convert.ToInt32(e_GridItemWidth.e_ColumnWidth30), Convert.ToInt32(e_GridItemHeight.e_ColumnHeight25),
                                                                 Brushes.White, Brushes.Green, false, Convert.ToInt32(e_GridFontSize.e_FontSize12), false, false);
