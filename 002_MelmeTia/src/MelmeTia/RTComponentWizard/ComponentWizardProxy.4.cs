@@ -53,8 +53,6 @@ namespace MelmeTia.RTComponentWizard {
                         Convert.ToInt32(e_GridItemHeight.e_ColumnHeight40), Brushes.White, Brushes.Black, false, Convert.ToInt32(e_GridFontSize.e_FontSize12), false, false);
                     c_GridItemData itemData = tbHandle.CreateGridItemData(e_GridItemType.e_TextBlock, "", iTableRowIndex, 0, null, itemStyle, true);
                     ItemDatas.Add(itemData);
-                    c_GridRowData rowData1 = tbHandle.CreateGridRowData(iTableRowIndex, ItemDatas);
-                    gridTb.InsertOneRowData(rowData1);
                 }
                 // point name              
                 string pointName = allCpointList[i].strCPName;
