@@ -449,6 +449,7 @@ namespace MelmeTia.RTComponentWizard
 
                 rowData1 = gridTableHandle.CreateGridRowData(iCurrRowIndex, columnData);
                 gridDataTableRp.InsertOneRowData(rowData1);
+                iCurrRowIndex++;
 
                 columnData = new List<c_GridItemData>();
 
@@ -608,7 +609,7 @@ namespace MelmeTia.RTComponentWizard
 
                 if (invalidCpFromType > 0)
                 {
-                    GenerateInValidCPointRow(cmpWizard, invalidCpFromType, gridTableHandle, btnEditCPExecute, delCPCmd, gridDataTableReq, ref iCurrRowIndex);
+                    GenerateInValidCPointRow(cmpWizard, invalidCpFromType, gridTableHandle, btnEditCPExecute, delCPCmd, gridDataTableOption, ref iCurrRowIndexOption);
                 }
 
                 //Generate valid cp
@@ -650,7 +651,7 @@ namespace MelmeTia.RTComponentWizard
             //If optional one is exists, generate invalid cp warning info row
             if ((bCPointOptional == true) && (iRequiredCpoints != 0) && (invalidCpFromType > 0))
             {
-                GenerateInValidCPInforRow(cmpWizard, gridTableHandle, gridDataTableReq, ref iCurrRowIndex);
+                GenerateInValidCPInforRow(cmpWizard, gridTableHandle, gridDataTableOption, ref iCurrRowIndexOption);
             }
 
             //Generate the tables
