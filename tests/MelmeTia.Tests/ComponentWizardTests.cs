@@ -207,5 +207,26 @@ namespace MelmeTia.Tests
             page.ComponentWizard.SwExistRPoints.InsertExistRPoint("RoutePoint1");
             Assert.True(ComponentWizardProxy.IsExistMissingItems(page));
         }
+
+        public interface IPartModel : SolidWorks.Interop.sldworks.ModelDoc2, SolidWorks.Interop.sldworks.PartDoc { }
+        public interface IAssemblyModel : SolidWorks.Interop.sldworks.ModelDoc2, SolidWorks.Interop.sldworks.AssemblyDoc { }
+        public class NoHostDoc : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) { return null; }
+        }
+
+        // With no wizard page listening (another tab is shown), the document events are dropped.
+        [Fact]
+        public void DocumentEvents_WithNoWizardPage_AreDropped()
+        {
+            SldWorksEventHandling events = new SldWorksEventHandling();
+            PartEventHandler part = new PartEventHandler(DispatchProxy.Create<IPartModel, NoHostDoc>(), events);
+            Assert.Equal(0, part.OnCloseDesignTableNotify(null));
+            Assert.Equal(0, part.OnUndoPostNotify());
+            Assert.Equal(0, part.OnRedoPostNotify());
+            AssemblyEventHandler assembly = new AssemblyEventHandler(DispatchProxy.Create<IAssemblyModel, NoHostDoc>(), events);
+            Assert.Equal(0, assembly.OnUndoPostNotify());
+            Assert.Equal(0, assembly.OnRedoPostNotify());
+        }
     }
 }

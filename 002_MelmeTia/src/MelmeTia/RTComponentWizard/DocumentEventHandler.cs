@@ -136,9 +136,12 @@ namespace MelmeTia.RTComponentWizard
         #region table 改变事件
         public int OnCloseDesignTableNotify(object designTable)
         {
-            // Requires a wizard model with a current page when this fires, because nothing checks
-            // for null first.
-            m_sldEvent.compWizardStepModel.CurrentPage.CloseDesignTableNotify(designTable);
+            // Dropped when there is no wizard model or no current page.
+            if (m_sldEvent.compWizardStepModel != null
+                && m_sldEvent.compWizardStepModel.CurrentPage != null)
+            {
+                m_sldEvent.compWizardStepModel.CurrentPage.CloseDesignTableNotify(designTable);
+            }
             return 0;
         }
         #endregion
@@ -146,14 +149,22 @@ namespace MelmeTia.RTComponentWizard
         #region  Undo 和 Redo
         public int OnUndoPostNotify()
         {
-            // Same precondition as above: compWizardStepModel and CurrentPage must be set.
-            m_sldEvent.compWizardStepModel.CurrentPage.UndoPostNotify();
+            // Same as above: dropped when compWizardStepModel or CurrentPage is not set.
+            if (m_sldEvent.compWizardStepModel != null
+                && m_sldEvent.compWizardStepModel.CurrentPage != null)
+            {
+                m_sldEvent.compWizardStepModel.CurrentPage.UndoPostNotify();
+            }
             return 0;
         }
 
         public int OnRedoPostNotify()
         {
-            m_sldEvent.compWizardStepModel.CurrentPage.RedoPostNotify();
+            if (m_sldEvent.compWizardStepModel != null
+                && m_sldEvent.compWizardStepModel.CurrentPage != null)
+            {
+                m_sldEvent.compWizardStepModel.CurrentPage.RedoPostNotify();
+            }
             return 0;
         }
         #endregion
@@ -267,16 +278,23 @@ namespace MelmeTia.RTComponentWizard
         #region  Undo 和 Redo
         public int OnUndoPostNotify()
         {
-            // Requires compWizardStepModel and CurrentPage to be set; the undo and redo forwarders
-            // have no null check.
-            m_sldEvent.compWizardStepModel.CurrentPage.UndoPostNotify();
+            // Dropped when compWizardStepModel or CurrentPage is not set.
+            if (m_sldEvent.compWizardStepModel != null
+                && m_sldEvent.compWizardStepModel.CurrentPage != null)
+            {
+                m_sldEvent.compWizardStepModel.CurrentPage.UndoPostNotify();
+            }
             return 0;
 
         }
 
         public int OnRedoPostNotify()
         {
-            m_sldEvent.compWizardStepModel.CurrentPage.RedoPostNotify();
+            if (m_sldEvent.compWizardStepModel != null
+                && m_sldEvent.compWizardStepModel.CurrentPage != null)
+            {
+                m_sldEvent.compWizardStepModel.CurrentPage.RedoPostNotify();
+            }
             return 0;
 
         }
