@@ -147,6 +147,12 @@ namespace MelmeTia.RTComponentWizard.Steps
 
                 c_WizardLayOutGrid wizardLayOutGrid = new c_WizardLayOutGrid();
 
+                if (m_NoPointNeedLabel != null)
+                {
+                    this.grid1.Children.Remove(m_NoPointNeedLabel);
+                    m_NoPointNeedLabel = null;
+                }
+
                 if (gridDataTables.Count == 0)
                 {
                     CPointGPBox.Visibility = Visibility.Hidden;
@@ -165,6 +171,9 @@ namespace MelmeTia.RTComponentWizard.Steps
                 }
                 else
                 {
+
+                    CPointGPBox.Visibility = Visibility.Visible;
+                    RPointGPBox.Visibility = Visibility.Visible;
 
                     // Tables map one-to-one onto the three grids. Any other count leaves all three
                     // empty; for example, two tables draw nothing.
