@@ -105,6 +105,11 @@ namespace MelmeTia.RTComponentWizard.Steps
                 {
                     tmpGridTable[iRow].Children.Clear();
                 }
+                if (m_NoPointNeedLabel != null)
+                {
+                    GridTable.Children.Remove(m_NoPointNeedLabel);
+                    m_NoPointNeedLabel = null;
+                }
                 c_WizardLayOutGrid lc_WizardLayOutGrid = new c_WizardLayOutGrid();
                 System.Collections.Generic.List<c_GridDataTable> tmpAllDataTables = funcPointModel.ComponentWizard.GetAllGridDataTable();
                 if (tmpAllDataTables.Count == 0)
@@ -121,7 +126,7 @@ namespace MelmeTia.RTComponentWizard.Steps
                 }
                 else
                 {
-                    for (int iRow = 0; iRow < tmpGridTable.Count; iRow++)
+                    for (int iRow = 0; iRow < tmpGridTable.Count && iRow < tmpAllDataTables.Count; iRow++)
                     {
                         // IsInvalidCpPresent is read on each pass, so a relayout picks up its
                         // current value.
