@@ -1210,7 +1210,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
         /// <summary>
         /// Returns -1 on invalid input, on a nonzero end-dialog result, or on any exception, which
-        /// is swallowed without a message. Returns 0 after saving and going back to the first page.
+        /// is reported in a message. Returns 0 after saving and going back to the first page.
         /// </summary>
         private int SaveToLibrary()
         {
@@ -1266,8 +1266,10 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 }
                 return 0;
             }
-            catch
+            catch (Exception ex)
             {
+                SWApiUtility.SetNormalCursor();
+                MessageBox.Show(ex.Message, RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Warning);
                 return -1;
             }
         }
@@ -1372,7 +1374,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             if (true == SWApiUtility.IsSWConnectedOrUES(true))
             {
-                string PLMID = "67890";
+                string PLMID = string.Empty;
                 string strPartFullPath;
                 {
 
