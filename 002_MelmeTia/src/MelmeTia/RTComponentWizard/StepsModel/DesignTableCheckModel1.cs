@@ -207,6 +207,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             SwDesignTableInterface objSwDesignTable = new SwDesignTableInterface();
             if (objSwDesignTable != null)
             {
+                if (m_listDTColumns != null) m_listDTColumns.Clear();
                 objSwDesignTable.GetAllColumnsFromDesignTable(ref m_listDTColumns);
             }
             UpdateDesignTableUI(m_bCanEditDesignTable);
