@@ -393,7 +393,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     // ComponentWizard.Description changes only through the Description setter.
                     if(m_Description != compType)
                     {
-                        m_Description = compType;
+                        Description = compType;
                     }
 
 
