@@ -491,6 +491,10 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             OnPropertyChanged("ConfigList");
             OnPropertyChanged("ShowRouteType");
             OnPropertyChanged("visibleRemainSkey");
+            OnPropertyChanged("IsoSkeyList");
+            OnPropertyChanged("IsoKetyValue");
+            OnPropertyChanged("IsShowIsogen");
+            OnPropertyChanged("IsShowSubType");
         }
 
         /// <summary>
