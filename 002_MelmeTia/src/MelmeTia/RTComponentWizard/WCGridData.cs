@@ -205,6 +205,7 @@ namespace MelmeTia.RTComponentWizard
                     // Each button gets a fixed 25-unit row. For example, 4 names give 4 rows and
                     // 100 units of height.
                     GridLength childgridheigth = new GridLength(25);
+                    string storedSel = m_RadioBtnNames.Contains(ComponentWizardProxy.m_CpointSelType) ? ComponentWizardProxy.m_CpointSelType : ComponentWizardProxy.m_MateSelType;
 
                     for (int i = 0; i < m_RadioBtnNames.Count; i++)
                     {
@@ -229,12 +230,12 @@ namespace MelmeTia.RTComponentWizard
                         // built, which pushes that choice into the proxy. Reordering these steps
                         // would skip that.
                         radioBtn.Checked += new RoutedEventHandler(RdbBtn_Checked);
-                        // When a stored selection text exists, only the button whose label equals
-                        // it is checked. If no label matches, no button starts checked. The first
-                        // button is the default only when nothing is stored.
-                        if (ComponentWizardProxy.m_CpointSelType != null && !ComponentWizardProxy.m_CpointSelType.Equals(string.Empty))
+                        // When a label equals the stored selection text (the connection-point text if a
+                        // label equals it, otherwise the mate-reference text), only that button is
+                        // checked. The first button is the default when no label equals it.
+                        if (m_RadioBtnNames.Contains(storedSel))
                         {
-                                if (radioBtn.Content.Equals(ComponentWizardProxy.m_CpointSelType))
+                                if (radioBtn.Content.Equals(storedSel))
                                     {
                                       radioBtn.IsChecked = true;
                                     }
