@@ -158,7 +158,7 @@ namespace MelmeTia
                 if (maxRow < rowIndex)
                     maxRow = rowIndex;
 
-                var columnIndex = this.Columns.IndexOf(selectedCell.Column);
+                var columnIndex = selectedCell.Column.DisplayIndex;
                 if (minCol > columnIndex)
                     minCol = columnIndex;
 
