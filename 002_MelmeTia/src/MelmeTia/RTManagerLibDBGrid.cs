@@ -176,7 +176,7 @@ namespace MelmeTia
                     for (int c = iMinCol; c < this.Columns.Count && c < iMinCol + iMaxColumnCount; c++)
                     {
                         myTemplateHeader colHeader = (myTemplateHeader)this.Columns[c].Header;
-                        if (!this.Columns[c].IsReadOnly)
+                        if (!this.Columns[c].IsReadOnly && j < strClipboardData[i].Length)
                         {
                             // Values go straight into the table by HeadName, without the type
                             // checks the type editor grid applies. Read-only columns are skipped
