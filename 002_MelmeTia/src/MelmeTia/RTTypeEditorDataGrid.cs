@@ -175,7 +175,7 @@ namespace MelmeTia.AdminTool
                 int i = 0;
                 // Columns are addressed by collection index, and the loop stops at the last
                 // column. The value index advances over read-only columns so values stay aligned.
-                for (int c = iMinCol; c < this.Columns.Count && c < iMinCol + iMaxColumnCount; c++)
+                for (int c = iMinCol; c < this.Columns.Count && c < iMinCol + iMaxColumnCount && i < strClipboardData[j].Length; c++)
                 {                                    
                     if (!this.Columns[c].IsReadOnly)
                     {
