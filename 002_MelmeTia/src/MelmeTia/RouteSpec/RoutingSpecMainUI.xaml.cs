@@ -963,7 +963,7 @@ namespace MelmeTia.RouteSpec
             }
             
             //check whether the spec if copied and remove if spec is already existing
-            if (this.m_SpecData.m_specName.Contains("-Copy"))
+            if (this.m_SpecData.m_specName.Contains("-Copy") && this.m_SpecData.m_specName.Equals(m_tempCopySpecName, StringComparison.InvariantCultureIgnoreCase))
             {
                 bDeleteCopy = true;
                 tempCopySpecName = this.m_SpecData.m_specName;
@@ -1719,9 +1719,9 @@ namespace MelmeTia.RouteSpec
             copySpecData.m_specName = copyName;
             // Lets OnSave skip the existence check for this generated name.
             m_tempCopySpecName = copyName;
-            // Selecting the last entry loads it through OnRouteSpecSelectionChanged before the
-            // name box takes over.
-            this.cmbRouteTemplate.SelectedIndex = this.cmbRouteTemplate.Items.Count - 1;
+            // The source entry stays selected, so its data remains loaded when the name box
+            // takes over.
+            this.cmbRouteTemplate.SelectedIndex = this.cmbRouteTemplate.Items.IndexOf(currentSpecName);
             this.cmbRouteTemplate.Visibility = Visibility.Hidden;
             this.textBoxRouteTemplate.Visibility = Visibility.Visible;
             this.textBoxRouteTemplate.Text = copySpecData.m_specName;
@@ -2289,7 +2289,14 @@ namespace MelmeTia.RouteSpec
             string strSelDialogTitle = RTCSResource.LoadResource("CMM_TITLE_Open");
             if (0 == FileApiUtility.OpenFileDialog(RTCSResource.RouteProperties_Default_FileName, strSelSpecName, strSelTitle, strSelDialogTitle, false, out strSelPath))
             {
-                LoadRouteSpecificationData(strSelPath);
+                try
+                {
+                    LoadRouteSpecificationData(strSelPath);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(@"This settings file is invalid.", RTCSResource.MainWnd_Tab_RouteProperties, MessageBoxButton.OK);
+                }
             }
         }
 
