@@ -1513,6 +1513,13 @@ namespace MelmeTia.RoutingOption
             // 读取注册表默认路由库路径目录
             string strRegedit = "";
             RoutingOptionUtility.GetRoutingLibraryDefaultPath(out strRegedit);
+
+            // Only the first of several semicolon-separated folders is kept.
+            if (strRegedit.Contains(';'))
+            {
+                strRegedit = strRegedit.Split(';')[0];
+            }
+
             if (!Directory.Exists(strRegedit))
             {
                 string strMsg = RTCSResource.LoadResource("CMM_ROUTINGDEFAULTPATH_NON");
@@ -1522,12 +1529,6 @@ namespace MelmeTia.RoutingOption
                 // The wait cursor is restored on this early exit as well.
                 SWApiUtility.SetNormalCursor();
                 return;
-            }
-
-            // Only the first of several semicolon-separated folders is kept.
-            if (strRegedit.Contains(';'))
-            {
-                strRegedit = strRegedit.Split(';')[0];
             }
 
             // One trailing backslash is removed so that relative names show with a leading
@@ -1586,9 +1587,12 @@ namespace MelmeTia.RoutingOption
         // 设置路径发生变化时的修改值
         private void txtRTlib_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            // This runs on every keystroke, so RTLibPath follows the box before LostFocus has
-            // checked the folder.
-            this.m_RoutingOPData.RTLibPath = this.txtRTlib.Text.Trim();
+            // Text set from code is taken at once; text typed by the user is taken only after
+            // LostFocus has checked the folder.
+            if (!this.txtRTlib.IsKeyboardFocusWithin)
+            {
+                this.m_RoutingOPData.RTLibPath = this.txtRTlib.Text.Trim();
+            }
         }
 
         private void txtRTTemp_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
