@@ -218,6 +218,10 @@ namespace MelmeTia
                 {
                     LoadSchemaFile(strFile);
                 }
+                else
+                {
+                    m_bInitialized = true;
+                }
             }
         }
 
@@ -476,6 +480,11 @@ namespace MelmeTia
                     e.CancelEdit = true;
                     return;
                 }
+            }
+
+            if (e.Node.Text == m_strVisioTag)
+            {
+                m_strVisioTag = strLabelEdit;
             }
 
             //Save Button Enabled
@@ -1124,8 +1133,8 @@ namespace MelmeTia
             if (nDelimiterType == (int)e_DelimiterType.e_DelimiterSpecCharacter)
             {
                 string strSpecCharacter = pField.SpecCharacter;
-                m_textBoxSpecific.Text = strSpecCharacter;
                 m_rbSpecific.IsChecked = true;
+                m_textBoxSpecific.Text = strSpecCharacter;
             }
             else if (nDelimiterType == (int)e_DelimiterType.e_DelimiterCharNum)
             {
