@@ -340,7 +340,7 @@ namespace MelmeTia.Utility
 
             // HKLM takes precedence over HKCU. An empty stored value keeps the built-in defaults,
             // and names are not trimmed after splitting.
-            if (IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPathKeyName))
+            if (IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPathKeyName, false))
             {
                 string strExcludedFolder = GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPathKeyName);
                 if (!strExcludedFolder.Equals(""))
@@ -382,7 +382,7 @@ namespace MelmeTia.Utility
         {
             string sSwInstallPath = "";
             // HKLM takes precedence; the result is "" when neither hive holds the value.
-            if (IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_SolidWorksSetupRegisterPath, RoutingFilePathRegKeyName.s_SolidWorksSetupLocation))
+            if (IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_SolidWorksSetupRegisterPath, RoutingFilePathRegKeyName.s_SolidWorksSetupLocation, false))
             {
                 sSwInstallPath = GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_SolidWorksSetupRegisterPath, RoutingFilePathRegKeyName.s_SolidWorksSetupLocation);
             }
@@ -781,10 +781,10 @@ namespace MelmeTia.Utility
             RegistryKey rkey = null;
             try
             {
-                // The subkey is opened for writing even though only a value is read. Without write
-                // access, the SecurityException returns "" as if the value were absent; other
+                // The subkey is opened read-only because only a value is read. A
+                // SecurityException returns "" as if the value were absent; other
                 // exceptions reach the caller.
-                rkey = rk.OpenSubKey(strKeyPath, true);
+                rkey = rk.OpenSubKey(strKeyPath, false);
             }
             catch (System.Security.SecurityException)
             {
