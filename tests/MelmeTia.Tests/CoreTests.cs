@@ -92,6 +92,13 @@ namespace MelmeTia.Tests
             Assert.Equal("abc", FileApiUtility.convertDecimalValueToEnglishLanguageDecimalValue("abc"));
         }
 
+        // A picked colour is stored as "#rrggbb"; each component takes two digits.
+        [Fact]
+        public void HexColor_EachComponentTakesTwoDigits()
+        {
+            Assert.Equal("#0a00ff", SWApiUtility.ToHexColor(System.Drawing.Color.FromArgb(10, 0, 255)));
+        }
+
         // Each unit once as source and once as target; meters pass through both switches unchanged.
         [Theory]
         [InlineData(2.0, e_UnitType.e_Inch, e_UnitType.e_Centimeter, 5.08)]

@@ -958,7 +958,7 @@ namespace MelmeTia.Utility
         /// <returns></returns>
         public static bool AddThinSweep()
         {
-            return RunSWCommand(swCommands_e.swCommands_SweepCut, "");
+            return RunSWCommand(swCommands_e.swCommands_Sweep, "");
         }
 
         /// <summary>
@@ -2158,13 +2158,13 @@ namespace MelmeTia.Utility
                 while (matReferenceItem != null)
                 {
                     bool isRemoved = false;
-                    if (curFeat.IsRolledBack())
+                    if (matReferenceItem.IsRolledBack())
                     {
                         isRemoved = true;
                     }
                     else
                     {
-                        Array suppressed = (Array)curFeat.IsSuppressed2((int)swInConfigurationOpts_e.swThisConfiguration, strCurCfgName);// new all feature specific configuration
+                        Array suppressed = (Array)matReferenceItem.IsSuppressed2((int)swInConfigurationOpts_e.swThisConfiguration, strCurCfgName);// new all feature specific configuration
                         if (suppressed != null && suppressed.Length > 0)
                         {
                             isRemoved = (bool)suppressed.GetValue(0);
@@ -2601,8 +2601,8 @@ namespace MelmeTia.Utility
                 if (string.IsNullOrEmpty(strPLMID))
                 {
                     SolidWorks.Interop.sldworks.ModelDoc2 pModelDoc2 = (SolidWorks.Interop.sldworks.ModelDoc2)swApp.IActiveDoc2;
-                    string curOpenedDocPath = pModelDoc2.GetPathName();
-                    if (string.Compare(filePath, curOpenedDocPath, true) == 0)
+                    string curOpenedDocPath = pModelDoc2 != null ? pModelDoc2.GetPathName() : null;
+                    if (pModelDoc2 != null && string.Compare(filePath, curOpenedDocPath, true) == 0)
                     {
                         SolidWorks.Interop.sldworks.ModelDocExtension pDocExten = (SolidWorks.Interop.sldworks.ModelDocExtension)pModelDoc2.Extension;
                         if (pDocExten != null)
@@ -2858,7 +2858,7 @@ namespace MelmeTia.Utility
                 int[] arrPropType;
                 int propCount;
 
-                GetAllCustomPropValue(out arrPropName, out arrPropValue, out arrPropType, out propCount);
+                GetAllConfigPropValue(strConfigName, out arrPropName, out arrPropValue, out arrPropType, out propCount);
                 for (int i = 0; i < propCount; i++)
                 {
                     ModelDocExtension pDocExten = ((IModelDoc2)((ISldWorks)SWApiUtility.GetSldWorks()).IActiveDoc2).Extension;
@@ -3130,7 +3130,7 @@ namespace MelmeTia.Utility
                         }
                     }
 
-                    if (!CheckPipeSketch(centerPoint, radius, nArcCount, circles))
+                    if (nArcCount != 2 || !CheckPipeSketch(centerPoint, radius, nArcCount, circles))
                     {
                         return bRet = false;
                     }
@@ -3659,17 +3659,17 @@ namespace MelmeTia.Utility
         {
             // Lower-case hex after "#", and a component of exactly 0 is written as "00". R 255, G
             // 0, B 128 gives "#ff0080".
-            string rHex = Convert.ToString(color.R, 16);
+            string rHex = Convert.ToString(color.R, 16).PadLeft(2, '0');
             if (rHex == "0")
             {
                 rHex = "00";
             }
-            string gHex = Convert.ToString(color.G, 16);
+            string gHex = Convert.ToString(color.G, 16).PadLeft(2, '0');
             if (gHex == "0")
             {
                 gHex = "00";
             }
-            string bHex = Convert.ToString(color.B, 16);
+            string bHex = Convert.ToString(color.B, 16).PadLeft(2, '0');
             if (bHex == "0")
             {
                 bHex = "00";
@@ -3786,9 +3786,9 @@ namespace MelmeTia.Utility
             }
             else if (1 == getInstalledLanguage)
             {
-                // This stores the full culture name, such as "de-DE", not a two-letter code;
-                // cultureName stays null on this path.
-                twoLetterISOLanguageName = System.Globalization.CultureInfo.InstalledUICulture.Name;
+                // Same as option 0, but read from the installed UI culture.
+                twoLetterISOLanguageName = System.Globalization.CultureInfo.InstalledUICulture.TwoLetterISOLanguageName;
+                cultureName = System.Globalization.CultureInfo.InstalledUICulture.ToString();
             }
             else
                 return retLanguage = "english";
@@ -3797,7 +3797,7 @@ namespace MelmeTia.Utility
             // this include zh-CN\zh-SG\zh-CHS\zh-CHT\zh-HK\zh-MO\zh-TW\zh-CHT
             if (twoLetterISOLanguageName.ToLower().Equals("zh"))
             {
-                // Reached only with option 0. Simplified-script regions map to chinese-simplified,
+                // Reached with either option. Simplified-script regions map to chinese-simplified,
                 // and Hong Kong, Macao and Taiwan map to chinese. "zh-CN" gives
                 // chinese-simplified, "zh-TW" gives chinese.
                 switch (cultureName.ToLower())
@@ -3826,8 +3826,8 @@ namespace MelmeTia.Utility
             // get all other language code.
             switch (twoLetterISOLanguageName.ToLower())
             {
-                // Holds two-letter codes from option 0 and full culture names from option 1. Under
-                // option 1, "zh-TW" arrives here as "zh-tw" and gives chinese.
+                // Holds two-letter codes from either option; the full culture name cases are
+                // matched as well.
                 case "en":
                 case "en-us":
                     retLanguage = "english";
