@@ -62,6 +62,11 @@ namespace MelmeTia.Utility
             // Key.A.
             int iIndex = strBtnString.IndexOf("&");
 
+            if (iIndex + 1 >= strBtnString.Length)
+            {
+                return 0;
+            }
+
             switch (strBtnString[iIndex + 1])
             {
                 case 'a':
