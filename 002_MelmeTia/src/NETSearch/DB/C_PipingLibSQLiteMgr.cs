@@ -300,6 +300,7 @@ namespace NETSearch.DB
             int iRes = (-1);
             try
             {
+                int iTablesRes = 0;
                 // For each table, parameterized commands are built from the DataTable's columns
                 // with ID as the key. Example: columns ID,Name,Size give UPDATE T SET
                 // Name=@Name,Size=@Size WHERE ID=@ID; and INSERT INTO T (Name,Size)
@@ -336,8 +337,10 @@ namespace NETSearch.DB
                     }
                     strInsertCmd = strInsertCmd + strValues;
                     // This path opens its own connection even while a batch is open.
-                    SQLiteHelper.UpdateDataSet(strUpdateCmd, strInsertCmd, strDelCmd, dsSrcData, strTableName);
+                    if (SQLiteHelper.UpdateDataSet(strUpdateCmd, strInsertCmd, strDelCmd, dsSrcData, strTableName) != 0)
+                        iTablesRes = -1;
                 }
+                iRes = iTablesRes;
             }
             catch 
             {
@@ -383,7 +386,7 @@ namespace NETSearch.DB
                     }
                 }
                 strInsertCmd = strInsertCmd + strValues;
-                SQLiteHelper.UpdateDataSet(strUpdateCmd, strInsertCmd, strDelCmd, dsSrcData, strTableName, arrColumn);
+                iRes = SQLiteHelper.UpdateDataSet(strUpdateCmd, strInsertCmd, strDelCmd, dsSrcData, strTableName, arrColumn);
             }
             catch 
             {
