@@ -43,7 +43,7 @@ namespace NETSearch.DB.DBUtility
             int iRes = 0;
             try
             {
-                SQLiteConnection conn = GetSQLiteConnection();
+                using (SQLiteConnection conn = GetSQLiteConnection())
                 if (conn != null)
                 {
                     conn.Open();
@@ -156,7 +156,7 @@ namespace NETSearch.DB.DBUtility
                     }
                     SQLiteCommand del = new SQLiteCommand(strDelCmd, conn);
                     del.Parameters.Add("@ID", DbType.Int32, 10, "ID");
-                    UpdateDataset(insert, del, update, dataSet, tableName);
+                    iRes = UpdateDataset(insert, del, update, dataSet, tableName);
                 }
             }
             catch 
@@ -196,7 +196,7 @@ namespace NETSearch.DB.DBUtility
                     }
                     SQLiteCommand del = new SQLiteCommand(strDelCmd, conn);
                     del.Parameters.Add("@ID", DbType.Int32, 10, "ID");
-                    UpdateDataset(insert, del, update, dataSet, tableName);
+                    iRes = UpdateDataset(insert, del, update, dataSet, tableName);
                 }
             }
             catch 
