@@ -97,7 +97,7 @@ namespace RoutingSpecWizard.Steps
                         {
                             textCol.IsReadOnly = true;
                         }
-                        textCol.Binding = new Binding(strBindCol);
+                        textCol.Binding = new Binding(strBindCol.Contains("/") ? "[" + strBindCol + "]" : strBindCol);
                         dataGrid.Columns.Add(textCol);
                         // Sorting is off so rows keep the order they were entered in.
                         textCol.CanUserSort = false;
