@@ -370,7 +370,7 @@ namespace SwProgressbarWin
                     }
                 }
 
-                if (bIsDel)
+                if (!bIsDel)
                 {
                     arrRemoveComp.Add(compPath);
                 }
@@ -1251,6 +1251,11 @@ namespace SwProgressbarWin
                         runWorkerCommand.RoutingLibraryPath = PipingDBUtility.RoutingLibraryPath;
                         runWorkerCommand.arrExistTypeComponent = this.m_arrExistTypeComponent;
                         this.backgroundWorker1.RunWorkerAsync(runWorkerCommand);
+                    }
+                    else
+                    {
+                        SWApiUtility.EnableAndUnableSwWindow(true);
+                        SWApiUtility.SetSWSize(true);
                     }
                 }
             }
