@@ -46,7 +46,7 @@ namespace MelmeTia.Utility
             string strKey = "0";
             // LocalMachine is checked first and wins whenever it has the value. CurrentUser is
             // read only when LocalMachine lacks it.
-            if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
+            if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, false))
                 strKey = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
             else if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
                 strKey = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
@@ -142,7 +142,7 @@ namespace MelmeTia.Utility
             // Failures are swallowed and 0 is always returned.
             try
             {
-                if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
+                if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, false))
                 {
                     string curUnit = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
                     // An empty value leaves both the current and previous units untouched.
