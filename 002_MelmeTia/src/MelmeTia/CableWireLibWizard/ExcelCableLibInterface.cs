@@ -41,8 +41,7 @@ namespace MelmeTia.CableWireLibWizard
         /// <summary>
         /// Does nothing if Excel is already running, so a second call keeps the first workbook.
         /// True opens the path given to the constructor, and false starts an empty workbook. If
-        /// opening throws, m_xApp is already set, so EndApplication is still needed to shut Excel
-        /// down.
+        /// opening throws, Excel is shut down again before false is returned.
         /// </summary>
         public bool startApplication(bool bIsOpen)
         {
@@ -66,6 +65,7 @@ namespace MelmeTia.CableWireLibWizard
             }
             catch
             {
+                EndApplication();
                 return false;
             }
             return true;
