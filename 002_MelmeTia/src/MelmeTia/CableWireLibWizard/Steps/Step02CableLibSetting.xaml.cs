@@ -599,6 +599,21 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             return dataGrid;
         }
+
+        private int GetRowIndexFromMenuItem(DependencyObject dep, DataGrid dataGrid)
+        {
+            while (dep != null && !(dep is ContextMenu))
+            {
+                dep = VisualTreeHelper.GetParent(dep);
+            }
+            if (dep == null) return -1;
+            dep = ((ContextMenu)dep).PlacementTarget;
+            while (dep != null && !(dep is DataGridRow))
+            {
+                dep = VisualTreeHelper.GetParent(dep);
+            }
+            return dep == null ? -1 : dataGrid.ItemContainerGenerator.IndexFromContainer(dep);
+        }
         #endregion
         #region event
         private void TableList_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -693,9 +708,9 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 return;
             }
             
-            // Acts on the grid's selected row, which is not necessarily the row whose header
-            // opened the menu. A value of -1 means nothing is selected, and nothing happens.
-            int index = dataGrid.SelectedIndex;
+            // Acts on the row whose header opened the menu. A value of -1 means no row was found,
+            // and nothing happens.
+            int index = GetRowIndexFromMenuItem(dep, dataGrid);
             if (index != -1)
             {
                 string DataGridName = dataGrid.Name;
