@@ -789,14 +789,15 @@ namespace MelmeTia.ComponentLibWizard
         }
 
         /// <summary>
-        /// m_CurXmlDoc must be empty here. An XmlDocument accepts only one root element, so on a
-        /// document that is already loaded or saved the append throws and the method returns false.
+        /// m_CurXmlDoc is emptied first, so a document that is already loaded or saved is written
+        /// anew.
         /// </summary>
         public bool SaveToXmlData(CompLibTable compLibTable, string strFilePath)
         {
             try
             {
                 XmlElement XmlRootElmt = null;
+                m_CurXmlDoc.RemoveAll();
                 XmlDeclaration XmlDec = m_CurXmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
                 m_CurXmlDoc.AppendChild(XmlDec);
                 XmlRootElmt = m_CurXmlDoc.CreateElement("ComponentLibrary", "http://www.solidworks.com/componentlibrary");
@@ -1067,8 +1068,8 @@ namespace MelmeTia.ComponentLibWizard
             {
                 //save it
                 XmlElement XmlRootElmt = null;
-                // Same precondition as SaveToXmlData: m_CurXmlDoc must not already hold a root
-                // element.
+                // As in SaveToXmlData, m_CurXmlDoc is emptied first.
+                m_CurXmlDoc.RemoveAll();
                 XmlDeclaration XmlDec = m_CurXmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null);
                 m_CurXmlDoc.AppendChild(XmlDec);
                 XmlRootElmt = m_CurXmlDoc.CreateElement("InterconnectsAndAccessoriesLibrary", "http://www.solidworks.com/interconnectsandaccessorieslibrary");
