@@ -145,6 +145,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             SwDesignTableInterface dtHandler = new SwDesignTableInterface();
             if (dtHandler != null)
             {
+                m_listDTColumns.Clear();
                 dtHandler.GetAllColumnsFromDesignTable(ref m_listDTColumns);
             }
 
