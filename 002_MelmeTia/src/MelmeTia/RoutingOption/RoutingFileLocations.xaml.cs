@@ -1663,6 +1663,12 @@ namespace MelmeTia.RoutingOption
             MelmeTia.Utility.SWApiUtility.SetWaitCursor();
             string strRoutingDefaultLoc = "";
             RoutingOptionUtility.GetRoutingLibraryDefaultPath(out strRoutingDefaultLoc);
+            // The default location may list several folders separated by ';'; only the first is
+            // used.
+            if (strRoutingDefaultLoc.Contains(";"))
+            {
+                strRoutingDefaultLoc = strRoutingDefaultLoc.Split(';')[0];
+            }
             if (!Directory.Exists(strRoutingDefaultLoc))
             {
                 string strMessage = RTCSResource.LoadResource("CMM_ROUTINGDEFAULTPATH_NON");
@@ -1670,12 +1676,6 @@ namespace MelmeTia.RoutingOption
                 MessageBox.Show(strMessage, strCaption, MessageBoxButton.OK, MessageBoxImage.Warning);
                 MelmeTia.Utility.SWApiUtility.SetNormalCursor();
                 return;
-            }
-            // The default location may list several folders separated by ';'; only the first is
-            // used.
-            if (strRoutingDefaultLoc.Contains(";"))
-            {
-                strRoutingDefaultLoc = strRoutingDefaultLoc.Split(';')[0];
             }
             // One trailing backslash is dropped to match the form LoadInitFileLocation stores.
             if (strRoutingDefaultLoc.EndsWith("\\"))
