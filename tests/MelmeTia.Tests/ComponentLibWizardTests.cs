@@ -10,6 +10,7 @@ using MelmeTia.PipingLibWizard;
 using MelmeTia.Resources;
 using MelmeTia.Utility;
 using Microsoft.Office.Interop.Excel;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace MelmeTia.Tests
@@ -145,6 +146,30 @@ namespace MelmeTia.Tests
         }
 
         [Fact]
+        public void Step2Import_ReadsRowsFromTheActiveSheetLikeTheHeader()
+        {
+            List<string> required = RequiredColumns();
+            string path = WriteWorkbook("active.xlsx", required.ToArray(), new[] { "J1", "j1.sldprt", "Default", "Jack" });
+            // Saved with an empty sheet in front and the connector sheet active.
+            XSSFWorkbook book;
+            using (FileStream stream = File.OpenRead(path))
+                book = new XSSFWorkbook(stream);
+            book.CreateSheet("Notes");
+            book.SetSheetOrder("Notes", 0);
+            book.SetActiveSheet(1);
+            using (FileStream stream = File.Create(path))
+                book.Write(stream);
+
+            ExcelCompLibInterface excel = new ExcelCompLibInterface(path);
+            Assert.True(excel.startApplication(true));
+            DataTable rows = excel.LoadData();
+            excel.EndApplication();
+
+            Assert.Equal(required, rows.Columns.Cast<System.Data.DataColumn>().Select(column => column.ColumnName));
+            Assert.Equal(new object[] { "J1", "j1.sldprt", "Default", "Jack" }, ((System.Data.DataRow)Assert.Single(rows.Rows)).ItemArray.Take(4));
+        }
+
+        [Fact]
         public void PipingLibXml_SavesAndLoadsReducerAndPipeLibrary()
         {
             PipingLibWizardData.CreateAllTable();
@@ -178,6 +203,55 @@ namespace MelmeTia.Tests
             Assert.Single(pipe.PipingLibDataTable.Rows);
             Assert.Equal("Pipe-1", pipe.PipingLibDataTable.Rows[0][1]);
             Assert.Equal("Sch40", pipe.GetOneChildByRowIndex(0).PipingLibDataTable.Rows[0][1]);
+        }
+
+        [Fact]
+        public void PipingLibXml_SavesAgainFromTheSameInstance()
+        {
+            PipingLibWizardData.CreateAllTable();
+            string path = Path.Combine(m_dir, "piping.xml");
+            PipingLibXmlUtility xml = new PipingLibXmlUtility();
+            Assert.True(xml.SaveToXml(path));
+            Assert.True(xml.SaveToXml(path));
+        }
+
+        [Fact]
+        public void PipingLibTable_RowWithoutChildDeleted_LaterChildrenMoveUp()
+        {
+            PipingLibTableBase pipe = new PipingLibPipeCompTable();
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(0, pipe.InsertOneRowData(i, Values(pipe, "Pipe-" + i)));
+            }
+            PipingLibTableBase config = new PipingLibPipeConfigTable();
+            pipe.InsertOneChildTable(2, config);
+
+            pipe.PipingLibDataTable.Rows.RemoveAt(1);
+            Assert.Equal(1, pipe.DataTableRowDeletedNotify());
+            Assert.Same(config, pipe.GetOneChildByRowIndex(1));
+        }
+
+        [Fact]
+        public void PipingLibWelcome_ReturningWithTheSameMode_KeepsTheLoadedLibrary()
+        {
+            PipingLibWizardData data = new PipingLibWizardData();
+            data.selectType = 2;
+            data.PipingLibFilePath = "piping.xml";
+            PipingLibTableBase reducer = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+            Assert.Equal(0, reducer.InsertOneRowData(0, Values(reducer, "Red-1")));
+
+            new PipingLibWizard.StepsModel.PipingLibWelcomeStepModel(data).IsCurrentPage = true;
+
+            Assert.Equal("piping.xml", data.PipingLibFilePath);
+            Assert.Single(PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp).PipingLibDataTable.Rows);
+        }
+
+        [Fact]
+        public void PipingLibExcel_OpenFails_NextStartDoesNotReuseExcel()
+        {
+            ExcelPipingLibInterface excel = new ExcelPipingLibInterface(Path.Combine(m_dir, "none.xlsx"));
+            Assert.False(excel.startApplication(true));
+            Assert.False(excel.startApplication(true));
         }
 
         // One value a column after the ID: the first given, the rest named after their column.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Xml;
@@ -10,6 +11,8 @@ using MelmeTia.AdminTool;
 using MelmeTia.AdminTool.SaveData;
 using MelmeTia.AdminTool.UpdateData;
 using MelmeTia.Utility;
+using SolidWorks.Interop.sldworks;
+using SolidWorks.Interop.SWRoutingLib;
 using SQLiteManager;
 using SWCommonComponents;
 using SWCommonProperties;
@@ -231,6 +234,45 @@ namespace MelmeTia.Tests
             Assert.Single(mgr.GetTableData("Configurations_Elbow").Rows);
         }
 
+        // Under a comma-decimal culture the model's sizes read "0,0762"; an update of an existing
+        // configuration stores them in the database's form, as the insert does.
+        [Fact]
+        public void UpdateModelDataToDB_UnderACommaDecimalCulture_UpdatesSizesInTheDatabaseForm()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            SWCompManager manager = SWCompManager.CreateInstance();
+            manager.ClearAllSWComponent();
+            var types = new[] { (EnumUtility.e_ComponentTypes.e_Pipe, "Pipe", EnumUtility.e_ConfigTypes.e_PipingPipeConfig),
+                (EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", EnumUtility.e_ConfigTypes.e_PipingElbowConfig) };
+            for (int i = 0; i < types.Length; i++)
+            {
+                string name = types[i].Item2;
+                mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { name + ".sldprt", "piping\\" + name + ".sldprt", name });
+                mgr.InsertOneRowData("Configurations_" + name, new[] { "ConfigName", "ComponentID", "Size1" }, new[] { "2in", (i + 1).ToString(), "0.0508" });
+                SWComponentBase component = Component(types[i].Item1, name, "piping\\" + name + ".sldprt", types[i].Item3, "Configurations_" + name, false);
+                component.GetAllCompConfiguration()[0].GetAllConfigProperty().FindAll(p => p.PropertyName.EndsWith("Size1")).ForEach(p => p.PropValue = "0,0762");
+                manager.InsertOneUpdateSWComponent(component);
+            }
+            SWApiUtility.IsRoutingOn();
+            CultureInfo saved = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0, new SaveToDataBase().UpdateModelDataToDB(Worker()));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = saved;
+            }
+
+            mgr.SetDataBaseSource(PipingDBUtility.GetDataBasePathName());
+            foreach (var type in types)
+            {
+                DataRow config = (DataRow)Assert.Single(mgr.GetTableData("Configurations_" + type.Item2).Rows);
+                Assert.Equal("0.0762", Convert.ToString(config["Size1"], CultureInfo.InvariantCulture));
+            }
+        }
+
         [Fact]
         public void GenerateRemoveComponent_MatchesNameAndLibraryRelativePath_Only()
         {
@@ -366,6 +408,99 @@ namespace MelmeTia.Tests
             worker.CancelAsync();
 
             Assert.Equal(-100, new LoadDBModelData().InitLoadDBModelData(worker, new List<string> { "piping\\f.sldprt" }));
+        }
+
+        // The import takes a missing schedule or class from the configuration name, written as the
+        // parser's comment assumes: label, equals sign, value.
+        [Fact]
+        public void ParseConfigNameFromFilter_SkipsTheEqualsSignAfterTheLabel()
+        {
+            Assert.Equal("Sch 40/XS", new ParseNormalConfigName().ParseConfigNameFromFilter("Sch", "NPD = 20 mm, Sch = 40/XS"));
+        }
+
+        // Two valves moved in one save, the first with a point on the first of its two
+        // configurations: each scan passes over the rows an earlier move marked deleted.
+        [Fact]
+        public void MoveModelDataToCorrectTable_MovesTwoComponentsOfOneTypeInOneSave()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            DataTable grid = new DataTable();
+            grid.Columns.Add("ComponentName");
+            grid.Columns.Add("ComponentType");
+            foreach (string name in new[] { "v.sldprt", "w.sldprt" })
+            {
+                mgr.InsertOneRowData("Components", new[] { "ComponentName", "Path", "ComponentType" }, new[] { name, "piping\\" + name, "Valves" });
+                grid.Rows.Add(name, "Other Fittings");
+            }
+            foreach (string[] config in new[] { new[] { "2in", "1" }, new[] { "3in", "1" }, new[] { "2in", "2" } })
+            {
+                mgr.InsertOneRowData("Configurations_Valves", new[] { "ConfigName", "ComponentID", "Size1", "CP1_Size1", "CP2_Size1", "SearchInCPTable" },
+                    new[] { config[0], config[1], "0.0508", "0.0508", "0.0508", "1" });
+            }
+            mgr.InsertOneRowData("ConnectionPoints", new[] { "ConfigTableName", "ConfigurationID", "CPointName", "Size1" }, new[] { "Configurations_Valves", "1", "CPoint3", "0.0254" });
+
+            FilterDataMgr dataMgr = FilterDataMgr.GetInstance;
+            dataMgr.FillDBOriginTables();
+            object[] args = { grid, dataMgr, new List<string>() };
+            typeof(SaveRTLibraryData).GetMethod("MoveModelDataToCorrectTable", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new SaveRTLibraryData(), args);
+            mgr.UpdateDataSet(dataMgr.DBOriginTables, ((List<string>)args[2]).ToArray());
+
+            Assert.Empty(mgr.GetTableData("Configurations_Valves").Rows);
+            Assert.Equal(3, mgr.GetTableData("Configurations_Fitting").Rows.Count);
+            DataRow point = (DataRow)Assert.Single(mgr.GetTableData("ConnectionPoints").Rows);
+            Assert.Equal("Configurations_Fitting", point["ConfigTableName"].ToString());
+        }
+
+        // Update Data writes the type and subtype the database holds (as user names) into the
+        // model; here only the subtype differs from the model's.
+        [Fact]
+        public void SetComponentDataToModel_WritesASubtypeThatOnlyTheDatabaseChanged()
+        {
+            c_PipingLibSQLiteMgr mgr = NewLibrary(out _);
+            mgr.InsertOneRowData("Component_SubType", new[] { "SubType", "Type", "UserName" }, new[] { "2", "7", "Long Radius" });
+            SWComponentBase elbow = Component(EnumUtility.e_ComponentTypes.e_Elbow, "Elbow", "piping\\e.sldprt", EnumUtility.e_ConfigTypes.e_PipingElbowConfig, "Configurations_Elbow", false);
+            var props = new List<SWCommonBaseProperty>();
+            foreach (string name in new[] { "IsogenSkey", "Description", "Comment", "RouteOnDrop" })
+            {
+                Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, name, "");
+            }
+            Add(props, EnumUtility.e_PropertyTypes.e_PipingCompProp, "ComponentSubType", "Long Radius");
+            props.ForEach(p => elbow.InsertOneCompProperty(p));
+            ModelDoc2 model = DispatchProxy.Create<ModelDoc2, CadStandIn>();
+
+            typeof(SaveDBDataToModel).GetMethod("SetComponentDataToModel", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new SaveDBDataToModel(), new object[] { model, elbow });
+
+            Assert.Contains("SetRouteComponentSubType(2)", ((CadStandIn)(object)model).Calls);
+        }
+
+        // The CAD objects the model writer reaches: each interface result is another stand-in that
+        // shares the call log, and the routing manager reports type 7 (Elbow), subtype 1.
+        public class CadStandIn : DispatchProxy
+        {
+            public List<string> Calls = new List<string>();
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                Calls.Add(method.Name + "(" + string.Join(",", args ?? new object[0]) + ")");
+                Type type = method.Name == "GetRoutingComponentManager" ? typeof(RoutingComponentManager) : method.ReturnType;
+                if (type.IsInterface)
+                {
+                    CadStandIn next = (CadStandIn)DispatchProxy.Create(type, typeof(CadStandIn));
+                    next.Calls = Calls;
+                    return next;
+                }
+                if (method.Name == "GetComponentType")
+                {
+                    return 7;
+                }
+                if (method.Name == "GetRouteComponentSubType")
+                {
+                    return 1;
+                }
+                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            }
         }
     }
 }
