@@ -151,8 +151,7 @@ namespace MelmeTia.PipingLibWizard.Steps
 
         private void SaveFile_Click(object sender, RoutedEventArgs e)
         {
-            int num = this.m_tablStepModel.WizardData.selectType;
-            switch (num)
+            switch (this.m_tablStepModel.WizardData.selectType)
             {
                 // Modes 0 and 2 fall back to a Save As dialog when the current path does not
                 // exist. Mode 1 saves only to an existing file and otherwise does nothing.
@@ -233,8 +232,7 @@ namespace MelmeTia.PipingLibWizard.Steps
         private void TableList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBox comboBox = (ComboBox)sender;
-            int selectedIndex = comboBox.SelectedIndex;
-            switch (selectedIndex)
+            switch (comboBox.SelectedIndex)
             {
                 case 0:
                     this.LoadDataFromTable(LibraryItemType.PipingComp, 0, 0);
@@ -396,8 +394,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                 object obj = null;
                 if (this.compGrid.SelectedCells.Count > 0)
                 {
-                    DataGridCellInfo dataGridCellInfo = this.compGrid.SelectedCells[0];
-                    object item = dataGridCellInfo.Item;
+                    object item = this.compGrid.SelectedCells[0].Item;
                     if (item.ToString() == "System.Data.DataRowView")
                     {
                         obj = ((DataRowView)item).Row.ItemArray[0];
@@ -440,8 +437,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                 object obj = null;
                 if (this.compGrid.SelectedCells.Count > 0)
                 {
-                    DataGridCellInfo dataGridCellInfo = this.compGrid.SelectedCells[0];
-                    object item = dataGridCellInfo.Item;
+                    object item = this.compGrid.SelectedCells[0].Item;
                     if (item.ToString() == "System.Data.DataRowView")
                     {
                         obj = ((DataRowView)item).Row.ItemArray[0];
@@ -450,8 +446,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                 object obj2 = null;
                 if (this.configGrid.SelectedCells.Count > 0)
                 {
-                    DataGridCellInfo dataGridCellInfo2 = this.configGrid.SelectedCells[0];
-                    object item2 = dataGridCellInfo2.Item;
+                    object item2 = this.configGrid.SelectedCells[0].Item;
                     if (item2.ToString() == "System.Data.DataRowView")
                     {
                         obj2 = ((DataRowView)item2).Row.ItemArray[0];
@@ -482,8 +477,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                 DataGridRow row = e.Row;
                 if (row != null)
                 {
-                    object obj = null;
-                    obj = ((DataRowView)row.Item).Row.ItemArray[0];
+                    object obj = ((DataRowView)row.Item).Row.ItemArray[0];
                     if (obj != null)
                     {
                         try
@@ -529,8 +523,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                     DataGridRow row = e.Row;
                     if (row != null)
                     {
-                        object obj = null;
-                        obj = ((DataRowView)row.Item).Row.ItemArray[0];
+                        object obj = ((DataRowView)row.Item).Row.ItemArray[0];
                         if (obj != null)
                         {
                             try
@@ -572,8 +565,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                     DataGridRow row = e.Row;
                     if (row != null)
                     {
-                        object obj = null;
-                        obj = ((DataRowView)row.Item).Row.ItemArray[0];
+                        object obj = ((DataRowView)row.Item).Row.ItemArray[0];
                         if (obj != null)
                         {
                             try
@@ -681,8 +673,7 @@ namespace MelmeTia.PipingLibWizard.Steps
                 object obj = null;
                 if (dg.SelectedCells.Count > 0)
                 {
-                    DataGridCellInfo dataGridCellInfo = dg.SelectedCells[0];
-                    object item = dataGridCellInfo.Item;
+                    object item = dg.SelectedCells[0].Item;
                     // DataRowView does not override ToString, so this compares the type name and
                     // skips any grid item that is not a data row. Column 0 holds the 1-based row
                     // number, so "3" gives index 2.
@@ -1226,8 +1217,7 @@ namespace MelmeTia.PipingLibWizard.Steps
         {
             // Modes 0 and 1 fix the library path. Only mode 2 lets the user edit the path or open
             // another file.
-            int num = this.m_tablStepModel.WizardData.selectType;
-            switch (num)
+            switch (this.m_tablStepModel.WizardData.selectType)
             {
                 case 0:
                 case 1:
@@ -1261,9 +1251,8 @@ namespace MelmeTia.PipingLibWizard.Steps
                 return false;
             }
             string text = header.Column.Header.ToString();
-            string name = dataGrid.Name;
             PipingLibTableBase pipingLibTableBase = null;
-            switch (name)
+            switch (dataGrid.Name)
             {
                 case "compGrid":
                     {
@@ -1359,9 +1348,8 @@ namespace MelmeTia.PipingLibWizard.Steps
                 return false;
             }
             string text = header.Column.Header.ToString();
-            string name = dataGrid.Name;
             PipingLibTableBase pipingLibTableBase = null;
-            switch (name)
+            switch (dataGrid.Name)
             {
                 case "compGrid":
                     {
@@ -1481,14 +1469,10 @@ namespace MelmeTia.PipingLibWizard.Steps
             MelmeTia.Utility.SWApiUtility.SetNormalCursor();
             if (result)
             {
-                string messageBoxText = RTCSResource.LoadResource("CMM_SaveSuccessMsg");
-                string caption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-                System.Windows.MessageBox.Show(messageBoxText, caption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveSuccessMsg"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return result;
             }
-            string messageBoxText2 = RTCSResource.LoadResource("CMM_SaveXmlFail");
-            string caption2 = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-            System.Windows.MessageBox.Show(messageBoxText2, caption2, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+            System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveXmlFail"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             return result;
         }
 
@@ -1510,15 +1494,11 @@ namespace MelmeTia.PipingLibWizard.Steps
             MelmeTia.Utility.SWApiUtility.SetNormalCursor();
             if (flag)
             {
-                string messageBoxText = RTCSResource.LoadResource("CMM_SaveSuccessMsg");
-                string caption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-                System.Windows.MessageBox.Show(messageBoxText, caption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveSuccessMsg"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
             else
             {
-                string messageBoxText2 = RTCSResource.LoadResource("CMM_SaveExcelFail");
-                string caption2 = RTCSResource.LoadResource("CMM_MessageBox_Caption");
-                System.Windows.MessageBox.Show(messageBoxText2, caption2, MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveExcelFail"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
             return flag;
         }
