@@ -44,8 +44,8 @@ namespace MelmeTia.PipingLibWizard.Steps
                 {
                     // Lazily loaded from the library type active at first read. The handler is
                     // attached here because this path does not go through the setter.
-                    PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-                    this.m_compTable = pipingLibTableByType.PipingLibDataTable;
+                    PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                    this.m_compTable = compLibTable.PipingLibDataTable;
                     this.m_compTable.RowDeleted += new DataRowChangeEventHandler(this.m_compTable_RowDeleted);
                 }
                 return this.m_compTable;
@@ -74,9 +74,9 @@ namespace MelmeTia.PipingLibWizard.Steps
                 {
                     // This lazy path attaches no RowDeleted handler. A handler is attached only
                     // when a table arrives through the setter.
-                    PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-                    PipingLibTableBase oneChildByRowIndex = pipingLibTableByType.GetOneChildByRowIndex(0);
-                    this.m_configTable = oneChildByRowIndex.PipingLibDataTable;
+                    PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                    PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(0);
+                    this.m_configTable = configLibTable.PipingLibDataTable;
                 }
                 return this.m_configTable;
             }
@@ -102,10 +102,10 @@ namespace MelmeTia.PipingLibWizard.Steps
                 {
                     // Always the reducer library, since only it has connection points. The first
                     // read shows component 0, configuration 0.
-                    PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
-                    PipingLibTableBase oneChildByRowIndex = pipingLibTableByType.GetOneChildByRowIndex(0);
-                    PipingLibTableBase oneChildByRowIndex2 = oneChildByRowIndex.GetOneChildByRowIndex(0);
-                    this.m_cpointTable = oneChildByRowIndex2.PipingLibDataTable;
+                    PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+                    PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(0);
+                    PipingLibTableBase cpointLibTable = configLibTable.GetOneChildByRowIndex(0);
+                    this.m_cpointTable = cpointLibTable.PipingLibDataTable;
                 }
                 return this.m_cpointTable;
             }
@@ -158,21 +158,21 @@ namespace MelmeTia.PipingLibWizard.Steps
                 case 0:
                 case 2:
                     {
-                        string path = this.m_tablStepModel.WizardData.PipingLibFilePath;
-                        if (File.Exists(path))
+                        string strFilePath = this.m_tablStepModel.WizardData.PipingLibFilePath;
+                        if (File.Exists(strFilePath))
                         {
                             // The extension is compared case-sensitively, so only lowercase xls
                             // and xlsx go to Excel. Anything else is saved as XML, including a
                             // path with no dot, where the whole path is compared.
-                            int num2 = path.LastIndexOf('.');
-                            string text = path.Substring(num2 + 1);
-                            if (text.Equals("xls") || text.Equals("xlsx"))
+                            int iDotIndex = strFilePath.LastIndexOf('.');
+                            string strExtension = strFilePath.Substring(iDotIndex + 1);
+                            if (strExtension.Equals("xls") || strExtension.Equals("xlsx"))
                             {
-                                this.SaveExcelData(path);
+                                this.SaveExcelData(strFilePath);
                             }
                             else
                             {
-                                this.SaveXmlData(path);
+                                this.SaveXmlData(strFilePath);
                             }
                         }
                         else
@@ -181,42 +181,42 @@ namespace MelmeTia.PipingLibWizard.Steps
                             string defaultFileName = "";
                             string filter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
                             string title = RTCSResource.LoadResource("CMM_String_SaveAs");
-                            string text2;
-                            int num3 = 1;
+                            string strSaveAsPath;
+                            int iFilterIndex = 1;
                             // Filter indices 1 and 2 count as Excel and any other as XML, so the
                             // entries of CLBW_SaveAs_Filter must keep that order.
-                            if (FileApiUtility.SaveFileDialog(iniDir, defaultFileName, filter, title, out text2, out num3) == 0)
+                            if (FileApiUtility.SaveFileDialog(iniDir, defaultFileName, filter, title, out strSaveAsPath, out iFilterIndex) == 0)
                             {
-                                if (num3 == 1 || num3 == 2)
+                                if (iFilterIndex == 1 || iFilterIndex == 2)
                                 {
-                                    this.SaveExcelData(text2);
+                                    this.SaveExcelData(strSaveAsPath);
                                 }
                                 else
                                 {
-                                    this.SaveXmlData(text2);
+                                    this.SaveXmlData(strSaveAsPath);
                                 }
                                 // Here the path is recorded whether or not the save succeeded.
                                 // SaveAsDataToFile records it only on success.
-                                this.FilePath.Text = text2;
-                                this.m_tablStepModel.WizardData.PipingLibFilePath = text2;
+                                this.FilePath.Text = strSaveAsPath;
+                                this.m_tablStepModel.WizardData.PipingLibFilePath = strSaveAsPath;
                             }
                         }
                         break;
                     }
                 case 1:
                     {
-                        string path2 = this.m_tablStepModel.WizardData.PipingLibFilePath;
-                        if (File.Exists(path2))
+                        string strFilePath = this.m_tablStepModel.WizardData.PipingLibFilePath;
+                        if (File.Exists(strFilePath))
                         {
-                            int num4 = path2.LastIndexOf('.');
-                            string text3 = path2.Substring(num4 + 1);
-                            if (text3.Equals("xls") || text3.Equals("xlsx"))
+                            int iDotIndex = strFilePath.LastIndexOf('.');
+                            string strExtension = strFilePath.Substring(iDotIndex + 1);
+                            if (strExtension.Equals("xls") || strExtension.Equals("xlsx"))
                             {
-                                this.SaveExcelData(path2);
+                                this.SaveExcelData(strFilePath);
                             }
                             else
                             {
-                                this.SaveXmlData(path2);
+                                this.SaveXmlData(strFilePath);
                             }
                         }
                         break;
@@ -257,55 +257,55 @@ namespace MelmeTia.PipingLibWizard.Steps
         private void browseButton_Click(object sender, RoutedEventArgs e)
         {
             SldWorks swAppObject = SWApiUtility.GetSWAppObject();
-            string text = "";
+            string strInitDir = "";
             if (swAppObject != null)
             {
                 // The last backslash-separated segment of this path is cut off to get the dialog's
                 // start folder: C:\Lib\Parts gives C:\Lib\. A path ending in a backslash has an
                 // empty last segment and is kept whole.
-                string userPreferenceStringValue = swAppObject.GetUserPreferenceStringValue(LibraryFolderPreference);
-                string[] array = userPreferenceStringValue.Split(new char[]
+                string strPreferencePath = swAppObject.GetUserPreferenceStringValue(LibraryFolderPreference);
+                string[] pathParts = strPreferencePath.Split(new char[]
                 {
                     '\\'
                 });
-                int length = array[array.Length - 1].Length;
-                text = userPreferenceStringValue.Substring(0, userPreferenceStringValue.Length - length);
+                int lastPartLength = pathParts[pathParts.Length - 1].Length;
+                strInitDir = strPreferencePath.Substring(0, strPreferencePath.Length - lastPartLength);
             }
             string strFilePath;
             string strFilter = RTCSResource.LoadResource("CLBW_SelSldDoc_Filter");
             string strTitle = RTCSResource.LoadResource("CMM_TITLE_Open");
 
             //选择文件对话框
-            if (FileApiUtility.OpenFileDialog("", text, strFilter, strTitle, false, out strFilePath) != 0)
+            if (FileApiUtility.OpenFileDialog("", strInitDir, strFilter, strTitle, false, out strFilePath) != 0)
             {
                 return;
             }
             // Only the file name after the last backslash is stored, not its folder.
-            int num = strFilePath.LastIndexOf('\\');
-            string fileName = strFilePath.Substring(num + 1);
-            int num2 = -1;
+            int iLastSlashIndex = strFilePath.LastIndexOf('\\');
+            string fileName = strFilePath.Substring(iLastSlashIndex + 1);
+            int iRowIndex = -1;
             try
             {
                 // The target is the row selected in compGrid, not necessarily the row whose button
                 // was clicked. With no selection, or a non-numeric column 0, nothing is written.
-                object obj = ((DataRowView)this.compGrid.SelectedItem).Row.ItemArray[0];
-                if (obj != null)
+                object rowNumber = ((DataRowView)this.compGrid.SelectedItem).Row.ItemArray[0];
+                if (rowNumber != null)
                 {
-                    num2 = Convert.ToInt32(obj) - 1;
+                    iRowIndex = Convert.ToInt32(rowNumber) - 1;
                 }
             }
             catch
             {
             }
-            PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-            if (pipingLibTableByType != null && num2 != -1)
+            PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+            if (compLibTable != null && iRowIndex != -1)
             {
-                int swDocNameColumnIndex = pipingLibTableByType.GetSWDocNameColumnIndex();
+                int swDocNameColumnIndex = compLibTable.GetSWDocNameColumnIndex();
                 if (swDocNameColumnIndex != -1)
                 {
                     // The value is written through the library model rather than into the
                     // DataTable directly.
-                    pipingLibTableByType.EditTableOneCellValue(fileName, num2, swDocNameColumnIndex);
+                    compLibTable.EditTableOneCellValue(fileName, iRowIndex, swDocNameColumnIndex);
                 }
             }
         }
@@ -391,18 +391,18 @@ namespace MelmeTia.PipingLibWizard.Steps
         {
             try
             {
-                object obj = null;
+                object rowNumber = null;
                 if (this.compGrid.SelectedCells.Count > 0)
                 {
                     object item = this.compGrid.SelectedCells[0].Item;
                     if (item.ToString() == "System.Data.DataRowView")
                     {
-                        obj = ((DataRowView)item).Row.ItemArray[0];
+                        rowNumber = ((DataRowView)item).Row.ItemArray[0];
                     }
                 }
-                if (obj != null)
+                if (rowNumber != null)
                 {
-                    int pipingCompRowIndex = Convert.ToInt32(obj) - 1;
+                    int pipingCompRowIndex = Convert.ToInt32(rowNumber) - 1;
                     // Reloads configurations for the selected component.
                     // ReLoadConfigDataGridFromDataTable always returns true, so the connection
                     // points of configuration 0 are reloaded too.
@@ -434,28 +434,28 @@ namespace MelmeTia.PipingLibWizard.Steps
             }
             try
             {
-                object obj = null;
+                object compRowNumber = null;
                 if (this.compGrid.SelectedCells.Count > 0)
                 {
-                    object item = this.compGrid.SelectedCells[0].Item;
-                    if (item.ToString() == "System.Data.DataRowView")
+                    object compItem = this.compGrid.SelectedCells[0].Item;
+                    if (compItem.ToString() == "System.Data.DataRowView")
                     {
-                        obj = ((DataRowView)item).Row.ItemArray[0];
+                        compRowNumber = ((DataRowView)compItem).Row.ItemArray[0];
                     }
                 }
-                object obj2 = null;
+                object configRowNumber = null;
                 if (this.configGrid.SelectedCells.Count > 0)
                 {
-                    object item2 = this.configGrid.SelectedCells[0].Item;
-                    if (item2.ToString() == "System.Data.DataRowView")
+                    object configItem = this.configGrid.SelectedCells[0].Item;
+                    if (configItem.ToString() == "System.Data.DataRowView")
                     {
-                        obj2 = ((DataRowView)item2).Row.ItemArray[0];
+                        configRowNumber = ((DataRowView)configItem).Row.ItemArray[0];
                     }
                 }
-                if (obj2 != null && obj != null)
+                if (configRowNumber != null && compRowNumber != null)
                 {
-                    int selectedCompIndex = Convert.ToInt32(obj) - 1;
-                    int selectedConfigIndex = Convert.ToInt32(obj2) - 1;
+                    int selectedCompIndex = Convert.ToInt32(compRowNumber) - 1;
+                    int selectedConfigIndex = Convert.ToInt32(configRowNumber) - 1;
                     this.ReLoadCPointDataGridFromDataTable(selectedCompIndex, selectedConfigIndex);
                 }
                 else
@@ -477,15 +477,15 @@ namespace MelmeTia.PipingLibWizard.Steps
                 DataGridRow row = e.Row;
                 if (row != null)
                 {
-                    object obj = ((DataRowView)row.Item).Row.ItemArray[0];
-                    if (obj != null)
+                    object rowNumber = ((DataRowView)row.Item).Row.ItemArray[0];
+                    if (rowNumber != null)
                     {
                         try
                         {
                             // Convert.ToInt32 throws when the first cell is not a number, for
                             // example DBNull or text. That case adds a real row through the
                             // library model instead of letting the grid edit its own row.
-                            Convert.ToInt32(obj);
+                            Convert.ToInt32(rowNumber);
                         }
                         catch
                         {
@@ -523,12 +523,12 @@ namespace MelmeTia.PipingLibWizard.Steps
                     DataGridRow row = e.Row;
                     if (row != null)
                     {
-                        object obj = ((DataRowView)row.Item).Row.ItemArray[0];
-                        if (obj != null)
+                        object rowNumber = ((DataRowView)row.Item).Row.ItemArray[0];
+                        if (rowNumber != null)
                         {
                             try
                             {
-                                Convert.ToInt32(obj);
+                                Convert.ToInt32(rowNumber);
                             }
                             catch
                             {
@@ -565,12 +565,12 @@ namespace MelmeTia.PipingLibWizard.Steps
                     DataGridRow row = e.Row;
                     if (row != null)
                     {
-                        object obj = ((DataRowView)row.Item).Row.ItemArray[0];
-                        if (obj != null)
+                        object rowNumber = ((DataRowView)row.Item).Row.ItemArray[0];
+                        if (rowNumber != null)
                         {
                             try
                             {
-                                Convert.ToInt32(obj);
+                                Convert.ToInt32(rowNumber);
                             }
                             catch
                             {
@@ -614,48 +614,48 @@ namespace MelmeTia.PipingLibWizard.Steps
         /// </summary>
         private bool ResetDataGridRowIndex(LibraryItemType iTableType)
         {
-            PipingLibTableBase pipingLibTableBase = null;
+            PipingLibTableBase libTable = null;
             switch (iTableType)
             {
                 case LibraryItemType.PipingPipeComp:
-                    pipingLibTableBase = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
+                    libTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
                     break;
                 case LibraryItemType.PipingComp:
-                    pipingLibTableBase = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+                    libTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
                     break;
                 case LibraryItemType.PipingPipeConfig:
                     {
                         // The parent is found from the current grid selection, so the deleted row
                         // must belong to the selected component.
-                        int curSelectedRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
-                        PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
-                        pipingLibTableBase = pipingLibTableByType.GetOneChildByRowIndex(curSelectedRowIndex);
-                        pipingLibTableByType.ResetChildNumberColumnValue(curSelectedRowIndex);
+                        int iCompRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
+                        libTable = compLibTable.GetOneChildByRowIndex(iCompRowIndex);
+                        compLibTable.ResetChildNumberColumnValue(iCompRowIndex);
                         break;
                     }
                 case LibraryItemType.PipingConfig:
                     {
-                        int curSelectedRowIndex2 = this.GetCurSelectedRowIndex(this.compGrid);
-                        PipingLibTableBase pipingLibTableByType2 = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
-                        pipingLibTableBase = pipingLibTableByType2.GetOneChildByRowIndex(curSelectedRowIndex2);
-                        pipingLibTableByType2.ResetChildNumberColumnValue(curSelectedRowIndex2);
+                        int iCompRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+                        libTable = compLibTable.GetOneChildByRowIndex(iCompRowIndex);
+                        compLibTable.ResetChildNumberColumnValue(iCompRowIndex);
                         break;
                     }
                 case LibraryItemType.PipingCPoint:
                     {
-                        int curSelectedRowIndex3 = this.GetCurSelectedRowIndex(this.compGrid);
-                        int curSelectedRowIndex4 = this.GetCurSelectedRowIndex(this.configGrid);
-                        PipingLibTableBase pipingLibConfigTableByRowIndex = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingComp, curSelectedRowIndex3);
-                        pipingLibTableBase = pipingLibConfigTableByRowIndex.GetOneChildByRowIndex(curSelectedRowIndex4);
-                        pipingLibConfigTableByRowIndex.ResetChildNumberColumnValue(curSelectedRowIndex4);
+                        int iCompRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
+                        int iConfigRowIndex = this.GetCurSelectedRowIndex(this.configGrid);
+                        PipingLibTableBase configLibTable = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingComp, iCompRowIndex);
+                        libTable = configLibTable.GetOneChildByRowIndex(iConfigRowIndex);
+                        configLibTable.ResetChildNumberColumnValue(iConfigRowIndex);
                         break;
                     }
             }
-            if (pipingLibTableBase == null)
+            if (libTable == null)
             {
                 return false;
             }
-            pipingLibTableBase.DataTableRowDeletedNotify();
+            libTable.DataTableRowDeletedNotify();
             this.ShowDataGridTableData(true, true, true);
             return true;
         }
@@ -670,7 +670,7 @@ namespace MelmeTia.PipingLibWizard.Steps
             int result = -1;
             try
             {
-                object obj = null;
+                object rowNumber = null;
                 if (dg.SelectedCells.Count > 0)
                 {
                     object item = dg.SelectedCells[0].Item;
@@ -679,12 +679,12 @@ namespace MelmeTia.PipingLibWizard.Steps
                     // number, so "3" gives index 2.
                     if (item.ToString() == "System.Data.DataRowView")
                     {
-                        obj = ((DataRowView)item).Row.ItemArray[0];
+                        rowNumber = ((DataRowView)item).Row.ItemArray[0];
                     }
                 }
-                if (obj != null)
+                if (rowNumber != null)
                 {
-                    result = Convert.ToInt32(obj) - 1;
+                    result = Convert.ToInt32(rowNumber) - 1;
                 }
             }
             catch
@@ -701,119 +701,119 @@ namespace MelmeTia.PipingLibWizard.Steps
         private bool AddOneNewRowForGrid(LibraryItemType iTableType, out int iNewRowIndex)
         {
             iNewRowIndex = -1;
-            PipingLibTableBase pipingLibTableBase = null;
-            PipingLibTableBase pipingLibTableBase2 = null;
-            PipingLibTableBase pipingLibTableBase3 = null;
-            string text = "";
-            string text2 = "";
-            int num = -1;
-            int num2 = -1;
+            PipingLibTableBase libTable = null;
+            PipingLibTableBase newConfigTable = null;
+            PipingLibTableBase newCPointTable = null;
+            string strDefaultName = "";
+            string strDefaultType = "";
+            int iNameColumnIndex = -1;
+            int iTypeColumnIndex = -1;
             switch (iTableType)
             {
                 case LibraryItemType.PipingComp:
                     {
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+                        libTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
                         //生成新的一行索引
                         iNewRowIndex = this.m_compTable.Rows.Count;
-                        pipingLibTableBase2 = new PipingLibConfigTable();
+                        newConfigTable = new PipingLibConfigTable();
                         // The new component's configuration and connection point tables copy their
                         // column names from component 0 and its configuration 0. At least one
                         // component with a configuration must therefore exist as a template.
-                        PipingLibTableBase oneChildByRowIndex = pipingLibTableBase.GetOneChildByRowIndex(0);
-                        pipingLibTableBase2.CopyColumnNameFrom(oneChildByRowIndex);
-                        pipingLibTableBase3 = new PipingLibCPointTable();
-                        PipingLibTableBase oneChildByRowIndex2 = oneChildByRowIndex.GetOneChildByRowIndex(0);
-                        pipingLibTableBase3.CopyColumnNameFrom(oneChildByRowIndex2);
+                        PipingLibTableBase templateConfigTable = libTable.GetOneChildByRowIndex(0);
+                        newConfigTable.CopyColumnNameFrom(templateConfigTable);
+                        newCPointTable = new PipingLibCPointTable();
+                        PipingLibTableBase templateCPointTable = templateConfigTable.GetOneChildByRowIndex(0);
+                        newCPointTable.CopyColumnNameFrom(templateCPointTable);
                         // The connection point table goes under the new configuration table before
                         // that table goes under the component. A new component thus has one
                         // connection point child table even though its configuration table has no
                         // rows yet.
-                        pipingLibTableBase2.InsertOneChildTable(0, pipingLibTableBase3);
-                        pipingLibTableBase.InsertOneChildTable(iNewRowIndex, pipingLibTableBase2);
-                        text = RTCSResource.LoadResource("PPLW_DefaultRowName_Comp");
-                        text2 = RTCSResource.LoadResource("PPLW_DefaultRowName_CompTypeReducer");
-                        num = pipingLibTableBase.GetCompNameColumnIndex();
-                        num2 = pipingLibTableBase.GetCompTypeColumnIndex();
+                        newConfigTable.InsertOneChildTable(0, newCPointTable);
+                        libTable.InsertOneChildTable(iNewRowIndex, newConfigTable);
+                        strDefaultName = RTCSResource.LoadResource("PPLW_DefaultRowName_Comp");
+                        strDefaultType = RTCSResource.LoadResource("PPLW_DefaultRowName_CompTypeReducer");
+                        iNameColumnIndex = libTable.GetCompNameColumnIndex();
+                        iTypeColumnIndex = libTable.GetCompTypeColumnIndex();
                         break;
                     }
                 case LibraryItemType.PipingPipeComp:
                     {
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
+                        libTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
                         //生成新的一行索引
                         iNewRowIndex = this.m_compTable.Rows.Count;
-                        pipingLibTableBase2 = new PipingLibPipeConfigTable();
-                        PipingLibTableBase oneChildByRowIndex3 = pipingLibTableBase.GetOneChildByRowIndex(0);
-                        pipingLibTableBase2.CopyColumnNameFrom(oneChildByRowIndex3);
-                        pipingLibTableBase.InsertOneChildTable(iNewRowIndex, pipingLibTableBase2);
-                        text = RTCSResource.LoadResource("PPLW_DefaultRowName_Comp");
-                        text2 = RTCSResource.LoadResource("PPLW_DefaultRowName_CompTypePipe");
-                        num = pipingLibTableBase.GetCompNameColumnIndex();
-                        num2 = pipingLibTableBase.GetCompTypeColumnIndex();
+                        newConfigTable = new PipingLibPipeConfigTable();
+                        PipingLibTableBase templateConfigTable = libTable.GetOneChildByRowIndex(0);
+                        newConfigTable.CopyColumnNameFrom(templateConfigTable);
+                        libTable.InsertOneChildTable(iNewRowIndex, newConfigTable);
+                        strDefaultName = RTCSResource.LoadResource("PPLW_DefaultRowName_Comp");
+                        strDefaultType = RTCSResource.LoadResource("PPLW_DefaultRowName_CompTypePipe");
+                        iNameColumnIndex = libTable.GetCompNameColumnIndex();
+                        iTypeColumnIndex = libTable.GetCompTypeColumnIndex();
                         break;
                     }
                 case LibraryItemType.PipingPipeConfig:
                     {
                         //生成新的一行索引
                         iNewRowIndex = this.m_configTable.Rows.Count;
-                        int curSelectedRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingPipeComp, curSelectedRowIndex);
-                        PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
-                        if (pipingLibTableByType != null)
+                        int iCompRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
+                        libTable = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingPipeComp, iCompRowIndex);
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingPipeComp);
+                        if (compLibTable != null)
                         {
                             // Keeps the selected component's child count in step with its
                             // configuration rows. ResetDataGridRowIndex adjusts the count again
                             // after a delete.
-                            pipingLibTableByType.ChildNumberColumnPlusNumber(1, curSelectedRowIndex);
+                            compLibTable.ChildNumberColumnPlusNumber(1, iCompRowIndex);
                         }
-                        text = RTCSResource.LoadResource("PPLW_DefaultRowName_Config");
-                        num = pipingLibTableBase.GetConfigNameColumnIndex();
+                        strDefaultName = RTCSResource.LoadResource("PPLW_DefaultRowName_Config");
+                        iNameColumnIndex = libTable.GetConfigNameColumnIndex();
                         break;
                     }
                 case LibraryItemType.PipingConfig:
                     {
                         //生成新的一行索引
                         iNewRowIndex = this.m_configTable.Rows.Count;
-                        int curSelectedRowIndex2 = this.GetCurSelectedRowIndex(this.compGrid);
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingComp, curSelectedRowIndex2);
-                        pipingLibTableBase3 = new PipingLibCPointTable();
-                        PipingLibTableBase oneChildByRowIndex4 = pipingLibTableBase.GetOneChildByRowIndex(0);
-                        pipingLibTableBase3.CopyColumnNameFrom(oneChildByRowIndex4);
-                        pipingLibTableBase.InsertOneChildTable(iNewRowIndex, pipingLibTableBase3);
-                        PipingLibTableBase pipingLibTableByType2 = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
-                        if (pipingLibTableByType2 != null)
+                        int iCompRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
+                        libTable = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingComp, iCompRowIndex);
+                        newCPointTable = new PipingLibCPointTable();
+                        PipingLibTableBase templateCPointTable = libTable.GetOneChildByRowIndex(0);
+                        newCPointTable.CopyColumnNameFrom(templateCPointTable);
+                        libTable.InsertOneChildTable(iNewRowIndex, newCPointTable);
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+                        if (compLibTable != null)
                         {
-                            pipingLibTableByType2.ChildNumberColumnPlusNumber(1, curSelectedRowIndex2);
+                            compLibTable.ChildNumberColumnPlusNumber(1, iCompRowIndex);
                         }
-                        text = RTCSResource.LoadResource("PPLW_DefaultRowName_Config");
-                        num = pipingLibTableBase.GetConfigNameColumnIndex();
+                        strDefaultName = RTCSResource.LoadResource("PPLW_DefaultRowName_Config");
+                        iNameColumnIndex = libTable.GetConfigNameColumnIndex();
                         break;
                     }
                 case LibraryItemType.PipingCPoint:
                     {
                         //生成新的一行索引
                         iNewRowIndex = this.m_cpointTable.Rows.Count;
-                        int curSelectedRowIndex3 = this.GetCurSelectedRowIndex(this.compGrid);
-                        int curSelectedRowIndex4 = this.GetCurSelectedRowIndex(this.configGrid);
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibCPointTableByRowIndex(curSelectedRowIndex3, curSelectedRowIndex4);
-                        PipingLibTableBase pipingLibConfigTableByRowIndex = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingComp, curSelectedRowIndex3);
-                        if (pipingLibConfigTableByRowIndex != null)
+                        int iCompRowIndex = this.GetCurSelectedRowIndex(this.compGrid);
+                        int iConfigRowIndex = this.GetCurSelectedRowIndex(this.configGrid);
+                        libTable = PipingLibWizardData.GetPipingLibCPointTableByRowIndex(iCompRowIndex, iConfigRowIndex);
+                        PipingLibTableBase configLibTable = PipingLibWizardData.GetPipingLibConfigTableByRowIndex(LibraryItemType.PipingComp, iCompRowIndex);
+                        if (configLibTable != null)
                         {
-                            pipingLibConfigTableByRowIndex.ChildNumberColumnPlusNumber(1, curSelectedRowIndex4);
+                            configLibTable.ChildNumberColumnPlusNumber(1, iConfigRowIndex);
                         }
-                        text = RTCSResource.LoadResource("PPLW_DefaultRowName_CPoint");
-                        num = pipingLibTableBase.GetCPointNameColumnIndex();
+                        strDefaultName = RTCSResource.LoadResource("PPLW_DefaultRowName_CPoint");
+                        iNameColumnIndex = libTable.GetCPointNameColumnIndex();
                         break;
                     }
             }
-            if (pipingLibTableBase == null)
+            if (libTable == null)
             {
                 return false;
             }
             //向表格中添加一行信息
-            int noOfColIndex = pipingLibTableBase.GetNoOfColumnIndex();
-            int columnCount = pipingLibTableBase.GetColumnCount();
-            int rowCount = pipingLibTableBase.PipingLibDataTable.Rows.Count;
-            List<string> list = new List<string>();
+            int noOfColIndex = libTable.GetNoOfColumnIndex();
+            int columnCount = libTable.GetColumnCount();
+            int rowCount = libTable.PipingLibDataTable.Rows.Count;
+            List<string> rowValues = new List<string>();
             // Column 0 is skipped because it is the row number column. The child count cell starts
             // at "0", the name gets the next row number appended, and the type cell gets the
             // library default. Example: with 2 rows, the name is the resource prefix followed by
@@ -823,32 +823,32 @@ namespace MelmeTia.PipingLibWizard.Steps
             {
                 if (noOfColIndex == i)
                 {
-                    list.Add("0");
+                    rowValues.Add("0");
                 }
-                else if (i == num)
+                else if (i == iNameColumnIndex)
                 {
-                    text += (rowCount + 1).ToString();
-                    list.Add(text);
+                    strDefaultName += (rowCount + 1).ToString();
+                    rowValues.Add(strDefaultName);
                 }
-                else if (i == num2)
+                else if (i == iTypeColumnIndex)
                 {
-                    list.Add(text2);
+                    rowValues.Add(strDefaultType);
                 }
                 else
                 {
-                    list.Add(RTCSResource.LoadResource("CMM_AddRow_NewValue"));
+                    rowValues.Add(RTCSResource.LoadResource("CMM_AddRow_NewValue"));
                 }
             }
-            pipingLibTableBase.InsertOneRowData(iNewRowIndex, list);
-            if (pipingLibTableBase2 != null)
+            libTable.InsertOneRowData(iNewRowIndex, rowValues);
+            if (newConfigTable != null)
             {
                 // Points the lower grids at the new component's still empty tables. The setters
                 // move the RowDeleted handlers over to them.
-                this.configTable = pipingLibTableBase2.PipingLibDataTable;
+                this.configTable = newConfigTable.PipingLibDataTable;
             }
-            if (pipingLibTableBase3 != null)
+            if (newCPointTable != null)
             {
-                this.cpointTable = pipingLibTableBase3.PipingLibDataTable;
+                this.cpointTable = newCPointTable.PipingLibDataTable;
             }
             return true;
         }
@@ -980,11 +980,11 @@ namespace MelmeTia.PipingLibWizard.Steps
                     {
                         // Unlike CreateDataGridColumn, this uses the browse button as the display
                         // template, so it shows without entering edit mode.
-                        System.Windows.DataTemplate resource = this.FindResource("browseTemplate") as DataTemplate;
+                        System.Windows.DataTemplate browseTemplate = this.FindResource("browseTemplate") as DataTemplate;
                         DataGridTemplateColumn dataGridTemplateColumn = new DataGridTemplateColumn();
                         dataGridTemplateColumn.Header = strCoHeader;
                         dataGridTemplateColumn.Width = iWidth;
-                        dataGridTemplateColumn.CellTemplate = resource;
+                        dataGridTemplateColumn.CellTemplate = browseTemplate;
                         dataGrid.Columns.Insert(iCoIndex, dataGridTemplateColumn);
                         break;
                     }
@@ -1013,13 +1013,13 @@ namespace MelmeTia.PipingLibWizard.Steps
                     }
                 case AddColumnType.BrowseCellTemplate:
                     {
-                        System.Windows.DataTemplate resource = this.FindResource("browseTemplate") as DataTemplate;
-                        System.Windows.DataTemplate resource2 = this.FindResource("txtblockTemplate") as DataTemplate;
+                        System.Windows.DataTemplate browseTemplate = this.FindResource("browseTemplate") as DataTemplate;
+                        System.Windows.DataTemplate textBlockTemplate = this.FindResource("txtblockTemplate") as DataTemplate;
                         DataGridTemplateColumn dataGridTemplateColumn = new DataGridTemplateColumn();
                         dataGridTemplateColumn.Header = strCoHeader;
                         dataGridTemplateColumn.Width = iWidth;
-                        dataGridTemplateColumn.CellTemplate = resource2;
-                        dataGridTemplateColumn.CellEditingTemplate = resource;
+                        dataGridTemplateColumn.CellTemplate = textBlockTemplate;
+                        dataGridTemplateColumn.CellEditingTemplate = browseTemplate;
                         dataGrid.Columns.Add(dataGridTemplateColumn);
                         break;
                     }
@@ -1037,24 +1037,24 @@ namespace MelmeTia.PipingLibWizard.Steps
         /// </summary>
         private int LoadDataFromTable(LibraryItemType compType, int iCompTableCurRowIndex, int iConfigTableCurRowIndex)
         {
-            PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(compType);
-            if (pipingLibTableByType != null)
+            PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(compType);
+            if (compLibTable != null)
             {
-                this.InitOneTableDataGridColumn(pipingLibTableByType);
+                this.InitOneTableDataGridColumn(compLibTable);
                 // These tables are assigned through the setters, which move the RowDeleted
                 // handlers over to them. The grids see the new tables only through the
                 // notifications raised at the end.
-                this.compTable = pipingLibTableByType.PipingLibDataTable;
-                PipingLibTableBase oneChildByRowIndex = pipingLibTableByType.GetOneChildByRowIndex(iCompTableCurRowIndex);
-                if (oneChildByRowIndex != null)
+                this.compTable = compLibTable.PipingLibDataTable;
+                PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(iCompTableCurRowIndex);
+                if (configLibTable != null)
                 {
-                    this.InitOneTableDataGridColumn(oneChildByRowIndex);
-                    this.configTable = oneChildByRowIndex.PipingLibDataTable;
-                    PipingLibTableBase oneChildByRowIndex2 = oneChildByRowIndex.GetOneChildByRowIndex(iConfigTableCurRowIndex);
-                    if (oneChildByRowIndex2 != null)
+                    this.InitOneTableDataGridColumn(configLibTable);
+                    this.configTable = configLibTable.PipingLibDataTable;
+                    PipingLibTableBase cpointLibTable = configLibTable.GetOneChildByRowIndex(iConfigTableCurRowIndex);
+                    if (cpointLibTable != null)
                     {
-                        this.InitOneTableDataGridColumn(oneChildByRowIndex2);
-                        this.cpointTable = oneChildByRowIndex2.PipingLibDataTable;
+                        this.InitOneTableDataGridColumn(cpointLibTable);
+                        this.cpointTable = cpointLibTable.PipingLibDataTable;
                     }
                 }
             }
@@ -1069,37 +1069,37 @@ namespace MelmeTia.PipingLibWizard.Steps
         /// </summary>
         private bool ReLoadConfigDataGridFromDataTable(LibraryItemType compType, int iCompGridRowIndex)
         {
-            PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(compType);
-            if (pipingLibTableByType != null)
+            PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(compType);
+            if (compLibTable != null)
             {
-                PipingLibTableBase oneChildByRowIndex = pipingLibTableByType.GetOneChildByRowIndex(iCompGridRowIndex);
-                if (oneChildByRowIndex != null)
+                PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(iCompGridRowIndex);
+                if (configLibTable != null)
                 {
-                    this.InitOneTableDataGridColumn(oneChildByRowIndex);
-                    this.configTable = oneChildByRowIndex.PipingLibDataTable;
+                    this.InitOneTableDataGridColumn(configLibTable);
+                    this.configTable = configLibTable.PipingLibDataTable;
                 }
                 else
                 {
-                    DataTable dataTable = new DataTable();
+                    DataTable emptyConfigTable = new DataTable();
                     for (int i = 0; i < this.m_configTable.Columns.Count; i++)
                     {
                         string columnName = this.m_configTable.Columns[i].ColumnName;
-                        dataTable.Columns.Add(new DataColumn(columnName, typeof(string)));
+                        emptyConfigTable.Columns.Add(new DataColumn(columnName, typeof(string)));
                     }
                     // When the component has no child table (index -1, for example), an empty
                     // all-string table with the same column names stands in, so the grid keeps its
                     // columns but shows no rows. The field is written without a notification, so
                     // the caller must refresh.
-                    this.m_configTable = dataTable;
+                    this.m_configTable = emptyConfigTable;
                     if (compType == LibraryItemType.PipingComp)
                     {
-                        DataTable dataTable2 = new DataTable();
+                        DataTable emptyCPointTable = new DataTable();
                         for (int j = 0; j < this.m_cpointTable.Columns.Count; j++)
                         {
-                            string columnName2 = this.m_cpointTable.Columns[j].ColumnName;
-                            dataTable2.Columns.Add(new DataColumn(columnName2, typeof(string)));
+                            string columnName = this.m_cpointTable.Columns[j].ColumnName;
+                            emptyCPointTable.Columns.Add(new DataColumn(columnName, typeof(string)));
                         }
-                        this.m_cpointTable = dataTable2;
+                        this.m_cpointTable = emptyCPointTable;
                     }
                 }
             }
@@ -1114,38 +1114,38 @@ namespace MelmeTia.PipingLibWizard.Steps
         /// </summary>
         private int ReLoadCPointDataGridFromDataTable(int iCompGridRowIndex, int iConfigRowIndex)
         {
-            PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
-            if (pipingLibTableByType != null)
+            PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(LibraryItemType.PipingComp);
+            if (compLibTable != null)
             {
-                PipingLibTableBase oneChildByRowIndex = pipingLibTableByType.GetOneChildByRowIndex(iCompGridRowIndex);
-                if (oneChildByRowIndex != null)
+                PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(iCompGridRowIndex);
+                if (configLibTable != null)
                 {
-                    PipingLibTableBase oneChildByRowIndex2 = oneChildByRowIndex.GetOneChildByRowIndex(iConfigRowIndex);
-                    if (oneChildByRowIndex2 != null)
+                    PipingLibTableBase cpointLibTable = configLibTable.GetOneChildByRowIndex(iConfigRowIndex);
+                    if (cpointLibTable != null)
                     {
-                        this.InitOneTableDataGridColumn(oneChildByRowIndex2);
-                        this.cpointTable = oneChildByRowIndex2.PipingLibDataTable;
+                        this.InitOneTableDataGridColumn(cpointLibTable);
+                        this.cpointTable = cpointLibTable.PipingLibDataTable;
                     }
                     else
                     {
-                        DataTable dataTable = new DataTable();
+                        DataTable emptyCPointTable = new DataTable();
                         for (int i = 0; i < this.m_cpointTable.Columns.Count; i++)
                         {
                             string columnName = this.m_cpointTable.Columns[i].ColumnName;
-                            dataTable.Columns.Add(new DataColumn(columnName, typeof(string)));
+                            emptyCPointTable.Columns.Add(new DataColumn(columnName, typeof(string)));
                         }
-                        this.m_cpointTable = dataTable;
+                        this.m_cpointTable = emptyCPointTable;
                     }
                 }
                 else
                 {
-                    DataTable dataTable2 = new DataTable();
+                    DataTable emptyCPointTable = new DataTable();
                     for (int j = 0; j < this.m_cpointTable.Columns.Count; j++)
                     {
-                        string columnName2 = this.m_cpointTable.Columns[j].ColumnName;
-                        dataTable2.Columns.Add(new DataColumn(columnName2, typeof(string)));
+                        string columnName = this.m_cpointTable.Columns[j].ColumnName;
+                        emptyCPointTable.Columns.Add(new DataColumn(columnName, typeof(string)));
                     }
-                    this.m_cpointTable = dataTable2;
+                    this.m_cpointTable = emptyCPointTable;
                 }
             }
             return 0;
@@ -1250,75 +1250,75 @@ namespace MelmeTia.PipingLibWizard.Steps
             {
                 return false;
             }
-            string text = header.Column.Header.ToString();
-            PipingLibTableBase pipingLibTableBase = null;
+            string strColumnName = header.Column.Header.ToString();
+            PipingLibTableBase libTable = null;
             switch (dataGrid.Name)
             {
                 case "compGrid":
                     {
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                        libTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
                         // The column position comes from the model and is used directly as the
                         // grid column index. This relies on InitOneTableDataGridColumn having
                         // created the grid columns in model order.
-                        int columnIndexByColumnName = pipingLibTableBase.GetColumnIndexByColumnName(text);
-                        if (columnIndexByColumnName == -1)
+                        int iColumnIndex = libTable.GetColumnIndexByColumnName(strColumnName);
+                        if (iColumnIndex == -1)
                         {
                             break;
                         }
-                        pipingLibTableBase.RemoveOneColumnName(text);
-                        pipingLibTableBase.RemoveColumnFromTable(text);
-                        this.RemoveColumnFromDataGrid(dataGrid, columnIndexByColumnName);
+                        libTable.RemoveOneColumnName(strColumnName);
+                        libTable.RemoveColumnFromTable(strColumnName);
+                        this.RemoveColumnFromDataGrid(dataGrid, iColumnIndex);
                         break;
                     }
                 case "configGrid":
                     {
-                        PipingLibTableBase pipingLibTableByType2 = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-                        pipingLibTableBase = pipingLibTableByType2.GetOneChildByRowIndex(0);
-                        int columnIndexByColumnName2 = pipingLibTableBase.GetColumnIndexByColumnName(text);
-                        if (columnIndexByColumnName2 == -1)
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                        libTable = compLibTable.GetOneChildByRowIndex(0);
+                        int iColumnIndex = libTable.GetColumnIndexByColumnName(strColumnName);
+                        if (iColumnIndex == -1)
                         {
                             break;
                         }
-                        pipingLibTableBase.RemoveOneColumnName(text);
-                        pipingLibTableBase.RemoveColumnFromTable(text);
+                        libTable.RemoveOneColumnName(strColumnName);
+                        libTable.RemoveColumnFromTable(strColumnName);
                         // Every component has its own configuration table with the same column
                         // set. The column is removed from child 0 above and from children 1 onward
                         // here.
-                        for (int i = 1; i < pipingLibTableByType2.GetChildCount(); i++)
+                        for (int i = 1; i < compLibTable.GetChildCount(); i++)
                         {
-                            pipingLibTableBase = pipingLibTableByType2.GetOneChildByRowIndex(i);
-                            pipingLibTableBase.RemoveOneColumnName(text);
-                            pipingLibTableBase.RemoveColumnFromTable(text);
+                            libTable = compLibTable.GetOneChildByRowIndex(i);
+                            libTable.RemoveOneColumnName(strColumnName);
+                            libTable.RemoveColumnFromTable(strColumnName);
                         }
-                        this.RemoveColumnFromDataGrid(dataGrid, columnIndexByColumnName2);
+                        this.RemoveColumnFromDataGrid(dataGrid, iColumnIndex);
                         break;
                     }
                 case "cpointGrid":
                     {
-                        PipingLibTableBase pipingLibTableByType3 = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-                        PipingLibTableBase oneChildByRowIndex = pipingLibTableByType3.GetOneChildByRowIndex(0);
-                        if (oneChildByRowIndex != null)
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                        PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(0);
+                        if (configLibTable != null)
                         {
-                            pipingLibTableBase = oneChildByRowIndex.GetOneChildByRowIndex(0);
-                            int columnIndexByColumnName3 = pipingLibTableBase.GetColumnIndexByColumnName(text);
+                            libTable = configLibTable.GetOneChildByRowIndex(0);
+                            int iColumnIndex = libTable.GetColumnIndexByColumnName(strColumnName);
                             // Only the first connection point table is checked for the column. The
                             // removal then runs over every connection point table of every
                             // configuration of every component.
-                            if (columnIndexByColumnName3 == -1)
+                            if (iColumnIndex == -1)
                             {
                                 break;
                             }
-                            for (int j = 0; j < pipingLibTableByType3.GetChildCount(); j++)
+                            for (int j = 0; j < compLibTable.GetChildCount(); j++)
                             {
-                                oneChildByRowIndex = pipingLibTableByType3.GetOneChildByRowIndex(j);
-                                for (int k = 0; k < oneChildByRowIndex.GetChildCount(); k++)
+                                configLibTable = compLibTable.GetOneChildByRowIndex(j);
+                                for (int k = 0; k < configLibTable.GetChildCount(); k++)
                                 {
-                                    pipingLibTableBase = oneChildByRowIndex.GetOneChildByRowIndex(k);
-                                    pipingLibTableBase.RemoveOneColumnName(text);
-                                    pipingLibTableBase.RemoveColumnFromTable(text);
+                                    libTable = configLibTable.GetOneChildByRowIndex(k);
+                                    libTable.RemoveOneColumnName(strColumnName);
+                                    libTable.RemoveColumnFromTable(strColumnName);
                                 }
                             }
-                            this.RemoveColumnFromDataGrid(dataGrid, columnIndexByColumnName3);
+                            this.RemoveColumnFromDataGrid(dataGrid, iColumnIndex);
                         }
                         break;
                     }
@@ -1347,97 +1347,97 @@ namespace MelmeTia.PipingLibWizard.Steps
             {
                 return false;
             }
-            string text = header.Column.Header.ToString();
-            PipingLibTableBase pipingLibTableBase = null;
+            string strColumnName = header.Column.Header.ToString();
+            PipingLibTableBase libTable = null;
             switch (dataGrid.Name)
             {
                 case "compGrid":
                     {
-                        pipingLibTableBase = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                        libTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
                         // DisplayIndex follows columns the user has dragged, yet it is used both
                         // as the model column position and as the Columns collection position. The
                         // two agree only while the columns stay in their created order. Inserting
                         // right of display index 3 inserts at 4.
-                        int gridColumnDisplayIndex = this.GetGridColumnDisplayIndex(text, ref dataGrid);
-                        if (gridColumnDisplayIndex == -1)
+                        int iColumnIndex = this.GetGridColumnDisplayIndex(strColumnName, ref dataGrid);
+                        if (iColumnIndex == -1)
                         {
                             break;
                         }
                         if (!bLeft)
                         {
-                            gridColumnDisplayIndex++;
+                            iColumnIndex++;
                         }
                         // This static counter is shared by every instance and never reset, so each
                         // inserted column gets a fresh name: the resource prefix plus 1, 2, 3 and
                         // so on. Columns are later found by header name, so the names must stay
                         // distinct.
                         PipingLibTableStep.m_iColumnAddNum++;
-                        string text2 = RTCSResource.LoadResource("CMM_AddColumn_NewName") + PipingLibTableStep.m_iColumnAddNum.ToString();
-                        pipingLibTableBase.AddOneColumnName(text2, gridColumnDisplayIndex);
-                        pipingLibTableBase.InitNewColumnRowValue(text2, gridColumnDisplayIndex, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
-                        this.InsertDataGridColumn(dataGrid, AddColumnType.TextBox, gridColumnDisplayIndex, text2, text2, 150, false);
+                        string strNewColumnName = RTCSResource.LoadResource("CMM_AddColumn_NewName") + PipingLibTableStep.m_iColumnAddNum.ToString();
+                        libTable.AddOneColumnName(strNewColumnName, iColumnIndex);
+                        libTable.InitNewColumnRowValue(strNewColumnName, iColumnIndex, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
+                        this.InsertDataGridColumn(dataGrid, AddColumnType.TextBox, iColumnIndex, strNewColumnName, strNewColumnName, 150, false);
                         break;
                     }
                 case "configGrid":
                     {
-                        PipingLibTableBase pipingLibTableByType = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-                        pipingLibTableBase = pipingLibTableByType.GetOneChildByRowIndex(0);
-                        int gridColumnDisplayIndex2 = this.GetGridColumnDisplayIndex(text, ref dataGrid);
-                        if (gridColumnDisplayIndex2 == -1)
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                        libTable = compLibTable.GetOneChildByRowIndex(0);
+                        int iColumnIndex = this.GetGridColumnDisplayIndex(strColumnName, ref dataGrid);
+                        if (iColumnIndex == -1)
                         {
                             break;
                         }
                         if (!bLeft)
                         {
-                            gridColumnDisplayIndex2++;
+                            iColumnIndex++;
                         }
                         PipingLibTableStep.m_iColumnAddNum++;
-                        string text3 = RTCSResource.LoadResource("CMM_AddColumn_NewName") + PipingLibTableStep.m_iColumnAddNum.ToString();
-                        pipingLibTableBase.AddOneColumnName(text3, gridColumnDisplayIndex2);
-                        pipingLibTableBase.InitNewColumnRowValue(text3, gridColumnDisplayIndex2, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
+                        string strNewColumnName = RTCSResource.LoadResource("CMM_AddColumn_NewName") + PipingLibTableStep.m_iColumnAddNum.ToString();
+                        libTable.AddOneColumnName(strNewColumnName, iColumnIndex);
+                        libTable.InitNewColumnRowValue(strNewColumnName, iColumnIndex, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
                         // All components' configuration tables share one column set, so each gets
                         // the new column at the same position.
-                        for (int i = 1; i < pipingLibTableByType.GetChildCount(); i++)
+                        for (int i = 1; i < compLibTable.GetChildCount(); i++)
                         {
-                            pipingLibTableBase = pipingLibTableByType.GetOneChildByRowIndex(i);
-                            pipingLibTableBase.AddOneColumnName(text3, gridColumnDisplayIndex2);
-                            pipingLibTableBase.InitNewColumnRowValue(text3, gridColumnDisplayIndex2, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
+                            libTable = compLibTable.GetOneChildByRowIndex(i);
+                            libTable.AddOneColumnName(strNewColumnName, iColumnIndex);
+                            libTable.InitNewColumnRowValue(strNewColumnName, iColumnIndex, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
                         }
-                        this.InsertDataGridColumn(dataGrid, AddColumnType.TextBox, gridColumnDisplayIndex2, text3, text3, 150, false);
+                        this.InsertDataGridColumn(dataGrid, AddColumnType.TextBox, iColumnIndex, strNewColumnName, strNewColumnName, 150, false);
                         this.SelectedDataGridRow(0, -1, -1);
                         break;
                     }
                 case "cpointGrid":
                     {
-                        PipingLibTableBase pipingLibTableByType2 = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
-                        PipingLibTableBase oneChildByRowIndex = pipingLibTableByType2.GetOneChildByRowIndex(0);
-                        if (oneChildByRowIndex != null)
+                        PipingLibTableBase compLibTable = PipingLibWizardData.GetPipingLibTableByType(this.GetCurrentCompType());
+                        PipingLibTableBase configLibTable = compLibTable.GetOneChildByRowIndex(0);
+                        if (configLibTable != null)
                         {
-                            pipingLibTableBase = oneChildByRowIndex.GetOneChildByRowIndex(0);
-                            int gridColumnDisplayIndex3 = this.GetGridColumnDisplayIndex(text, ref dataGrid);
-                            if (gridColumnDisplayIndex3 == -1)
+                            libTable = configLibTable.GetOneChildByRowIndex(0);
+                            int iColumnIndex = this.GetGridColumnDisplayIndex(strColumnName, ref dataGrid);
+                            if (iColumnIndex == -1)
                             {
                                 break;
                             }
                             if (!bLeft)
                             {
-                                gridColumnDisplayIndex3++;
+                                iColumnIndex++;
                             }
                             PipingLibTableStep.m_iColumnAddNum++;
-                            string text4 = RTCSResource.LoadResource("CMM_AddColumn_NewName") + PipingLibTableStep.m_iColumnAddNum.ToString();
+                            string strNewColumnName = RTCSResource.LoadResource("CMM_AddColumn_NewName") + PipingLibTableStep.m_iColumnAddNum.ToString();
                             // The new column is added at the same position to every connection
                             // point table of every configuration of every component.
-                            for (int j = 0; j < pipingLibTableByType2.GetChildCount(); j++)
+                            for (int j = 0; j < compLibTable.GetChildCount(); j++)
                             {
-                                oneChildByRowIndex = pipingLibTableByType2.GetOneChildByRowIndex(j);
-                                for (int k = 0; k < oneChildByRowIndex.GetChildCount(); k++)
+                                configLibTable = compLibTable.GetOneChildByRowIndex(j);
+                                for (int k = 0; k < configLibTable.GetChildCount(); k++)
                                 {
-                                    pipingLibTableBase = oneChildByRowIndex.GetOneChildByRowIndex(k);
-                                    pipingLibTableBase.AddOneColumnName(text4, gridColumnDisplayIndex3);
-                                    pipingLibTableBase.InitNewColumnRowValue(text4, gridColumnDisplayIndex3, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
+                                    libTable = configLibTable.GetOneChildByRowIndex(k);
+                                    libTable.AddOneColumnName(strNewColumnName, iColumnIndex);
+                                    libTable.InitNewColumnRowValue(strNewColumnName, iColumnIndex, RTCSResource.LoadResource("CMM_AddRow_NewValue"));
                                 }
                             }
-                            this.InsertDataGridColumn(dataGrid, AddColumnType.TextBox, gridColumnDisplayIndex3, text4, text4, 150, false);
+                            this.InsertDataGridColumn(dataGrid, AddColumnType.TextBox, iColumnIndex, strNewColumnName, strNewColumnName, 150, false);
                             this.SelectedDataGridRow(0, 0, -1);
                         }
                         break;
@@ -1465,34 +1465,34 @@ namespace MelmeTia.PipingLibWizard.Steps
             // No path is passed to the constructor. The target file comes only from the SaveToXml
             // argument.
             PipingLibXmlUtility pipingLibXmlUtility = new PipingLibXmlUtility();
-            bool result = pipingLibXmlUtility.SaveToXml(xmlPath);
+            bool bSaved = pipingLibXmlUtility.SaveToXml(xmlPath);
             MelmeTia.Utility.SWApiUtility.SetNormalCursor();
-            if (result)
+            if (bSaved)
             {
                 System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveSuccessMsg"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
-                return result;
+                return bSaved;
             }
             System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveXmlFail"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
-            return result;
+            return bSaved;
         }
 
         public bool SaveExcelData(string excelPath)
         {
-            bool flag = false;
+            bool bSaved = false;
             MelmeTia.Utility.SWApiUtility.SetWaitCursor();
             ExcelPipingLibInterface excelPipingLibInterface = new ExcelPipingLibInterface(excelPath);
             // Only the library shown in the grids is written: the reducer library while connection
             // points are visible, otherwise the pipe library.
             if (this.GetCurrentCompType() == LibraryItemType.PipingComp)
             {
-                flag = excelPipingLibInterface.SaveReducerLibraryDataToExcel(excelPath);
+                bSaved = excelPipingLibInterface.SaveReducerLibraryDataToExcel(excelPath);
             }
             else
             {
-                flag = excelPipingLibInterface.SavePipeLibraryDataToExcel(excelPath);
+                bSaved = excelPipingLibInterface.SavePipeLibraryDataToExcel(excelPath);
             }
             MelmeTia.Utility.SWApiUtility.SetNormalCursor();
-            if (flag)
+            if (bSaved)
             {
                 System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveSuccessMsg"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -1500,36 +1500,36 @@ namespace MelmeTia.PipingLibWizard.Steps
             {
                 System.Windows.MessageBox.Show(RTCSResource.LoadResource("CMM_SaveExcelFail"), RTCSResource.LoadResource("CMM_MessageBox_Caption"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
-            return flag;
+            return bSaved;
         }
 
         public bool SaveAsDataToFile()
         {
-            bool flag = false;
+            bool bSaved = false;
             string iniDir = "";
             string defaultFileName = "";
             string filter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
             string title = RTCSResource.LoadResource("CMM_String_SaveAs");
-            string text;
-            int num = 1;
-            if (FileApiUtility.SaveFileDialog(iniDir, defaultFileName, filter, title, out text, out num) == 0)
+            string strFilePath;
+            int iFilterIndex = 1;
+            if (FileApiUtility.SaveFileDialog(iniDir, defaultFileName, filter, title, out strFilePath, out iFilterIndex) == 0)
             {
-                if (num == 1 || num == 2)
+                if (iFilterIndex == 1 || iFilterIndex == 2)
                 {
-                    flag = this.SaveExcelData(text);
+                    bSaved = this.SaveExcelData(strFilePath);
                 }
                 else
                 {
-                    flag = this.SaveXmlData(text);
+                    bSaved = this.SaveXmlData(strFilePath);
                 }
                 // The path and the text box are updated only when the save succeeded.
-                if (flag)
+                if (bSaved)
                 {
-                    this.FilePath.Text = text;
-                    this.m_tablStepModel.WizardData.PipingLibFilePath = text;
+                    this.FilePath.Text = strFilePath;
+                    this.m_tablStepModel.WizardData.PipingLibFilePath = strFilePath;
                 }
             }
-            return flag;
+            return bSaved;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
