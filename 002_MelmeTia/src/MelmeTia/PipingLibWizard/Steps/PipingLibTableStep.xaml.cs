@@ -177,15 +177,15 @@ namespace MelmeTia.PipingLibWizard.Steps
                         }
                         else
                         {
-                            string iniDir = "";
-                            string defaultFileName = "";
-                            string filter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
-                            string title = RTCSResource.LoadResource("CMM_String_SaveAs");
+                            string strDefaultFileName = "";
+                            string strInitDir = "";
+                            string strFilter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
+                            string strTitle = RTCSResource.LoadResource("CMM_String_SaveAs");
                             string strSaveAsPath;
                             int iFilterIndex = 1;
                             // Filter indices 1 and 2 count as Excel and any other as XML, so the
                             // entries of CLBW_SaveAs_Filter must keep that order.
-                            if (FileApiUtility.SaveFileDialog(iniDir, defaultFileName, filter, title, out strSaveAsPath, out iFilterIndex) == 0)
+                            if (FileApiUtility.SaveFileDialog(strDefaultFileName, strInitDir, strFilter, strTitle, out strSaveAsPath, out iFilterIndex) == 0)
                             {
                                 if (iFilterIndex == 1 || iFilterIndex == 2)
                                 {
@@ -1506,13 +1506,13 @@ namespace MelmeTia.PipingLibWizard.Steps
         public bool SaveAsDataToFile()
         {
             bool bSaved = false;
-            string iniDir = "";
-            string defaultFileName = "";
-            string filter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
-            string title = RTCSResource.LoadResource("CMM_String_SaveAs");
+            string strDefaultFileName = "";
+            string strInitDir = "";
+            string strFilter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
+            string strTitle = RTCSResource.LoadResource("CMM_String_SaveAs");
             string strFilePath;
             int iFilterIndex = 1;
-            if (FileApiUtility.SaveFileDialog(iniDir, defaultFileName, filter, title, out strFilePath, out iFilterIndex) == 0)
+            if (FileApiUtility.SaveFileDialog(strDefaultFileName, strInitDir, strFilter, strTitle, out strFilePath, out iFilterIndex) == 0)
             {
                 if (iFilterIndex == 1 || iFilterIndex == 2)
                 {
