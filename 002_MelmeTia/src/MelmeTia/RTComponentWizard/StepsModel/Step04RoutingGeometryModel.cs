@@ -763,19 +763,19 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 this.CheckGeometry();
                 
                 //if clipaxis, need to change feat name (hack)
-                string temp = RTCSResource.LoadResource("RTCW_FuncPoint_ClipAxis");
+                string strClipAxisName = RTCSResource.LoadResource("RTCW_FuncPoint_ClipAxis");
                 // Adding a clip axis puts a new clip-axis name in place. It is generated from the
                 // refreshed geometry list and left pending, so the next added feature is renamed
                 // to it. Contains is used rather than Equals, so a name made of the base clip-axis
                 // text plus a suffix also matches.
-                if (addFeatureName != null && addFeatureName.Contains(temp))
+                if (addFeatureName != null && addFeatureName.Contains(strClipAxisName))
                 {
-                    string temp2 = "";
-                    SWGeometyObj obj2 = this.ComponentWizard.SWExistGeometries.GetSpecificSWGeometry(temp, out temp2);
+                    string strLocalName = "";
+                    SWGeometyObj curGeom = this.ComponentWizard.SWExistGeometries.GetSpecificSWGeometry(strClipAxisName, out strLocalName);
 
-                    if (obj2 != null)
+                    if (curGeom != null)
                     {
-                        m_strFeatureName = ComponentWizardProxy.GenerateClipAxisName(obj2, temp);
+                        m_strFeatureName = ComponentWizardProxy.GenerateClipAxisName(curGeom, strClipAxisName);
                     }
                 }
                 
@@ -1156,9 +1156,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     {
                         GetAllExistFeature();
                         bool bExist = false;
-                        foreach (string arrExistName in m_arrExistFeature)
+                        foreach (string strExistName in m_arrExistFeature)
                         {
-                            if (arrExistName.Equals(strNewName))
+                            if (strExistName.Equals(strNewName))
                             {
                                 bExist = true;
                                 break;
@@ -1239,9 +1239,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                         {
                             GetAllExistFeature();
                             bool bExist = false;
-                            foreach (string arrExistName in m_arrExistFeature)
+                            foreach (string strExistName in m_arrExistFeature)
                             {
-                                if (arrExistName.Equals(strNewName))
+                                if (strExistName.Equals(strNewName))
                                 {
                                     bExist = true;
                                     break;
@@ -1383,9 +1383,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             SWApiUtility.SetWaitCursor();
             GetAllExistFeature();
             bool bExist = false;
-            foreach (string arrExistName in m_arrExistFeature)
+            foreach (string strExistName in m_arrExistFeature)
             {
-                if (arrExistName.Equals(strFeatureName))
+                if (strExistName.Equals(strFeatureName))
                 {
                     bExist = true;
                     break;
@@ -1438,27 +1438,27 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     break;
                 case e_WizardGeometryType.e_ElbowArcBendAngle:
                 case e_WizardGeometryType.e_ElbowArcBendRadius:
-                    string strSketch2Name1 = RTCSResource.LoadResource("RTCW_FuncPoint_ElbowArc");
+                    string strElbowArcSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_ElbowArc");
 
-                    if (SWApiUtility.GetFeatureByName(strSketch2Name1) == null)
+                    if (SWApiUtility.GetFeatureByName(strElbowArcSketchName) == null)
                     {
-                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strSketch2Name1);
+                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strElbowArcSketchName);
 
                         if (SWApiUtility.GetFeatureByName(strAlternateName) != null)
-                            strSketch2Name1 = strAlternateName;
+                            strElbowArcSketchName = strAlternateName;
                     }
 
                     // The sketch is opened only if it is not already active. ExitSketch below
                     // always runs, so a sketch the user had open is closed as well.
-                    if (SWApiUtility.IsSketchActived(strSketch2Name1) == false)
+                    if (SWApiUtility.IsSketchActived(strElbowArcSketchName) == false)
                     {
-                        ComponentWizardProxy.EditSketchByName(strSketch2Name1);
+                        ComponentWizardProxy.EditSketchByName(strElbowArcSketchName);
                     }
-                    string strDimName1 = "";
+                    string strElbowArcModelFileName = "";
                     // With dimension D1 and model file name Part1, the name deleted is "D1@Part1".
-                    SWApiUtility.GetModelFileName(out strDimName1);
+                    SWApiUtility.GetModelFileName(out strElbowArcModelFileName);
 
-                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strDimName1);
+                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strElbowArcModelFileName);
 
                     SWApiUtility.ExitSketch();
                     this.CheckGeometry();
@@ -1472,24 +1472,24 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 case e_WizardGeometryType.e_FilterSketchOuterDiameter:
                 case e_WizardGeometryType.e_FilterSketchNominalWidth:
                 case e_WizardGeometryType.e_FilterSketchNominalHeight:
-                    string strSketch2Name2 = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
-                    if (SWApiUtility.GetFeatureByName(strSketch2Name2) == null)
+                    string strFilterSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
+                    if (SWApiUtility.GetFeatureByName(strFilterSketchName) == null)
                     {
-                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strSketch2Name2);
+                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strFilterSketchName);
 
                         if (SWApiUtility.GetFeatureByName(strAlternateName) != null)
-                            strSketch2Name2 = strAlternateName;
+                            strFilterSketchName = strAlternateName;
                     }
 
-                    if (SWApiUtility.IsSketchActived(strSketch2Name2) == false)
+                    if (SWApiUtility.IsSketchActived(strFilterSketchName) == false)
                     {
-                        ComponentWizardProxy.EditSketchByName(strSketch2Name2);
+                        ComponentWizardProxy.EditSketchByName(strFilterSketchName);
                     }
-                    string strDimName2 = "";
-                    SWApiUtility.GetModelFileName(out strDimName2);
+                    string strFilterModelFileName = "";
+                    SWApiUtility.GetModelFileName(out strFilterModelFileName);
 
 
-                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strDimName2);
+                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strFilterModelFileName);
 
                     SWApiUtility.ExitSketch();
                     this.CheckGeometry();
@@ -1501,24 +1501,24 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 case e_WizardGeometryType.e_PipeSketchInnerDiameter:
                 case e_WizardGeometryType.e_PipeSketchOuterDiameter:
                 case e_WizardGeometryType.e_ODofBranchPipeDim:
-                    string strSketch2Name = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
-                    if (SWApiUtility.GetFeatureByName(strSketch2Name) == null)
+                    string strPipeSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
+                    if (SWApiUtility.GetFeatureByName(strPipeSketchName) == null)
                     {
-                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strSketch2Name);
+                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strPipeSketchName);
 
                         if (SWApiUtility.GetFeatureByName(strAlternateName) != null)
-                            strSketch2Name = strAlternateName;
+                            strPipeSketchName = strAlternateName;
                     }
 
-                    if (SWApiUtility.IsSketchActived(strSketch2Name) == false)
+                    if (SWApiUtility.IsSketchActived(strPipeSketchName) == false)
                     {
-                        ComponentWizardProxy.EditSketchByName(strSketch2Name);
+                        ComponentWizardProxy.EditSketchByName(strPipeSketchName);
                     }
-                    string strDimName = "";
-                    SWApiUtility.GetModelFileName(out strDimName);
+                    string strPipeModelFileName = "";
+                    SWApiUtility.GetModelFileName(out strPipeModelFileName);
 
                    
-                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strDimName);
+                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strPipeModelFileName);
 
                     SWApiUtility.ExitSketch();
                     this.CheckGeometry();
@@ -1540,11 +1540,11 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     else
                     {
                         string strMsg = RTCSResource.LoadResource("RTCW_DelGeometry_DelChildFeatures");
-                        string strCaption2 = RTCSResource.LoadResource("CMM_MessageBox_Caption");
+                        string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
 
                         // No is the default button, so pressing Enter does not delete the
                         // dependent features.
-                        if (MessageBox.Show(strMsg, strCaption2, 
+                        if (MessageBox.Show(strMsg, strCaption, 
                             MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
                         {
                             if (SWApiUtility.IsSketchActived(strGeometryName))
@@ -1569,9 +1569,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     else
                     {
                         string strMsg = RTCSResource.LoadResource("RTCW_DelGeometry_DelChildFeatures");
-                        string strCaption2 = RTCSResource.LoadResource("CMM_MessageBox_Caption");
+                        string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
 
-                        if (MessageBox.Show(strMsg, strCaption2,
+                        if (MessageBox.Show(strMsg, strCaption,
                             MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
                         {
                             if (SWApiUtility.IsSketchActived(strGeometryName))
@@ -1595,9 +1595,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     else
                     {
                         string strMsg = RTCSResource.LoadResource("RTCW_DelGeometry_DelChildFeatures");
-                        string strCaption2 = RTCSResource.LoadResource("CMM_MessageBox_Caption");
+                        string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
 
-                        if (MessageBox.Show(strMsg, strCaption2,
+                        if (MessageBox.Show(strMsg, strCaption,
                             MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
                         {
                             if (SWApiUtility.IsSketchActived(strGeometryName))
@@ -1627,9 +1627,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     else
                     {
                         string strMsg = RTCSResource.LoadResource("RTCW_DelGeometry_DelChildFeatures");
-                        string strCaption2 = RTCSResource.LoadResource("CMM_MessageBox_Caption");
+                        string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
 
-                        if (MessageBox.Show(strMsg, strCaption2,
+                        if (MessageBox.Show(strMsg, strCaption,
                             MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
                         {
                             if (SWApiUtility.IsSketchActived(strGeometryName))
@@ -1643,23 +1643,23 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     break;
                 case e_WizardGeometryType.e_DuctSketchHeight:
                 case e_WizardGeometryType.e_DuctSketchWidth:
-                    string strSketch2Name3 = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
-                    if (SWApiUtility.GetFeatureByName(strSketch2Name3) == null)
+                    string strDuctSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
+                    if (SWApiUtility.GetFeatureByName(strDuctSketchName) == null)
                     {
-                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strSketch2Name3);
+                        string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strDuctSketchName);
 
                         if (SWApiUtility.GetFeatureByName(strAlternateName) != null)
-                            strSketch2Name3 = strAlternateName;
+                            strDuctSketchName = strAlternateName;
                     }
 
-                    if (SWApiUtility.IsSketchActived(strSketch2Name3) == false)
+                    if (SWApiUtility.IsSketchActived(strDuctSketchName) == false)
                     {
-                        ComponentWizardProxy.EditSketchByName(strSketch2Name3);
+                        ComponentWizardProxy.EditSketchByName(strDuctSketchName);
                     }
-                    string strDimName3 = "";
-                    SWApiUtility.GetModelFileName(out strDimName3);
+                    string strDuctModelFileName = "";
+                    SWApiUtility.GetModelFileName(out strDuctModelFileName);
 
-                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strDimName3);
+                    ComponentWizardProxy.DeleteDimension(strGeometryName + "@" + strDuctModelFileName);
 
                     SWApiUtility.ExitSketch();
                     this.CheckGeometry();
@@ -1737,15 +1737,15 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
 
             ClearCurrentMember();
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_ClipAxis");
-            string strValue = "";
-            SWGeometyObj curGeom = this.ComponentWizard.SWExistGeometries.GetSpecificSWGeometry(temp, out strValue);
+            String strClipAxisName = RTCSResource.LoadResource("RTCW_FuncPoint_ClipAxis");
+            string strLocalName = "";
+            SWGeometyObj curGeom = this.ComponentWizard.SWExistGeometries.GetSpecificSWGeometry(strClipAxisName, out strLocalName);
             if (curGeom == null)
             {
                 return;
             }
             
-            string strFeatName = ComponentWizardProxy.GenerateClipAxisName(curGeom, temp);
+            string strFeatName = ComponentWizardProxy.GenerateClipAxisName(curGeom, strClipAxisName);
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_AxisQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
             string[] buttonCaptions = new string[] {
@@ -1817,7 +1817,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             
             ClearCurrentMember();
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_AxisOfRotation");
+            String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_AxisOfRotation");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_AxisQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -1829,15 +1829,15 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
                 if (ComponentWizardProxy.AddAxis())
                 {
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
 
                     OnRequestSmallMainWnd();
                     SWApiUtility.MaxAndMinSwWindow(true);
@@ -1845,7 +1845,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                this.ChangeExistAxisName(temp);
+                this.ChangeExistAxisName(strFeatName);
             }
         }
         public override void EditRotationAxis(object obj)
@@ -1877,7 +1877,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
 
             ClearCurrentMember();
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_Vertical");
+            String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_Vertical");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_AxisQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -1889,16 +1889,16 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
 
                 if (ComponentWizardProxy.AddAxis())
                 {
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
 
                     OnRequestSmallMainWnd();
                     SWApiUtility.MaxAndMinSwWindow(true);
@@ -1906,7 +1906,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                this.ChangeExistAxisName(temp);
+                this.ChangeExistAxisName(strFeatName);
             }
         }
 
@@ -1941,7 +1941,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             ClearCurrentMember();
        
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_CoordinateSystem");
+            String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_CoordinateSystem");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_CoordSysQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -1953,16 +1953,16 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
 
                 if (ComponentWizardProxy.AddCoordinateSystem())
                 {
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
 
                     OnRequestSmallMainWnd();
                     SWApiUtility.MaxAndMinSwWindow(true);
@@ -1970,7 +1970,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                ChangeExistCoordSysName(temp);
+                ChangeExistCoordSysName(strFeatName);
             }
         }
 
@@ -2009,7 +2009,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 }
 
                 ClearCurrentMember();
-                String temp = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
+                String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
 
                 string strMessage = RTCSResource.LoadResource("RTCW_ADD_SketchQuestion");
                 string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -2021,9 +2021,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
                 if (result == System.Windows.MessageBoxResult.Yes)
                 {
-                    if (IsSuppressFeatureExist(temp))
+                    if (IsSuppressFeatureExist(strFeatName))
                     {
-                        MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                        MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                             strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                         return;
                     }
@@ -2048,7 +2048,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
                         // Set before AddSketch, so the pending name is in place for any
                         // notification that follows.
-                        m_strFeatureName = temp;
+                        m_strFeatureName = strFeatName;
                         if (ComponentWizardProxy.AddSketch())
                         {
                             // Captured here for ChangeSketchName, which renames this sketch when
@@ -2064,7 +2064,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 }
                 else if (result == System.Windows.MessageBoxResult.No)
                 {
-                    ChangeExistSketchName(temp);
+                    ChangeExistSketchName(strFeatName);
                 }
             }
             catch
@@ -2088,7 +2088,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 }
 
                 ClearCurrentMember();
-                String temp = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
+                String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
 
                 string strMessage = RTCSResource.LoadResource("RTCW_ADD_SketchQuestion");
                 string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -2100,9 +2100,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
                 if (result == System.Windows.MessageBoxResult.Yes)
                 {
-                    if (IsSuppressFeatureExist(temp))
+                    if (IsSuppressFeatureExist(strFeatName))
                     {
-                        MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                        MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                             strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                         return;
                     }
@@ -2117,7 +2117,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     swModelDoc.ClearSelection2(true);
                     GetAllExistFeature();
 
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
                     if (ComponentWizardProxy.AddSketch())
                     {
                         m_oldExistSketch = oldSketchMgr.ActiveSketch;
@@ -2128,7 +2128,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 }
                 else if (result == System.Windows.MessageBoxResult.No)
                 {
-                    ChangeExistSketchName(temp);
+                    ChangeExistSketchName(strFeatName);
                 }
             }
             catch
@@ -2225,7 +2225,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
 
             ClearCurrentMember();
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
+            String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_SketchQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -2237,9 +2237,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
@@ -2258,7 +2258,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     swModelDoc.ClearSelection2(true);
                     GetAllExistFeature();
 
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
                     if (ComponentWizardProxy.AddSketch())
                     {
                         m_oldExistSketch = oldSketchMgr.ActiveSketch;
@@ -2271,7 +2271,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                this.ChangeExistSketchName(temp);
+                this.ChangeExistSketchName(strFeatName);
             }
         }
         #endregion
@@ -2327,13 +2327,13 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
 
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_InnerDiameter");                
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_InnerDiameter");                
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2392,12 +2392,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_InnerDiameter");                
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_InnerDiameter");                
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2456,12 +2456,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             ClearCurrentMember();
 
             int iNum = 0;
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_OuterDiameter");               
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_OuterDiameter");               
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2522,12 +2522,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_DuctHeight");             
-                this.ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctHeight");             
+                this.ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2585,12 +2585,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             ClearCurrentMember();
 
             int iNum = 0;
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_DuctWidth");
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctWidth");
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2654,12 +2654,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_GeometryTypeName_Extrusion");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_GeometryTypeName_Extrusion");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_DuctThickness");               
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctThickness");               
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2722,12 +2722,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_DuctNominalWidth");               
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctNominalWidth");               
+                ChangeExistDimName(strSketchName, strDimName);
 
             }
             else
@@ -2790,12 +2790,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_DuctNominalHeight");                
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_DuctNominalHeight");                
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2857,12 +2857,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_NominalDiameter");                
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_NominalDiameter");                
+                ChangeExistDimName(strSketchName, strDimName);
 
             }
             else
@@ -2921,12 +2921,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-           String temp = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+           String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_FilterSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_OuterDiameter");                
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_OuterDiameter");                
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -2989,15 +2989,15 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             ClearCurrentMember();
 
             int iNum = 0;
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_Extrusion");
-                if (ComponentWizardProxy.IsSketchExtrusionExist(temp, temp2) == false)
+                String strExtrusionName = RTCSResource.LoadResource("RTCW_FuncPoint_Extrusion");
+                if (ComponentWizardProxy.IsSketchExtrusionExist(strSketchName, strExtrusionName) == false)
                 {
                     GetAllExistFeature();
-                    ComponentWizardProxy.EditSketchByName(temp);
+                    ComponentWizardProxy.EditSketchByName(strSketchName);
                     ComponentWizardProxy.AddExtrusion();
                     // Unlike the sketch adds, the pending name is set after the command has been
                     // started.
@@ -3033,16 +3033,16 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
 
             ClearCurrentMember();
-            string temp = RTCSResource.LoadResource("RTCW_FuncPoint_Extrusion");
-            if (SWApiUtility.GetFeatureByName(temp) == null)
+            string strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_Extrusion");
+            if (SWApiUtility.GetFeatureByName(strFeatName) == null)
             {
-                string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(temp);
+                string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strFeatName);
 
                 if (SWApiUtility.GetFeatureByName(strAlternateName) != null)
-                    temp = strAlternateName;
+                    strFeatName = strAlternateName;
             }
 
-            if (ComponentWizardProxy.EditExtrusionFeature(temp))
+            if (ComponentWizardProxy.EditExtrusionFeature(strFeatName))
             {
                 OnRequestSmallMainWnd();
             }
@@ -3063,17 +3063,17 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             ClearCurrentMember();
 
             int iNum = 0;
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)           
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_ThinSweep");
-                if (ComponentWizardProxy.IsSketchThinSweepExist(temp, temp2) == false)
+                String strThinSweepName = RTCSResource.LoadResource("RTCW_FuncPoint_ThinSweep");
+                if (ComponentWizardProxy.IsSketchThinSweepExist(strSketchName, strThinSweepName) == false)
                 {
                     GetAllExistFeature();
                     // A sweep needs a profile and a path found from the pipe sketch. Without them,
                     // the message asks for a 3D sketch first.
-                    if (SWApiUtility.FindSweepProfileAndPath(temp) == false)
+                    if (SWApiUtility.FindSweepProfileAndPath(strSketchName) == false)
                     {
                         MessageBox.Show(RTCSResource.LoadResource("RTCW_ADD_3DSketch_FIRST"),
                         RTCSResource.LoadResource("CMM_MessageBox_Caption"),
@@ -3112,16 +3112,16 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
 
             ClearCurrentMember();
-            string temp = RTCSResource.LoadResource("RTCW_FuncPoint_ThinSweep");
-            if (SWApiUtility.GetFeatureByName(temp) == null)
+            string strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_ThinSweep");
+            if (SWApiUtility.GetFeatureByName(strFeatName) == null)
             {
-                string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(temp);
+                string strAlternateName = SWApiUtility.GetAlternateNameFromComponent(strFeatName);
 
                 if (SWApiUtility.GetFeatureByName(strAlternateName) != null)
-                    temp = strAlternateName;
+                    strFeatName = strAlternateName;
             }
 
-            if (ComponentWizardProxy.EditThinSweepFeature(temp))
+            if (ComponentWizardProxy.EditThinSweepFeature(strFeatName))
             {
                 OnRequestSmallMainWnd();
             }
@@ -3136,13 +3136,13 @@ namespace MelmeTia.RTComponentWizard.StepsModel
         public override void ChangeLengthExtrusion()
         {
             int iNum = 0;
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_Extrusion");
-            ComponentWizardProxy.GetExtrusionNumber(temp, out iNum);
+            String strExtrusionName = RTCSResource.LoadResource("RTCW_FuncPoint_Extrusion");
+            ComponentWizardProxy.GetExtrusionNumber(strExtrusionName, out iNum);
 
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_Length");
-                ComponentWizardProxy.ChangeExtrusionDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_Length");
+                ComponentWizardProxy.ChangeExtrusionDimName(strExtrusionName, strDimName);
                 this.CheckGeometry();
                 (this.OwnUserControl as Steps.Step04RoutingGeometry1).LayOutGridTable(this);
                 // Cleared after the check, so renames it found are not reported by a later
@@ -3173,7 +3173,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             ClearCurrentMember();
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_OLetAxis");
+            String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_OLetAxis");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_AxisQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -3185,15 +3185,15 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
                 if (ComponentWizardProxy.AddAxis())
                 {
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
 
                     OnRequestSmallMainWnd();
                     SWApiUtility.MaxAndMinSwWindow(true);
@@ -3201,7 +3201,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                this.ChangeExistAxisName(temp);
+                this.ChangeExistAxisName(strFeatName);
             }
         }
 
@@ -3231,7 +3231,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             
             ClearCurrentMember();
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_AlignmentAxis");
+            String strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_AlignmentAxis");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_AxisQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -3243,15 +3243,15 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
                 if (ComponentWizardProxy.AddAxis())
                 {
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
 
                     OnRequestSmallMainWnd();
                     SWApiUtility.MaxAndMinSwWindow(true);
@@ -3259,7 +3259,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                this.ChangeExistAxisName(temp);
+                this.ChangeExistAxisName(strFeatName);
             }
         }
 
@@ -3294,12 +3294,12 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
             int iNum = 0;
 
-            String temp = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");           
-            ComponentWizardProxy.GetSketchNumInCompByName(temp, out iNum);
+            String strSketchName = RTCSResource.LoadResource("RTCW_FuncPoint_PipeSketch");           
+            ComponentWizardProxy.GetSketchNumInCompByName(strSketchName, out iNum);
             if (iNum > 0)
             {
-                String temp2 = RTCSResource.LoadResource("RTCW_FuncPoint_ODofBranchPipe");                
-                ChangeExistDimName(temp, temp2);
+                String strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_ODofBranchPipe");                
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -3379,9 +3379,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                    return;
                 }
 
-                string temp = RTCSResource.LoadResource("RTCW_FuncPoint_BendAngle");
+                string strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_BendAngle");
 
-                ChangeExistDimName(strSketchName, temp);
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -3453,9 +3453,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                     return;
                 }
 
-                string temp = RTCSResource.LoadResource("RTCW_FuncPoint_BendRadius"); 
+                string strDimName = RTCSResource.LoadResource("RTCW_FuncPoint_BendRadius"); 
 
-                ChangeExistDimName(strSketchName, temp);
+                ChangeExistDimName(strSketchName, strDimName);
             }
             else
             {
@@ -3511,7 +3511,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 return;
             }
 
-            string temp = RTCSResource.LoadResource("RTCW_FuncPoint_ElbowArc");
+            string strFeatName = RTCSResource.LoadResource("RTCW_FuncPoint_ElbowArc");
 
             string strMessage = RTCSResource.LoadResource("RTCW_ADD_SketchQuestion");
             string strCaption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
@@ -3523,9 +3523,9 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             System.Windows.MessageBoxResult result = RTShowMessageBox.Show(strMessage, strCaption, MessageBoxButton.YesNoCancel, buttonCaptions, MessageBoxImage.Information);
             if (result == System.Windows.MessageBoxResult.Yes)
             {
-                if (IsSuppressFeatureExist(temp))
+                if (IsSuppressFeatureExist(strFeatName))
                 {
-                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + temp + " .",
+                    MessageBox.Show(RTCSResource.LoadResource("RTCW_SuppressFeat_Exist") + strFeatName + " .",
                         strCaption, MessageBoxButton.OK, MessageBoxImage.Information);
                     return;
                 }
@@ -3543,7 +3543,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
 
                     swModelDoc.ClearSelection2(true);
                     GetAllExistFeature();
-                    m_strFeatureName = temp;
+                    m_strFeatureName = strFeatName;
                     if (ComponentWizardProxy.AddSketch())
                     {
                         m_oldExistSketch = oldSketchMgr.ActiveSketch;
@@ -3555,7 +3555,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
             else if (result == System.Windows.MessageBoxResult.No)
             {
-                this.ChangeExistSketchName(temp);
+                this.ChangeExistSketchName(strFeatName);
             }
         }
 
