@@ -990,13 +990,13 @@ namespace MelmeTia
             switch (tagValue)
             {
 
-                case 0:
+                case (int)e_LibraryManagerType.e_tabRTComponent:
                     txt_CompWizard.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_CompWizard;
                     ShowRTComponentWizard();
                     break;
 
-                case 1:
+                case (int)e_LibraryManagerType.e_tabCableWireLibWizard:
                     txt_CableWireWizard.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_CableWireWizard;
                     // Clearing the listener keeps SolidWorks document events away from the
@@ -1006,7 +1006,7 @@ namespace MelmeTia
                     ShowCableWizardUI();
                     break;
 
-                case 2:
+                case (int)e_LibraryManagerType.e_tabComponentLibWizard:
                     txt_CompLibWizard.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_CompLibWizard;
                     //Create instance of ComponentWizard StepModel to listen to Sw events
@@ -1014,7 +1014,7 @@ namespace MelmeTia
                     ShowComponentLibWizardUI();
                     break;
 
-                case 3:
+                case (int)e_LibraryManagerType.e_tabTagSkemeMgr:
                     txt_TagManager.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_TagManager;
                     //Create instance of ComponentWizard StepModel to listen to Sw events
@@ -1022,7 +1022,7 @@ namespace MelmeTia
                     ShowTagSchemaMgrUI();
                     break;
 
-                case 4:
+                case (int)e_LibraryManagerType.e_tabRouteOption:
                     txt_RouteOption.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_RouteOption;
                     //Create instance of ComponentWizard StepModel to listen to Sw events
@@ -1033,7 +1033,7 @@ namespace MelmeTia
                     GetCurrentRouteOptionsData();
                     break;
 
-                case 5:
+                case (int)e_LibraryManagerType.e_tabAdminTool:
                     txt_AdminTool.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_AdminTool;
                     //Create instance of ComponentWizard StepModel to listen to Sw events
@@ -1041,7 +1041,7 @@ namespace MelmeTia
                     ShowAdministrationUI();
                     break;
 
-                case 6:
+                case (int)e_LibraryManagerType.e_tabCoveringLibWizard:
                     txt_CovLibWizard.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_CovLibWizard;
                     //Create instance of ComponentWizard StepModel to listen to Sw events
@@ -1050,17 +1050,17 @@ namespace MelmeTia
                     break;
 
 
-                case 7:
+                case (int)e_LibraryManagerType.e_tabPipingLibWizard:
                     //Create instance of ComponentWizard StepModel to listen to Sw events
                     SldWorksEventHandling.CreateSldEventHandleInstance().compWizardStepModel = null;
                     ShowPipingLibWizardUI();
                     break;
-                case 8:
+                case (int)e_LibraryManagerType.e_tabSpecDrivenRoutingWizard:
                     //Create instance of ComponentWizard StepModel to listen to Sw events
                     SldWorksEventHandling.CreateSldEventHandleInstance().compWizardStepModel = null;
                     ShowSpecDrivenRoutingWizard();
                     break;
-                case 27:
+                case (int)e_LibraryManagerType.e_tabRouteSpec:
                     txt_RouteSpecWizard.FontWeight = System.Windows.FontWeights.Bold;
                     lastSelectedTxtBlock = txt_RouteSpecWizard;
                     SldWorksEventHandling.CreateSldEventHandleInstance().compWizardStepModel = null;
