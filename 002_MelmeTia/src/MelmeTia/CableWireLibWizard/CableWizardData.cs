@@ -96,16 +96,16 @@ namespace MelmeTia.CableWireLibWizard
                 // Table type codes: 0 cable, 1 core, 2 wire, 3 ribbon.
                 switch (tableType)
                 {
-                    case 0:
+                    case (int)LibraryItemType.Cable:
                         tmpLibTable = new CableLibTable();
                         break;
-                    case 1:
+                    case (int)LibraryItemType.Core:
                         tmpLibTable = new CoreLibTable();
                         break;
-                    case 2:
+                    case (int)LibraryItemType.Wire:
                         tmpLibTable = new WireLibTable();
                         break;
-                    case 3:
+                    case (int)LibraryItemType.RibbonCable:
                         tmpLibTable = new RibbonCableTable();
                         break;
                 }
@@ -130,16 +130,16 @@ namespace MelmeTia.CableWireLibWizard
                 LibraryTableBase tmpLibTable = null;
                 switch (tableType)
                 {
-                    case 0:
+                    case (int)LibraryItemType.Cable:
                         tmpLibTable = new CableLibTable();
                         break;
-                    case 1:
+                    case (int)LibraryItemType.Core:
                         tmpLibTable = new CoreLibTable();
                         break;
-                    case 2:
+                    case (int)LibraryItemType.Wire:
                         tmpLibTable = new WireLibTable();
                         break;
-                    case 3:
+                    case (int)LibraryItemType.RibbonCable:
                         tmpLibTable = new RibbonCableTable();
                         break;
                 }
@@ -173,7 +173,7 @@ namespace MelmeTia.CableWireLibWizard
         public static LibraryTableBase GetCoreLibTableByCableRowIndex(int iCableRowIndex)
         {   
             // This goes through GetLibTableByType, so a missing cable table is created first.
-            return CableWizardData.GetLibTableByType(0).GetOneChildByRowIndex(iCableRowIndex);      
+            return CableWizardData.GetLibTableByType((int)LibraryItemType.Cable).GetOneChildByRowIndex(iCableRowIndex);      
         }
 
 
@@ -195,16 +195,16 @@ namespace MelmeTia.CableWireLibWizard
             {
                 switch (nType)
                 {
-                    case 0:
+                    case (int)LibraryItemType.Cable:
                         libTable = new CableLibTable();
                         break;
-                    case 1:
+                    case (int)LibraryItemType.Core:
                         libTable = new CoreLibTable();
                         break;
-                    case 2:
+                    case (int)LibraryItemType.Wire:
                         libTable = new WireLibTable();
                         break;
-                    case 3:
+                    case (int)LibraryItemType.RibbonCable:
                         libTable = new RibbonCableTable();
                         break;
                 }

@@ -586,7 +586,7 @@ namespace MelmeTia.CableWireLibWizard
             // name column. The result is -1 for any other type or when the column is absent.
             switch (m_LibTableType)
             {
-                case 0:
+                case (int)LibraryItemType.Cable:
                     {
                         for (int i = 0; i < m_arrColumnName.Count; i++)
                         {
@@ -598,7 +598,7 @@ namespace MelmeTia.CableWireLibWizard
                         }
                     }
                     break;
-                case 1:
+                case (int)LibraryItemType.Core:
                     {
                         for (int i = 0; i < m_arrColumnName.Count; i++)
                         {
@@ -610,7 +610,7 @@ namespace MelmeTia.CableWireLibWizard
                         }
                     }
                     break;
-                case 2:
+                case (int)LibraryItemType.Wire:
                     {
                         for (int i = 0; i < m_arrColumnName.Count; i++)
                         {
@@ -622,7 +622,7 @@ namespace MelmeTia.CableWireLibWizard
                         }
                     }
                     break;
-                case 3:
+                case (int)LibraryItemType.RibbonCable:
                     {
                         for (int i = 0; i < m_arrColumnName.Count; i++)
                         {

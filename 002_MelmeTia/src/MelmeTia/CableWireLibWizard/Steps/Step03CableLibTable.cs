@@ -3023,7 +3023,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 }
             }
 
-            if ((int)ltype == 0)
+            if (ltype == LibraryItemType.Cable)
             {
                 SelectedDataGridRow(outRow, -1, -1, -1);
             }
