@@ -263,12 +263,12 @@ namespace MelmeTia.Tests
             var pages = (ReadOnlyCollection<CoveringWizardModelBasePage>)stepsType.GetProperty("WizardPages").GetValue(steps);
             CoveringsWizardData data = pages[0].wizardData;
 
-            // Step 1: the welcome options the view binds; choosing import sets SelectType.IMPORT_XSL.
+            // Step 1: the welcome options the view binds; choosing import sets SelectType.IMPORT_XLS.
             var options = (ReadOnlyCollection<OptionModel<string>>)pages[0].GetType().GetProperty("selectType").GetValue(pages[0]);
             Assert.Equal(3, options.Count);
             Assert.True(options[0].IsSelected);
             options[1].IsSelected = true;
-            Assert.Equal((int)SelectType.IMPORT_XSL, data.selectType);
+            Assert.Equal((int)SelectType.IMPORT_XLS, data.selectType);
 
             // Step 2 behind the licence check: no table offered, none chosen.
             jump("CMM_MENU_Setting");

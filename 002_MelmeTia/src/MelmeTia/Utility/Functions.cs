@@ -32,7 +32,7 @@ namespace MelmeTia.Utility
     public enum SelectType
     {
         CREATE_NEW,
-        IMPORT_XSL,
+        IMPORT_XLS,
         OPEN_XML
     }
 

@@ -315,7 +315,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     BrowseCableFile.IsEnabled = true;
                 }
                 else if ((m_tablStepModel.wizardData.selectType == (int)SelectType.CREATE_NEW) ||
-                         m_tablStepModel.wizardData.selectType == (int)SelectType.IMPORT_XSL)
+                         m_tablStepModel.wizardData.selectType == (int)SelectType.IMPORT_XLS)
                 {
                     FilePath.IsEnabled = false;
                     BrowseCableFile.IsEnabled = false;
@@ -933,7 +933,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     break;
                 // Assembly text libraries save to the recorded path without an existence check and
                 // without updating the routing options.
-                case (int)SelectType.IMPORT_XSL:
+                case (int)SelectType.IMPORT_XLS:
                     {
 
                         int findIndex = m_tablStepModel.wizardData.CableWireFilePath.LastIndexOf('.');
@@ -2188,7 +2188,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                     FilePath.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePathBorder.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     break;
-                case (int)SelectType.IMPORT_XSL:
+                case (int)SelectType.IMPORT_XLS:
                     FilePath.Text = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePath.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;
                     FilePathBorder.ToolTip = m_tablStepModel.wizardData.CableWireFilePath;

@@ -67,7 +67,7 @@ namespace MelmeTia.ComponentLibWizard.StepsModel
                 case (int)SelectType.CREATE_NEW:
                     results[0].IsSelected = true;
                     break;
-                case (int)SelectType.IMPORT_XSL:
+                case (int)SelectType.IMPORT_XLS:
                     results[1].IsSelected = true;
                     break;
                 case (int)SelectType.OPEN_XML:

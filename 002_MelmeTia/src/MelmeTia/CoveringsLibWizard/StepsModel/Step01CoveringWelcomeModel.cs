@@ -44,7 +44,7 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
             options.Add(submenu1);
 
             var submenu = new OptionModel<string>(RTCSResource.LoadResource("CMM_WELCOME_IMPORT"), 
-                ((int)SelectType.IMPORT_XSL).ToString(), ID++);
+                ((int)SelectType.IMPORT_XLS).ToString(), ID++);
             submenu.PropertyChanged += new PropertyChangedEventHandler(OnOptionPropertyChanged);
             options.Add(submenu);
 
@@ -58,7 +58,7 @@ namespace MelmeTia.CoveringsLibWizard.StepsModel
             switch ((SelectType)wizardData.selectType)
             {
                 case SelectType.CREATE_NEW: options[0].IsSelected = true; break;
-                case SelectType.IMPORT_XSL: options[1].IsSelected = true; break;
+                case SelectType.IMPORT_XLS: options[1].IsSelected = true; break;
                 case SelectType.OPEN_XML: options[2].IsSelected = true; break;
                 default: options[0].IsSelected = true; break;
 
