@@ -21,7 +21,7 @@ namespace MelmeTia.CableWireLibWizard
     /// </summary>
     public class ExcelCableLibInterface
     {
-        private string m_strExeclPath = null;
+        private string m_strExcelPath = null;
         Application m_xApp = null;
         Workbook m_xBook = null;
         /// <summary>
@@ -33,7 +33,7 @@ namespace MelmeTia.CableWireLibWizard
 
         public ExcelCableLibInterface(string strPath)
         {
-            m_strExeclPath = strPath;
+            m_strExcelPath = strPath;
         }
 
         #region open application
@@ -53,7 +53,7 @@ namespace MelmeTia.CableWireLibWizard
                     m_xApp.Visible = false;
                     if (bIsOpen)
                     {
-                        m_xBook = m_xApp.Workbooks._Open(m_strExeclPath,
+                        m_xBook = m_xApp.Workbooks._Open(m_strExcelPath,
                         Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                         Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                     }
@@ -660,7 +660,7 @@ namespace MelmeTia.CableWireLibWizard
 
                 // When the file exists, Save writes to wherever the workbook was opened from;
                 // SaveAs is used only for a path with no file yet.
-                m_strExeclPath = strFilePath;
+                m_strExcelPath = strFilePath;
                 if (File.Exists(strFilePath))
                 {
                     m_xBook.Save();
@@ -693,7 +693,7 @@ namespace MelmeTia.CableWireLibWizard
                     DataTable dtCableData = GetExcelDataTableFromLibrary(libWireTable, arrExcelColumn);
                     SaveLibraryDataToExcel(curSheet, dtCableData, arrExcelColumn);
                 }
-                m_strExeclPath = strFilePath;
+                m_strExcelPath = strFilePath;
                 if (File.Exists(strFilePath))
                 {
                     m_xBook.Save();
@@ -716,7 +716,7 @@ namespace MelmeTia.CableWireLibWizard
         {
             try
             {
-                m_strExeclPath = strFilePath;
+                m_strExcelPath = strFilePath;
                 bool bIsExist = File.Exists(strFilePath);
 
                 // CABLE

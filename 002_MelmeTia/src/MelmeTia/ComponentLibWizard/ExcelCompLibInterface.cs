@@ -24,7 +24,7 @@ namespace MelmeTia.ComponentLibWizard
         /// </summary>
         public static int m_nStartHeaderRowNum = 1;
         public static int m_nStartHeaderCoNum = 1;
-        private string m_strExeclPath;
+        private string m_strExcelPath;
         private Application m_xApp;
         private Workbook m_xBook;
         private Worksheet m_xSheet;
@@ -36,12 +36,12 @@ namespace MelmeTia.ComponentLibWizard
 
         public ExcelCompLibInterface(string strPath)
         {
-            m_strExeclPath = strPath;
+            m_strExcelPath = strPath;
         }
 
         /// <summary>
         /// Starts Excel only once per instance; when an application already exists, no workbook is
-        /// opened. bIsOpen opens m_strExeclPath, otherwise a new workbook is added. Returns false
+        /// opened. bIsOpen opens m_strExcelPath, otherwise a new workbook is added. Returns false
         /// on any exception.
         /// </summary>
         public bool startApplication(bool bIsOpen)
@@ -54,7 +54,7 @@ namespace MelmeTia.ComponentLibWizard
                     m_xApp.Visible = false;
                     if (bIsOpen)
                     {
-                        m_xBook = m_xApp.Workbooks._Open(m_strExeclPath,
+                        m_xBook = m_xApp.Workbooks._Open(m_strExcelPath,
                                                           Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                                           Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                                           Type.Missing, Type.Missing);
@@ -247,7 +247,7 @@ namespace MelmeTia.ComponentLibWizard
             bool bResult = true;
             try
             {
-                m_strExeclPath = strFilePath;
+                m_strExcelPath = strFilePath;
 
                 //Check whether ExcelFile exist
                 bool bIsOpen = File.Exists(strFilePath);

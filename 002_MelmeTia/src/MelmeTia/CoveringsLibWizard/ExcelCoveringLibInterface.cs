@@ -16,7 +16,7 @@ namespace MelmeTia.CoveringsLibWizard
     /// </summary>
     public class ExcelCoveringLibInterface
     {
-        public string m_strExeclPath = null;
+        public string m_strExcelPath = null;
         Excel.Application m_xApp = null;
         Excel.Workbook m_xBook = null;
         //For load different language excel file
@@ -29,7 +29,7 @@ namespace MelmeTia.CoveringsLibWizard
 
         public ExcelCoveringLibInterface(string strPath)
         {
-            m_strExeclPath = strPath;
+            m_strExcelPath = strPath;
         }
 
         public ExcelCoveringLibInterface()
@@ -48,7 +48,7 @@ namespace MelmeTia.CoveringsLibWizard
                     m_xApp.Visible = false;
                     if (bIsOpen)
                     {
-                        m_xBook = m_xApp.Workbooks._Open(m_strExeclPath
+                        m_xBook = m_xApp.Workbooks._Open(m_strExcelPath
                             , Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                             Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                     }
@@ -545,10 +545,10 @@ namespace MelmeTia.CoveringsLibWizard
                 // An existing file is opened and saved in place, and sheets with other names
                 // survive. Otherwise a new workbook is created and saved with SaveAs.
                 bool bIsOpen = File.Exists(strFilePath);
-                if (bIsOpen && m_strExeclPath != strFilePath)
+                if (bIsOpen && m_strExcelPath != strFilePath)
                 {
                     EndApplication();
-                    m_strExeclPath = strFilePath;
+                    m_strExcelPath = strFilePath;
                 }
                 if (!startApplication(bIsOpen))
                 {
@@ -600,10 +600,10 @@ namespace MelmeTia.CoveringsLibWizard
             try
             {
                 bool bIsOpen = File.Exists(strFilePath);
-                if (bIsOpen && m_strExeclPath != strFilePath)
+                if (bIsOpen && m_strExcelPath != strFilePath)
                 {
                     EndApplication();
-                    m_strExeclPath = strFilePath;
+                    m_strExcelPath = strFilePath;
                 }
                 if (!startApplication(bIsOpen))
                 {

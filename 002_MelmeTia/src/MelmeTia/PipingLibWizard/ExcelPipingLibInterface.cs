@@ -14,7 +14,7 @@ namespace MelmeTia.PipingLibWizard
     {
         public ExcelPipingLibInterface(string strPath)
         {
-            m_strExeclPath = strPath;
+            m_strExcelPath = strPath;
         }
 
         public ExcelPipingLibInterface()
@@ -34,8 +34,8 @@ namespace MelmeTia.PipingLibWizard
                     m_xApp.Visible = false;
                     if (bIsOpen)
                     {
-                        // This opens m_strExeclPath, the path given to the constructor or save method.
-                        m_xBook = m_xApp.Workbooks._Open(m_strExeclPath);
+                        // This opens m_strExcelPath, the path given to the constructor or save method.
+                        m_xBook = m_xApp.Workbooks._Open(m_strExcelPath);
                     }
                     else
                     {
@@ -366,7 +366,7 @@ namespace MelmeTia.PipingLibWizard
             try
             {
                 bool bIsFileExist = File.Exists(strFilePath);
-                m_strExeclPath = strFilePath;
+                m_strExcelPath = strFilePath;
                 if (!startApplication(bIsFileExist))
                 {
                     MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
@@ -422,7 +422,7 @@ namespace MelmeTia.PipingLibWizard
             try
             {
                 bool bIsFileExist = File.Exists(strFilePath);
-                m_strExeclPath = strFilePath;
+                m_strExcelPath = strFilePath;
                 if (!startApplication(bIsFileExist))
                 {
                     MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
@@ -699,7 +699,7 @@ namespace MelmeTia.PipingLibWizard
             return true;
         }
 
-        public string m_strExeclPath;
+        public string m_strExcelPath;
         private Excel.Application m_xApp;
         private Excel.Workbook m_xBook;
 
