@@ -766,7 +766,7 @@ namespace MelmeTia.Utility
 
             if (SWApiUtility.routingCompManager == null)
             {
-                routingCompManager = GetRoutingCompManager((ModelDoc2)null);
+                routingCompManager = GetRoutingCompManager(null);
             }
             else
             {
@@ -3933,7 +3933,7 @@ namespace MelmeTia.Utility
 
             if (SWApiUtility.routingCompManager == null)
             {
-                componentMgr = GetRoutingCompManager((ModelDoc2)null);
+                componentMgr = GetRoutingCompManager(null);
             }
             else
             {
@@ -3973,7 +3973,7 @@ namespace MelmeTia.Utility
 
             if (SWApiUtility.routingCompManager == null)
             {
-                componentMgr = GetRoutingCompManager((ModelDoc2)null);
+                componentMgr = GetRoutingCompManager(null);
                 if (componentMgr == null)
                 {
                     // With no active document there is no routing component manager, so a new part
@@ -3982,7 +3982,7 @@ namespace MelmeTia.Utility
                     modelDoc2 = GetSWAppObject() != null ? (ModelDoc2)GetSWAppObject().NewPart() : null;
                     if (modelDoc2 != null)
                     {
-                        componentMgr = GetRoutingCompManager((ModelDoc2)null);
+                        componentMgr = GetRoutingCompManager(null);
                         GetSWAppObject().CloseAllDocuments(true);
                     }
                 }
@@ -4027,7 +4027,7 @@ namespace MelmeTia.Utility
             // Fetches a fresh manager each time instead of reusing the cached one.
             bool retVal = false;
 
-            RoutingComponentManager componentMgr = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager componentMgr = GetRoutingCompManager(null);
             if (componentMgr != null)
             {
                 string methodName = "ValidateBOMTableEntryFromRoutingTranslator";
@@ -4050,7 +4050,7 @@ namespace MelmeTia.Utility
             // 0 means no change and is ignored.
             if (nCPConfig != 0)
             {
-                RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+                RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
                 if (pRoutingCompManager != null)
                 {
                     pRoutingCompManager.SetCPointConfiguration(nCPConfig);
@@ -4828,7 +4828,7 @@ namespace MelmeTia.Utility
         {
             int nRet = -1;
 
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 nRet = pRoutingCompManager.GetComponentType();
@@ -4845,7 +4845,7 @@ namespace MelmeTia.Utility
         {
             int nRet = -1;
 
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 nRet = pRoutingCompManager.GetRouteComponentSubType();
@@ -4864,7 +4864,7 @@ namespace MelmeTia.Utility
             // Only positive types are sent.
             if (nCompType > 0)
             {
-                RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+                RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
                 if (pRoutingCompManager != null)
                 {
                     pRoutingCompManager.SetComponentType(nCompType);
@@ -4882,7 +4882,7 @@ namespace MelmeTia.Utility
         public static int SetComponentSubType(int nCompSubType)
         {
             // Only positive subtypes are sent.
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null && nCompSubType > 0)
             {
                 pRoutingCompManager.SetRouteComponentSubType(nCompSubType);
@@ -4898,7 +4898,7 @@ namespace MelmeTia.Utility
         {
             int nRet = -1;
 
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 nRet = pRoutingCompManager.GetComponentRouteTypeFromCustomProperty();
@@ -4917,7 +4917,7 @@ namespace MelmeTia.Utility
             // -1 means not set and is ignored.
             if (nRouteType != -1)
             {
-                RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+                RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
                 if (pRoutingCompManager != null)
                 {
                     pRoutingCompManager.SetComponentRouteTypeToCustomProperty(nRouteType);
@@ -5049,7 +5049,7 @@ namespace MelmeTia.Utility
         public static string GetUserDefinedRouteTypeName()
         {
             string userDefinedRouteTypeName = string.Empty;
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 userDefinedRouteTypeName = pRoutingCompManager.GetComponentUserDefinedRouteTypeName();
@@ -5065,7 +5065,7 @@ namespace MelmeTia.Utility
         /// <returns></returns>
         public static int SetUserDefinedRouteTypeName(string userDefinedRouteTypeName)
         {
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 pRoutingCompManager.SetComponentUserDefinedRouteTypeName(userDefinedRouteTypeName);
@@ -5085,7 +5085,7 @@ namespace MelmeTia.Utility
             string retValue = "Rectangular";
             long iRtngCompCSType = 1000;
 
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 iRtngCompCSType = pRoutingCompManager.GetComponentCrossSectionType();
@@ -5111,7 +5111,7 @@ namespace MelmeTia.Utility
         {
             // Matched ignoring case; any other text is sent as rectangular (1000).
             int iRtngCompCSType = 1000;
-            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager((ModelDoc2)null);
+            RoutingComponentManager pRoutingCompManager = GetRoutingCompManager(null);
             if (pRoutingCompManager != null)
             {
                 if (string.Compare(crossSectionType, "Rectangular", true) == 0)
