@@ -130,11 +130,11 @@ namespace MelmeTia.CoveringsLibWizard.Steps
             string savePath = "";
             if (schemaTransStandard == LibraryItemType.Covering)
             {
-                savePath = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
+                savePath = m_tablStepModel.wizardData.CoveringFilePath;
             }
             else if (schemaTransStandard == LibraryItemType.ElectricCovering)
             {
-                savePath = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
+                savePath = m_tablStepModel.wizardData.ElecCoveringFilePath;
             }
 
             int iSelType = m_tablStepModel.wizardData.selectType;
@@ -218,7 +218,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                                         this.FilePath.ToolTip = szSaveFileName;
                                         this.FilePathBorder.ToolTip = szSaveFileName;
 
-                                        (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath = szSaveFileName;
+                                        m_tablStepModel.wizardData.CoveringFilePath = szSaveFileName;
                                     }
                                     else if (schemaTransStandard == LibraryItemType.ElectricCovering)
                                     {
@@ -226,7 +226,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                                         this.FilePath.ToolTip = szSaveFileName;
                                         this.FilePathBorder.ToolTip = szSaveFileName;
 
-                                        (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath = szSaveFileName;
+                                        m_tablStepModel.wizardData.ElecCoveringFilePath = szSaveFileName;
                                     }
                                 }
                             }
@@ -1628,20 +1628,20 @@ namespace MelmeTia.CoveringsLibWizard.Steps
 
                         if (schemaTransStandard == LibraryItemType.Covering)
                         {
-                            this.FilePath.Text = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
+                            this.FilePath.Text = m_tablStepModel.wizardData.CoveringFilePath;
                             if (FilePath.Text != "")
                             {
-                                this.FilePath.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
-                                this.FilePathBorder.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
+                                this.FilePath.ToolTip = m_tablStepModel.wizardData.CoveringFilePath;
+                                this.FilePathBorder.ToolTip = m_tablStepModel.wizardData.CoveringFilePath;
                             }
                         }
                         else if (schemaTransStandard == LibraryItemType.ElectricCovering)
                         {
-                            this.FilePath.Text = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
+                            this.FilePath.Text = m_tablStepModel.wizardData.ElecCoveringFilePath;
                             if (FilePath.Text != "")
                             {
-                                this.FilePath.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
-                                this.FilePathBorder.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
+                                this.FilePath.ToolTip = m_tablStepModel.wizardData.ElecCoveringFilePath;
+                                this.FilePathBorder.ToolTip = m_tablStepModel.wizardData.ElecCoveringFilePath;
                             }
                         }
                     }
@@ -1651,7 +1651,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                         LibraryItemType schemaTransStandard = this.GetCurLibTypeBySelectedRadioBtn();
                         if (schemaTransStandard == LibraryItemType.Covering)
                         {
-                            string strCoveringFilePath = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
+                            string strCoveringFilePath = m_tablStepModel.wizardData.CoveringFilePath;
                             if (!string.IsNullOrEmpty(strCoveringFilePath))
                             {
                                 FilePath.Text = strCoveringFilePath;
@@ -1667,7 +1667,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                         }
                         else if (schemaTransStandard == LibraryItemType.ElectricCovering)
                         {
-                            string strElecCoveringFilePath = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
+                            string strElecCoveringFilePath = m_tablStepModel.wizardData.ElecCoveringFilePath;
                             if (!string.IsNullOrEmpty(strElecCoveringFilePath))
                             {
                                 FilePath.Text = strElecCoveringFilePath;
@@ -1699,15 +1699,15 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                         LibraryItemType schemaTransStandard = this.GetCurLibTypeBySelectedRadioBtn();
                         if (schemaTransStandard == LibraryItemType.Covering)
                         {
-                            FilePath.Text = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
-                            this.FilePath.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
-                            this.FilePathBorder.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath;
+                            FilePath.Text = m_tablStepModel.wizardData.CoveringFilePath;
+                            this.FilePath.ToolTip = m_tablStepModel.wizardData.CoveringFilePath;
+                            this.FilePathBorder.ToolTip = m_tablStepModel.wizardData.CoveringFilePath;
                         }
                         else if (schemaTransStandard == LibraryItemType.ElectricCovering)
                         {
-                            FilePath.Text = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
-                            this.FilePath.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
-                            this.FilePathBorder.ToolTip = (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath;
+                            FilePath.Text = m_tablStepModel.wizardData.ElecCoveringFilePath;
+                            this.FilePath.ToolTip = m_tablStepModel.wizardData.ElecCoveringFilePath;
+                            this.FilePathBorder.ToolTip = m_tablStepModel.wizardData.ElecCoveringFilePath;
                         }
 
                         if (m_tablStepModel != null)
@@ -2247,7 +2247,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                             this.FilePath.ToolTip = szFilePath;
                             this.FilePathBorder.ToolTip = szFilePath;
 
-                            (m_tablStepModel as Step03CovLibTableModel).wizardData.CoveringFilePath = szFilePath;
+                            m_tablStepModel.wizardData.CoveringFilePath = szFilePath;
                         }
                         else if (schemaTransStandard == LibraryItemType.ElectricCovering)
                         {
@@ -2255,7 +2255,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                             this.FilePath.ToolTip = szFilePath;
                             this.FilePathBorder.ToolTip = szFilePath;
 
-                            (m_tablStepModel as Step03CovLibTableModel).wizardData.ElecCoveringFilePath = szFilePath;
+                            m_tablStepModel.wizardData.ElecCoveringFilePath = szFilePath;
                         }
                     
                 }
