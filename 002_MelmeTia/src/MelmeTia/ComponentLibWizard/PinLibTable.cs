@@ -414,7 +414,7 @@ namespace MelmeTia.ComponentLibWizard
             newRow[0] = iRowIndex + 1;
             for (int i = 0; i < m_CompWizardDataTable.Columns.Count; i++)
             {
-                string strPinData = (string)arrRowData[i];
+                string strPinData = arrRowData[i];
                 newRow[i] = strPinData;
             }
             m_CompWizardDataTable.Rows.InsertAt(newRow, iRowIndex);

@@ -530,7 +530,7 @@ namespace MelmeTia.PipingLibWizard
                 {
                     // Values are read at iColNumer + 1 because DataTable column 0 is not an XML
                     // column. Example: names [A, B] take ItemArray[1] and ItemArray[2].
-                    CreateOneElement(itemcompElmt, (string)coNameArray[iColNumer],
+                    CreateOneElement(itemcompElmt, coNameArray[iColNumer],
                         "value", itemCompData[iColNumer + 1].ToString());
                 }
 
@@ -573,7 +573,7 @@ namespace MelmeTia.PipingLibWizard
 
                 for (int iColNumer = 0; iColNumer < coNameArray.Count; iColNumer++)
                 {
-                    CreateOneElement(itemcompElmt, (string)coNameArray[iColNumer],
+                    CreateOneElement(itemcompElmt, coNameArray[iColNumer],
                         "value", itemCompData[iColNumer + 1].ToString());
                 }
 
@@ -609,7 +609,7 @@ namespace MelmeTia.PipingLibWizard
                 ConfigElmt = CreateOneElement(RootElmt, "Config", "ID", (i + 1).ToString());
                 for (int j = 0; j < coNameArray.Count; j++)
                 {
-                    CreateOneElement(ConfigElmt, (string)coNameArray[j],
+                    CreateOneElement(ConfigElmt, coNameArray[j],
                         "value", itemConfigData[j + 1].ToString());
                 }
 
@@ -645,7 +645,7 @@ namespace MelmeTia.PipingLibWizard
                 CPointElmt = CreateOneElement(RootElmt, "CPoint", "ID", (i + 1).ToString());
                 for (j = 0; j < coNameArray.Count; j++)
                 {
-                    CreateOneElement(CPointElmt, (string)coNameArray[j],
+                    CreateOneElement(CPointElmt, coNameArray[j],
                         "value", itemCPointData[j + 1].ToString());
                 }
             }

@@ -31,7 +31,7 @@ namespace MelmeTia.Utility
         /// </summary>
         public static void setSWRoutingSettings()
         {
-            SldWorks swApp = (SldWorks)SWApiUtility.GetSWAppObject();
+            SldWorks swApp = SWApiUtility.GetSWAppObject();
             if (swApp != null)
             {
                 // The settings are cached in a static field. GetRoutingLibraryPath reads that

@@ -3257,7 +3257,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
             {
                 // Indexing by name throws if the pin table has no column with this name; callers
                 // catch it.
-                currentTblColVal = ((DataRow)row)[pinListTblColName].ToString().Trim();
+                currentTblColVal = row[pinListTblColName].ToString().Trim();
                 arrVals.Add(currentTblColVal);
             }
             if (arrVals != null && arrVals.Count > 0)
@@ -3729,7 +3729,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                     {
                         for (int j = 1; j < m_complibTable.Columns.Count; j++)
                         {
-                            arrRow.Add((string)m_complibTable.Rows[i][j].ToString());
+                            arrRow.Add(m_complibTable.Rows[i][j].ToString());
                         }
                         break;
                     }

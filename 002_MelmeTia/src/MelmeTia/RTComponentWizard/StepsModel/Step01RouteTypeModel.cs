@@ -130,7 +130,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 // The component type and subtype are taken from the active document and overwrite
                 // the previous choice, so changing the route type resets the component choice to
                 // what the document reports.
-                int currentComponentType = (int)SWApiUtility.GetComponentType();
+                int currentComponentType = SWApiUtility.GetComponentType();
                 int currentSubComponentType = SWApiUtility.GetComponentSubType();
 
                 string StrCompType = null,StrSubCompType = null;
