@@ -221,10 +221,10 @@ namespace MelmeTia.ComponentLibWizard.Steps
             {
                 string curOpenDocument = swApp.GetUserPreferenceStringValue((int)(swUserPreferenceStringValue_e)37);
                 string[] tempPath = curOpenDocument.Split('\\');
-                int index = tempPath[tempPath.Length - 1].Length;
+                int lastSegmentLength = tempPath[tempPath.Length - 1].Length;
                 // Cuts the last path segment to get the start folder. For example,
                 // "dir\\sub\\part.sldprt" gives "dir\\sub\\".
-                path = curOpenDocument.Substring(0, curOpenDocument.Length - index);
+                path = curOpenDocument.Substring(0, curOpenDocument.Length - lastSegmentLength);
             }
 
             string filter;
