@@ -221,10 +221,10 @@ namespace MelmeTia.ComponentLibWizard.Steps
             {
                 string curOpenDocument = swApp.GetUserPreferenceStringValue((int)(swUserPreferenceStringValue_e)37);
                 string[] tempPath = curOpenDocument.Split('\\');
-                int index = tempPath[tempPath.Length - 1].Length;
+                int lastSegmentLength = tempPath[tempPath.Length - 1].Length;
                 // Cuts the last path segment to get the start folder. For example,
                 // "dir\\sub\\part.sldprt" gives "dir\\sub\\".
-                path = curOpenDocument.Substring(0, curOpenDocument.Length - index);
+                path = curOpenDocument.Substring(0, curOpenDocument.Length - lastSegmentLength);
             }
 
             string filter;
@@ -3257,7 +3257,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
             {
                 // Indexing by name throws if the pin table has no column with this name; callers
                 // catch it.
-                currentTblColVal = ((DataRow)row)[pinListTblColName].ToString().Trim();
+                currentTblColVal = row[pinListTblColName].ToString().Trim();
                 arrVals.Add(currentTblColVal);
             }
             if (arrVals != null && arrVals.Count > 0)
@@ -3729,7 +3729,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                     {
                         for (int j = 1; j < m_complibTable.Columns.Count; j++)
                         {
-                            arrRow.Add((string)m_complibTable.Rows[i][j].ToString());
+                            arrRow.Add(m_complibTable.Rows[i][j].ToString());
                         }
                         break;
                     }
