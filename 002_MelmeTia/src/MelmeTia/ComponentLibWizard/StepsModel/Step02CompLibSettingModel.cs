@@ -141,7 +141,6 @@ private     Step02CompLibSetting m_stepSettingUI = null;
         {
             if (m_stepSettingUI != null)
             {
-                //ID299
                 allRequiredColumn = m_stepSettingUI.GetCompExcelRequiredColumn();
             }
             return 0;
@@ -232,7 +231,6 @@ private     Step02CompLibSetting m_stepSettingUI = null;
             // load from the excel
             //MSD ID 405
             ExcelCompLibInterface excelInterface = new ExcelCompLibInterface(strFilePath);
-            // ID425
             if (!excelInterface.startApplication(true))
             {
                 MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
@@ -279,7 +277,6 @@ private     Step02CompLibSetting m_stepSettingUI = null;
             }
 
             DataTable dtCompData = excelInterface.LoadData();
-            //ID425
             SaveComponentData(dtCompData);
 
             excelInterface.EndApplication();
@@ -300,7 +297,7 @@ private     Step02CompLibSetting m_stepSettingUI = null;
 
             List<string> arrReqColumnName = m_stepSettingUI.GetCompExcelRequiredColumn();
             List<string> arrDataGridColumnName = m_stepSettingUI.GetCompDataGridColumnNames();
-            CompWizardData.m_complibtable.SortColumnNamesFromXls(arrReqColumnName, arrDataGridColumnName); //ID690
+            CompWizardData.m_complibtable.SortColumnNamesFromXls(arrReqColumnName, arrDataGridColumnName);
             CompWizardData.m_complibtable.InitDataTableColumns();
 
             // Keeps only columns whose name equals a required name, ignoring case. This is
@@ -313,7 +310,7 @@ private     Step02CompLibSetting m_stepSettingUI = null;
                 List<string> arrGetData = GetOneRowData(dtCompData, i, arrReqColumnName);
 
                 // Spreadsheet row i is inserted at table row i.
-                CompWizardData.m_complibtable.InsertOneRowData(i, arrGetData, (Dictionary<string, string>)null);	//ID520
+                CompWizardData.m_complibtable.InsertOneRowData(i, arrGetData, (Dictionary<string, string>)null);
             }
 
             return 0;
@@ -364,7 +361,6 @@ private     Step02CompLibSetting m_stepSettingUI = null;
             List<string> arrGetData = new List<string>();
             for (int i = 0; i < arrReqExcelColumnName.Count; i++)
             {
-                //ID527
                 string strColumnName = arrReqExcelColumnName[i];
 
                 int iCurColumnIndex = -1;

@@ -66,7 +66,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             // starts the first check.
             this.PropertyChanged += OnCurrentPagePropertyChanged;
             this.m_uiSyncContext = System.Threading.SynchronizationContext.Current;
-            //Bug#594868 For when the addin is loaded all the commands should appear.
+            // For when the addin is loaded all the commands should appear.
             this.m_ElectricalAddinPresent = SWApiUtility.HasElectricalLicense();
         }
 
@@ -166,7 +166,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             {
                 String routeType = this.ComponentWizard.RouteType;
 
-                //Bug#594868 For when the addin is loaded all the commands should appear.
+                // For when the addin is loaded all the commands should appear.
                 m_ElectricalRoutingMateRef = "Visible";
                 return m_ElectricalRoutingMateRef;
             }
@@ -363,7 +363,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             //For checking the addin if loaded and then checking compType.
             m_ElectricalAddinPresent = SWApiUtility.HasElectricalLicense();
 
-            // Bug#587587 Check the component type
+            // Check the component type
             String strAssConnector = RTCSResource.CMM_String_AssemblyConnector;
             String strAssFitting = RTCSResource.CMM_String_AssemblyFitting;
             String strMisc = RTCSResource.LoadResource("CMM_String_Miscellaneous");
@@ -578,7 +578,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             if (handler != null)
                 handler(this, new EventArgs());
 
-            // Bug#586407 - network routing RLM has nothing while other routing is ok
+            // network routing RLM has nothing while other routing is ok
             RLMMainWindowMinMax.RestoreRLMWindow();
         }
 

@@ -225,7 +225,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 string RouteType = this.ComponentWizard.RouteType;
                 if (IsLibraryPart)
                 {
-                    //Bug#595831 Create illustration should be checked each time when saved as a library part
+                    // Create illustration should be checked each time when saved as a library part
                     if (RouteType == "Tubing" || RouteType == "Piping")
                     {
                         return true;
@@ -247,7 +247,6 @@ namespace MelmeTia.RTComponentWizard.StepsModel
         }
         private void SelectLibraryFolder()
         {
-            //Bug#589510
             try
             {
                 System.Windows.Forms.FolderBrowserDialog openFolder = new System.Windows.Forms.FolderBrowserDialog();
@@ -267,8 +266,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             }
         }
 
-        //Bug#589510 if setupbrowse is set to false; and if user selects none for subtype
-        //Bug#589964
+        // if setupbrowse is set to false; and if user selects none for subtype
         /// <summary>
         /// SetNewPartFolderLocation
         /// Bug-590062 - Network Tubing/Piping "Save to Library" tab "Folder Location" is not valid.
@@ -463,7 +461,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
                 return 1;
             }
 
-            // Bug#587587 Check the component type
+            // Check the component type
             String strAssConnector = RTCSResource.CMM_String_AssemblyConnector;
             String strAssFitting = RTCSResource.CMM_String_AssemblyFitting;
             String strMisc = RTCSResource.LoadResource("CMM_String_Miscellaneous");
@@ -536,7 +534,7 @@ namespace MelmeTia.RTComponentWizard.StepsModel
             if (handler != null)
                 handler(this, new EventArgs());
 
-            // Bug#586407 - network routing RLM has nothing while other routing is ok
+            // network routing RLM has nothing while other routing is ok
             RLMMainWindowMinMax.RestoreRLMWindow();
         }
 
