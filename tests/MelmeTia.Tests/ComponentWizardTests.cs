@@ -24,7 +24,7 @@ namespace MelmeTia.Tests
             {
                 dir = dir.Parent;
             }
-            return Path.Combine(dir.FullName, "002_MelmeTia", "src", "MelmeTia", "RTComponentWizard", "Data", fileName);
+            return Path.Combine(dir.FullName, "MelmeTia", "MelmeTia", "RTComponentWizard", "Data", fileName);
         }
 
         static ComponentWizardTests()

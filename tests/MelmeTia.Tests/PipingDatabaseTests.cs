@@ -154,7 +154,7 @@ namespace MelmeTia.Tests
                 dir = dir.Parent;
             }
             XmlDocument types = new XmlDocument();
-            types.Load(Path.Combine(dir.FullName, "002_MelmeTia", "src", "MelmeTia", "RTComponentWizard", "Data", "RouteComptTypes.xml"));
+            types.Load(Path.Combine(dir.FullName, "MelmeTia", "MelmeTia", "RTComponentWizard", "Data", "RouteComptTypes.xml"));
             mgr.FillComponentTypeTable(types, null, 0);
 
             var tables = new Dictionary<string, string> { { "Pipe", "Configurations_Pipe" }, { "Elbow", "Configurations_Elbow" },
