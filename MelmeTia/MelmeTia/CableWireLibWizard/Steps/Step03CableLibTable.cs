@@ -2656,7 +2656,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             string title = RTCSResource.LoadResource("CMM_String_SaveAs");
             string outputPath;
             int iFilterIndex = 1;
-            if (FileApiUtility.SaveFileDialog(initDir,dirFilename, stringBySelectType, title, out outputPath, out iFilterIndex) == (int)e_ErrorCode.Success)
+            if (FileApiUtility.SaveFileDialog(dirFilename,initDir, stringBySelectType, title, out outputPath, out iFilterIndex) == (int)e_ErrorCode.Success)
             {
                 // With the combined filter, filter entries 1 and 2 are saved through Excel and any
                 // other entry as XML. With the XML-only filter, every choice is saved as XML.
@@ -3850,7 +3850,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
             string title = RTCSResource.LoadResource("CMM_TITLE_Open");
 
             // The chosen file must still exist after the dialog closes.
-            if (FileApiUtility.OpenFileDialog(initDir, "", stringBySelectType, title, false, out strXmlFilePath) == (int)e_ErrorCode.Success && System.IO.File.Exists(strXmlFilePath))
+            if (FileApiUtility.OpenFileDialog("", initDir, stringBySelectType, title, false, out strXmlFilePath) == (int)e_ErrorCode.Success && System.IO.File.Exists(strXmlFilePath))
             {
                 //Set the wait cursor for this WPF window.
                 SWApiUtility.SetWaitCursor(); 

@@ -2596,7 +2596,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
                     }
                 }
                 tooltip = RTCSResource.LoadResource("CMM_String_SaveAs");
-                int result = FileApiUtility.SaveFileDialog(initDir, initFileName, filter, tooltip, out uRet, out iSelFileType);
+                int result = FileApiUtility.SaveFileDialog(initFileName, initDir, filter, tooltip, out uRet, out iSelFileType);
                 if (result == 0)
                 {
                     if ((bool)connectorsRadioButton.IsChecked)
@@ -3794,7 +3794,7 @@ namespace MelmeTia.ComponentLibWizard.Steps
 
             string filter = RTCSResource.LoadResource("CMM_FILTER_XML");
             string title = RTCSResource.LoadResource("CMM_TITLE_Open");
-            int result = FileApiUtility.OpenFileDialog(initDir, "", filter, title, false, out path);
+            int result = FileApiUtility.OpenFileDialog("", initDir, filter, title, false, out path);
             if (result == 0)
             {
                 if (File.Exists(path))

@@ -192,7 +192,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                             string szSaveFileName;
                             int nFilterIndex = 1;
 
-                            int iRet = MelmeTia.Utility.FileApiUtility.SaveFileDialog(szInitFolder, szInitFile, szFilter,
+                            int iRet = MelmeTia.Utility.FileApiUtility.SaveFileDialog(szInitFile, szInitFolder, szFilter,
                                                                                     szTitle, out szSaveFileName,
                                                                                     out nFilterIndex);
                             if (iRet == 0) //click ok button. 
@@ -2216,7 +2216,7 @@ namespace MelmeTia.CoveringsLibWizard.Steps
                 strFilter = RTCSResource.LoadResource("CLBW_SaveAs_Filter");
             }
 
-            int iRet = MelmeTia.Utility.FileApiUtility.SaveFileDialog(initFolder, initFile, strFilter, strTitle,
+            int iRet = MelmeTia.Utility.FileApiUtility.SaveFileDialog(initFile, initFolder, strFilter, strTitle,
                 out szFilePath, out iFilterIndex);
 
             if (iRet == 0)
