@@ -28,7 +28,6 @@ namespace SolidWorks.Interop.swcommands
         swCommands_Sketch,
         swCommands_SketchPlane,
         swCommands_Sweep,
-        swCommands_SweepCut,
         swCommands_Window_List,
         swCommands_cl_c1_GroupBox,
     }
