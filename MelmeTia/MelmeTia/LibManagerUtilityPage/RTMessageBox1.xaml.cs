@@ -37,6 +37,7 @@ namespace MelmeTia.LibManagerUtilityPage
             m_Result = Result;
 
             Title = caption;
+            txtMsg.Text = messageBoxText;
             m_Button = button;
 
             switch (button)
@@ -84,6 +85,10 @@ namespace MelmeTia.LibManagerUtilityPage
                     break;
             }
 
+            if (img != null)
+            {
+                msgImage.Source = img.Source;
+            }
         }
 
         public void ResizeMessageBox()
