@@ -96,12 +96,12 @@ namespace MelmeTia.LibManagerUtilityPage
             e_CurrentDocumentType eCurrentDoc = SWApiUtility.GetCurrentDocumentType();
             if (eCurrentDoc == e_CurrentDocumentType.e_swAssembly)
             {
-                this.Height = 240;
+                this.Height = 300;
                 this.Width = 450;
             }
             else
             {
-                this.Height = 220;
+                this.Height = 280;
                 this.Width = 450;
             }
         }
@@ -145,7 +145,7 @@ namespace MelmeTia.LibManagerUtilityPage
                 btn_Down.Width = 410;
             }
 
-            // Document-type sizing replaces the fixed 490x260 checkbox size; the two are never
+            // Document-type sizing replaces the fixed 490x320 checkbox size; the two are never
             // both applied.
             if (showSaveBtnMsg == true)
             {
@@ -158,6 +158,7 @@ namespace MelmeTia.LibManagerUtilityPage
 
 
             Title = caption;
+            txtMsg.Text = messageBoxText;
             m_Button = button;
 
             switch (button)
@@ -215,6 +216,10 @@ namespace MelmeTia.LibManagerUtilityPage
                     break;
             }
 
+            if (img != null)
+            {
+                msgImage.Source = img.Source;
+            }
         }
 
         // Return respective values based on button clicked
@@ -330,8 +335,8 @@ namespace MelmeTia.LibManagerUtilityPage
 
         public void IncreaseMesageBoxHeight() // increase message box height to accommodate checkbox "do not show this msg again"
         {
-            // 490x260 leaves room for the checkbox row under the options.
-            this.Height = 260;
+            // 490x320 leaves room for the message above the options and the checkbox row under them.
+            this.Height = 320;
             this.Width = 490;
         }
 
