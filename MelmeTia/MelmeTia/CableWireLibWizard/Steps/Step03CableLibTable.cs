@@ -2710,6 +2710,10 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 string caption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
                 MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
+                if (m_tablStepModel != null)
+                {
+                    ConvertTableUnit(e_UnitType.e_Meter, m_tablStepModel.wizardData.CurTableUnit);
+                }
                SWApiUtility.SetNormalCursor();
                 return false;
             }
@@ -2793,6 +2797,10 @@ namespace MelmeTia.CableWireLibWizard.Steps
             if (!excelObj.startApplication(bOpenExisitingFile))
             {
                 MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
+                if (m_tablStepModel != null)
+                {
+                    ConvertTableUnit(e_UnitType.e_Meter, m_tablStepModel.wizardData.CurTableUnit);
+                }
                 SWApiUtility.SetNormalCursor();
                 return false;
             }
