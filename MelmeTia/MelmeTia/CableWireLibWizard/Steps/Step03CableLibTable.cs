@@ -3836,7 +3836,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             if (coreLibTable != null)
             {
-                dataTable.InsertOneChildTable(rowCount, coreLibTable);
+                dataTable.InsertOneChildTable(iNewRowIndex, coreLibTable);
                 CoreGridTable = coreLibTable.CableLibWizardTable;
             }
 
