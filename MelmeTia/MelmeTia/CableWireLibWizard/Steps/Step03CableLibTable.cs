@@ -720,8 +720,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         dataGrid = CableGrid;
                         iRowIndex = GetCurSelectedRowIndex(dataGrid);
 
-                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable).
-                                                                GetOneChildByRowIndex(iRowIndex);
+                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         break;
 
                     case (int)MelmeTia.Utility.e_CaleLibWizardComboList.swWire:
