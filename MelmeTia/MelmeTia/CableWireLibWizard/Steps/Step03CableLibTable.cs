@@ -720,8 +720,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
                         dataGrid = CableGrid;
                         iRowIndex = GetCurSelectedRowIndex(dataGrid);
 
-                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable).
-                                                                GetOneChildByRowIndex(iRowIndex);
+                        tableBase = CableWizardData.GetLibTableByType((int)LibraryItemType.Cable);
                         break;
 
                     case (int)MelmeTia.Utility.e_CaleLibWizardComboList.swWire:
@@ -2710,6 +2709,10 @@ namespace MelmeTia.CableWireLibWizard.Steps
                 string caption = RTCSResource.LoadResource("CMM_MessageBox_Caption");
                 MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
+                if (m_tablStepModel != null)
+                {
+                    ConvertTableUnit(e_UnitType.e_Meter, m_tablStepModel.wizardData.CurTableUnit);
+                }
                SWApiUtility.SetNormalCursor();
                 return false;
             }
@@ -2793,6 +2796,10 @@ namespace MelmeTia.CableWireLibWizard.Steps
             if (!excelObj.startApplication(bOpenExisitingFile))
             {
                 MessageBox.Show(RTCSResource.LoadResource("CMM_EXCEL_MISSING"));
+                if (m_tablStepModel != null)
+                {
+                    ConvertTableUnit(e_UnitType.e_Meter, m_tablStepModel.wizardData.CurTableUnit);
+                }
                 SWApiUtility.SetNormalCursor();
                 return false;
             }
@@ -3828,7 +3835,7 @@ namespace MelmeTia.CableWireLibWizard.Steps
 
             if (coreLibTable != null)
             {
-                dataTable.InsertOneChildTable(rowCount, coreLibTable);
+                dataTable.InsertOneChildTable(iNewRowIndex, coreLibTable);
                 CoreGridTable = coreLibTable.CableLibWizardTable;
             }
 
