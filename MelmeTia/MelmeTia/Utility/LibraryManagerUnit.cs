@@ -44,12 +44,13 @@ namespace MelmeTia.Utility
             // Inch is the result when neither hive has the value or the value is not "0" to "3".
             e_UnitType eReturn = e_UnitType.e_Inch;
             string strKey = "0";
-            // LocalMachine is checked first and wins whenever it has the value. CurrentUser is
-            // read only when LocalMachine lacks it.
-            if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, false))
-                strKey = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
-            else if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
+            // CurrentUser is checked first and wins whenever it has the value, so a unit saved by a
+            // user who cannot write LocalMachine is read back. LocalMachine is read only when
+            // CurrentUser lacks it.
+            if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
                 strKey = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
+            else if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, false))
+                strKey = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
             // Stored codes are "0" inch, "1" millimeter, "2" centimeter and "3" meter.
             // ResetCurrentUnit(int) uses the same codes, and saving writes (int)e_UnitType, so a
             // save and reload round trip holds only while e_UnitType's numeric values follow this
@@ -138,13 +139,13 @@ namespace MelmeTia.Utility
         /// <returns></returns>
         public int InitCurrentUnitFromReg()
         {
-            // Reads LocalMachine before CurrentUser, matching GetLibraryManagerUnitFromRegistry.
+            // Reads CurrentUser before LocalMachine, matching GetLibraryManagerUnitFromRegistry.
             // Failures are swallowed and 0 is always returned.
             try
             {
-                if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, false))
+                if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
                 {
-                    string curUnit = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
+                    string curUnit = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
                     // An empty value leaves both the current and previous units untouched.
                     if (!curUnit.Equals(""))
                     {
@@ -154,9 +155,9 @@ namespace MelmeTia.Utility
                         ResetCurrentUnit(Convert.ToInt32(curUnit));
                     }
                 }
-                else if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, true))
+                else if (FileApiUtility.IsRegKeyExist(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName, false))
                 {
-                    string curUnit = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_CurrentUser, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
+                    string curUnit = FileApiUtility.GetRegKeyValve(RegOptions_e.Reg_LocalMachine, RoutingFilePathRegKeyName.s_RoutingLibraryRegisterPath, s_UnitRegistryKeyName);
                     if (!curUnit.Equals(""))
                     {
                         ResetCurrentUnit(Convert.ToInt32(curUnit));
