@@ -1540,6 +1540,10 @@ namespace MelmeTia.RoutingOption
                                 }
                             }
                         }
+                        else
+                        {
+                            SWApiUtility.bUploadFilesByBatchSave = false;
+                        }
                     }
                 }
             }
