@@ -2263,9 +2263,12 @@ namespace MelmeTia
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                // The tree holds none or only part of the file, and a save rebuilds the whole file
+                // from the tree, so the page is disabled to keep the schemas that were not read.
+                ShowMessage(ex.Message);
+                this.IsEnabled = false;
             }
 
         }
