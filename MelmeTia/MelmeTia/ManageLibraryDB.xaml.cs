@@ -331,6 +331,10 @@ namespace MelmeTia
                                             }
                                         }
                                     }
+                                    else
+                                    {
+                                        SWApiUtility.bUploadFilesByBatchSave = false;
+                                    }
                                 }
                             }
                         }
