@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -1424,19 +1425,19 @@ namespace MelmeTia
                         if (lowerValue.Equals(double.NegativeInfinity))
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else if (highValue.Equals(double.PositiveInfinity))
                         {
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString() +
-                                            " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString(CultureInfo.InvariantCulture) +
+                                            " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -1611,19 +1612,19 @@ namespace MelmeTia
                         if (lowerValue.Equals(double.NegativeInfinity))
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else if (highValue.Equals(double.PositiveInfinity))
                         {
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString() +
-                                            " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString(CultureInfo.InvariantCulture) +
+                                            " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                     }
                 }

@@ -475,6 +475,34 @@ namespace MelmeTia.Tests
             Assert.Contains("SetRouteComponentSubType(2)", ((CadStandIn)(object)model).Calls);
         }
 
+        // A size filter under a comma-decimal culture: the query of one filter value and the query
+        // of several values of one header both write the bound in SQL's number form.
+        [Fact]
+        public void FilterExpressions_UnderACommaDecimalCulture_WriteTheSizeBoundWithAPoint()
+        {
+            SWApiUtility.IsRoutingOn();
+            ManageLibraryDBModel model = new ManageLibraryDBModel();
+            FilterData filter = new FilterData { HeaderName = "Size1", FilterType = EnumUtility.FilterType_e.swFilterDecimal, FilterMinValue = 0.5 };
+            FilterDataMgr.GetInstance.AddFilterData(filter);
+            double bound = SWApiUtility.ConvertToMeter(0.5, LibraryManagerUnit.GetLibraryManagerUnit().GetCurrentUnit());
+            CultureInfo saved = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                foreach (string method in new[] { "GetFilterExpression", "GetCustomFilterExpression" })
+                {
+                    string sql = (string)typeof(ManageLibraryDBModel).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(model, new object[] { (int)EnumUtility.e_ComponentTypes.e_Pipe });
+                    Assert.EndsWith(" AND Size1 >=" + bound.ToString(CultureInfo.InvariantCulture) + ";", sql);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = saved;
+                FilterDataMgr.GetInstance.GetFilterData.Remove(filter);
+            }
+        }
+
         // The CAD objects the model writer reaches: each interface result is another stand-in that
         // shares the call log, and the routing manager reports type 7 (Elbow), subtype 1.
         public class CadStandIn : DispatchProxy
