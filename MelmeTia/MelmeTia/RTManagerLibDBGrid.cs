@@ -114,8 +114,8 @@ namespace MelmeTia
 		/// <param name="args"></param>
         protected override int OnExecutedPaste(ExecutedRoutedEventArgs args)
         {
-            // Any exception ends the paste silently and still returns 0, which sets the base
-            // handler's data-changed flag.
+            // Any exception ends the paste with its message and returns -1; cells written before
+            // it stay written.
             try
             {
                 var strClipboardData = RTDataGrid.GetStringDataFromClipboard();
@@ -189,7 +189,11 @@ namespace MelmeTia
                 }
 
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return -1;
+            }
             
             return 0;
         }
