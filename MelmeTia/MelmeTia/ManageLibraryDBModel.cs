@@ -625,7 +625,9 @@ namespace MelmeTia
                 // empty or DBNull cell.
                 if (m_dataTable.Columns.Contains(strColumnName) && index < m_dataTable.Rows.Count)
                 {
-                    string strColumnValue = m_dataTable.Rows[index][strColumnName].ToString();
+                    // index is the grid's row index; the grid shows the table's default view, which a
+                    // click on a column header sorts.
+                    string strColumnValue = m_dataTable.DefaultView[index][strColumnName].ToString();
                     if (!strColumnValue.Equals(""))
                     {
                         return strColumnValue;
@@ -2250,11 +2252,12 @@ namespace MelmeTia
         /// <returns>   An int. </returns>
         public int DeleteRowNotify(int iRowIndex)
         {
-            // RemoveAt takes the row out of the collection instead of marking it Deleted. Indexes
-            // past the end are ignored.
+            // Remove takes the row out of the collection instead of marking it Deleted. The index
+            // is the grid's, so the row is found in the default view the grid shows. Indexes past
+            // the end are ignored.
             if (iRowIndex < m_dataTable.Rows.Count)
             {
-                m_dataTable.Rows.RemoveAt(iRowIndex);
+                m_dataTable.Rows.Remove(m_dataTable.DefaultView[iRowIndex].Row);
             }
             return 0;
         }

@@ -79,9 +79,9 @@ namespace MelmeTia
 			{
                 for (var c = 0; c < lstColumHeaders.Count; c++)
                 {
-                    // The table is read by grid row index, so this relies on the grid showing
-                    // table rows in table order.
-                    strCopyText = strCopyText + dt.Rows[r][lstColumHeaders[c]].ToString();
+                    // The grid shows the table's default view, so a grid row index is read there;
+                    // a sorted grid copies the rows as shown.
+                    strCopyText = strCopyText + dt.DefaultView[r][lstColumHeaders[c]].ToString();
                     if (c != lstColumHeaders.Count - 1)
                         strCopyText = strCopyText + "\t";
                 }
@@ -165,6 +165,11 @@ namespace MelmeTia
                 var iLastCol = this.Columns.Count - 1;
 
                 DataTable dt = ((ManageLibraryDBModel)this.DataContext).GetDataGridTable();
+                // Grid row indexes are those of the table's default view, which a column header
+                // click sorts. Its rows are taken before writing, since a value written into the
+                // sort column moves its row in the view.
+                DataRowView[] rows = new DataRowView[dt.DefaultView.Count];
+                dt.DefaultView.CopyTo(rows, 0);
 
                 int i = 0;
                 // Unlike the base class, this loop includes the last grid row.
@@ -181,7 +186,7 @@ namespace MelmeTia
                             // Values go straight into the table by HeadName, without the type
                             // checks the type editor grid applies. Read-only columns are skipped
                             // but still consume a clipboard value.
-                            dt.Rows[r][colHeader.HeadName] = strClipboardData[i][j];
+                            rows[r].Row[colHeader.HeadName] = strClipboardData[i][j];
                         }
                         j++;                        
                     }

@@ -503,6 +503,26 @@ namespace MelmeTia.Tests
             }
         }
 
+        // The page passes the grid's row index; a click on a column header sorts the table's view
+        // the grid shows, and the row read or deleted is the one shown at that index.
+        [Fact]
+        public void RowIndexOfASortedGrid_ReadsAndDeletesTheRowShownThere()
+        {
+            SWApiUtility.IsRoutingOn();
+            ManageLibraryDBModel model = new ManageLibraryDBModel();
+            DataTable table = model.GetDataGridTable();
+            table.Columns.Add("ComponentName");
+            foreach (string name in new[] { "a.sldprt", "b.sldprt", "c.sldprt" })
+            {
+                table.Rows.Add(name);
+            }
+            table.DefaultView.Sort = "ComponentName DESC";
+
+            Assert.Equal("c.sldprt", model.GetDataTableRowByColumnNameAndIndex("ComponentName", 0));
+            model.DeleteRowNotify(0);
+            Assert.Equal(new[] { "a.sldprt", "b.sldprt" }, new[] { table.Rows[0][0], table.Rows[1][0] });
+        }
+
         // The CAD objects the model writer reaches: each interface result is another stand-in that
         // shares the call log, and the routing manager reports type 7 (Elbow), subtype 1.
         public class CadStandIn : DispatchProxy
