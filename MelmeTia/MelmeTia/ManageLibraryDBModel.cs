@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -624,7 +625,9 @@ namespace MelmeTia
                 // empty or DBNull cell.
                 if (m_dataTable.Columns.Contains(strColumnName) && index < m_dataTable.Rows.Count)
                 {
-                    string strColumnValue = m_dataTable.Rows[index][strColumnName].ToString();
+                    // index is the grid's row index; the grid shows the table's default view, which a
+                    // click on a column header sorts.
+                    string strColumnValue = m_dataTable.DefaultView[index][strColumnName].ToString();
                     if (!strColumnValue.Equals(""))
                     {
                         return strColumnValue;
@@ -1424,19 +1427,19 @@ namespace MelmeTia
                         if (lowerValue.Equals(double.NegativeInfinity))
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else if (highValue.Equals(double.PositiveInfinity))
                         {
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString() +
-                                            " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString(CultureInfo.InvariantCulture) +
+                                            " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -1611,19 +1614,19 @@ namespace MelmeTia
                         if (lowerValue.Equals(double.NegativeInfinity))
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else if (highValue.Equals(double.PositiveInfinity))
                         {
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >=" + lowerValue.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
                             highValue = SWApiUtility.ConvertToMeter(highValue, destUnit); ;
                             lowerValue = SWApiUtility.ConvertToMeter(lowerValue, destUnit); ;
-                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString() +
-                                            " AND " + strHeadName + "<=" + highValue.ToString();
+                            strExpression = strExpression + " AND " + strHeadName + " >= " + lowerValue.ToString(CultureInfo.InvariantCulture) +
+                                            " AND " + strHeadName + "<=" + highValue.ToString(CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -2249,11 +2252,12 @@ namespace MelmeTia
         /// <returns>   An int. </returns>
         public int DeleteRowNotify(int iRowIndex)
         {
-            // RemoveAt takes the row out of the collection instead of marking it Deleted. Indexes
-            // past the end are ignored.
+            // Remove takes the row out of the collection instead of marking it Deleted. The index
+            // is the grid's, so the row is found in the default view the grid shows. Indexes past
+            // the end are ignored.
             if (iRowIndex < m_dataTable.Rows.Count)
             {
-                m_dataTable.Rows.RemoveAt(iRowIndex);
+                m_dataTable.Rows.Remove(m_dataTable.DefaultView[iRowIndex].Row);
             }
             return 0;
         }
